@@ -1,0 +1,691 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using UnityEngine.EventSystems;
+using System.Collections;
+using System.Collections.Generic;
+
+
+public partial class ManagerMenu : MonoBehaviour, IPointerDownHandler{
+	GameObject Manager;
+	GameObject TileMap;
+	GameObject EnemyShip;
+	GameObject DetectionPanel;
+	GameObject mainMenuLeft;
+	GameObject mainMenuRight;
+	GameObject mainMenuBackgroundLeft;
+	GameObject mainMenuBackgroundLogo;
+	GameObject mainMenuBackgroundLinks;
+	GameObject mainMenuHeaderRight;
+	GameObject mainMenuToolTip;
+	GameObject canvasScreenspace;
+	GameObject headerOptions;
+	public int skillPointsToDistribute = 3;
+	RectTransform tooltipRect;
+	Vector3 panelHiddenPosition = new Vector3(-1000,-1000,0);
+	GameObject BackgroundParent;
+	public bool isManager = false;
+	public bool isMenuButton = false;
+	public bool isLeftMenuButton = false;
+	public bool isLoadButton = false;
+	GameObject menuReserve;
+
+	public float uiScaleIncrement = .10f;
+
+	Vector3 mainMenuPanelPosition;	
+
+	public Color mainMenuToolTipBackground;
+	public Color mainMenuMenuBGColor;
+	public Color mainMenuImageLeftBGColor;
+			public Color defaultColor;
+			public Color clickColor;
+			public Color disabledColor;
+			public Color accentColor;
+			Color menuSecondaryColor;	
+			
+	public int loadButtonSlot;
+	string menuCache = null;
+
+	GameObject mainInputFieldShip;
+	
+	public static string mainMenuMode;
+		
+	//Ship editing variables 
+	public List<Sprite> hairMaleSprites;
+	public List<Sprite> hairFemaleSprites;
+	public List<Sprite> faceSprites;
+	public List<Sprite> headSprites;
+	public List<Sprite> bodySprites;
+	
+	public Color statsAgilityColor;
+	public Color statsEnduranceColor;
+	public Color statsEngineeringColor;
+	public Color statsIntelligenceColor;
+	public Color statsCombatColor;
+	GameObject cachedContinueButton;
+	
+	string value0;
+	string value1;
+	public int crewSetupPanelNumber;
+	
+	List<GameObject> menuItemsToClear;
+	
+	public string sliderType;
+	public int keyBindIndex;
+	
+	GameObject keyRebindParent;
+	
+	public bool isCurrentlyRebindingKey = false;
+	public int isCurrentlyRebindingIndex = 0;
+	KeyCode isCurrentlyRebindingKeyCode;
+	
+	public GameObject buttonOptionsControl;
+	public GameObject buttonOptionsAudio;
+	
+	public bool isCurrentlyRebindingKeyMouseButtonToggle = false;
+	string rebindKeyTextCheck;
+	
+	bool isCurrentlyRebindingKeyOn = false;
+	
+	//ship naming
+	public static string renameShipString;
+	
+	public bool sliderReadyForChange = false;
+	
+	public bool toggleOn = false;
+		
+		public static bool mainMenuActive = false;	
+		public string currentlyPressedButtonName;
+		
+		Vector3 mainMenuLeftPosition;
+		Vector3 mainMenuLeftStripTopPosition;
+		Vector3 mainMenuLeftStripBottomPosition;
+		Vector3 mainMenuRightPosition;
+		Vector3 mainMenuLogoPosition;
+		Vector3 mainMenuLinksPosition;
+		Vector3 mainMenuShipPosition;
+		
+		int resX;
+		int resY;
+		bool checkRes = false;
+		int resXcache;
+		int resYcache;
+		public bool checkForResChange;
+		
+		
+		public Color[] menuAccentColors;
+		public int menuAccentColorIndex;
+		
+		public Color[] notificationColors;
+		public int notificationColorIndex;
+		
+		bool wasGamePaused;
+		
+		int menuLeftEdgeBorder = 125;
+		int menuRightEdgeBorder = 30;
+		
+		GameObject backgroundMenuNebula2;
+		GameObject backgroundMenuNebula3;
+		GameObject backgroundMenuStars;
+		GameObject backgroundMenuShip;
+		
+		
+		
+		
+		Color nebula;
+		Color c1;
+		
+				GameObject controlBindNotification;
+		
+		//Crew setup values
+		public static int setupCrewGender1;
+		public static string setupCrewName1;
+		public static int setupCrewSkillAgility1;
+		public static int setupCrewSkillEndurance1;
+		public static int setupCrewSkillEngineering1;
+		public static int setupCrewSkillIntelligence1;
+		public static int setupCrewSkillCombat1;
+		public static Color setupCrewColorHair1;
+		public static Color setupCrewColorHead1;
+		public static int setupCrewHairType1;
+		public static int setupCrewHeadType1;
+		public static int setupCrewBodyType1;
+		public static int setupCrewFaceType1;
+		
+		public static int setupCrewGender2;
+		public static string setupCrewName2;
+		public static int setupCrewSkillAgility2;
+		public static int setupCrewSkillEndurance2;
+		public static int setupCrewSkillEngineering2;
+		public static int setupCrewSkillIntelligence2;
+		public static int setupCrewSkillCombat2;
+		public static Color setupCrewColorHair2;
+		public static Color setupCrewColorHead2;
+		public static int setupCrewHairType2;
+		public static int setupCrewHeadType2;
+		public static int setupCrewBodyType2;
+		public static int setupCrewFaceType2;
+		
+		public static int setupCrewGender3;
+		public static string setupCrewName3;
+		public static int setupCrewSkillAgility3;
+		public static int setupCrewSkillEndurance3;
+		public static int setupCrewSkillEngineering3;
+		public static int setupCrewSkillIntelligence3;
+		public static int setupCrewSkillCombat3;
+		public static Color setupCrewColorHair3;
+		public static Color setupCrewColorHead3;
+		public static int setupCrewHairType3;
+		public static int setupCrewHeadType3;
+		public static int setupCrewBodyType3;
+		public static int setupCrewFaceType3;
+		
+		public static int setupCrewGender4;
+		public static string setupCrewName4;
+		public static int setupCrewSkillAgility4;
+		public static int setupCrewSkillEndurance4;
+		public static int setupCrewSkillEngineering4;
+		public static int setupCrewSkillIntelligence4;
+		public static int setupCrewSkillCombat4;
+		public static Color setupCrewColorHair4;
+		public static Color setupCrewColorHead4;
+		public static int setupCrewHairType4;
+		public static int setupCrewHeadType4;
+		public static int setupCrewBodyType4;
+		public static int setupCrewFaceType4;
+		
+		GameObject loadingScreen;
+		IEnumerator saveButtonsCR;
+		IEnumerator loadButtonsCR;
+		
+		//---------
+		//The game mode and spacial objects
+		public bool aGameHasBeenLoaded = false;
+		
+		public static int nextLevelToLoad;
+		public static int enemyToLoadAsTileMap;
+	
+	
+	//Start
+	//------------------------------------------------
+	void Start(){
+		Manager = GameObject.Find("Manager");
+		TileMap = GameObject.Find("TileMap");
+		EnemyShip = GameObject.Find("EnemyShip");
+		DetectionPanel = GameObject.Find("Detection panel");
+		mainMenuLeft = GameObject.Find("Main menu left");
+		mainMenuRight = GameObject.Find ("Main menu right");
+		mainMenuHeaderRight = GameObject.Find("Main menu header right");
+		mainMenuToolTip = GameObject.Find("MainMenuTooltip");
+		menuReserve = GameObject.Find("Selected menu reserve");
+		// Start assumes every object found by name exists; a renamed or missing scene object gives
+		// a null reference here or on first use.
+		tooltipRect = mainMenuToolTip.GetComponent<RectTransform>();
+		canvasScreenspace = GameObject.Find("UI canvas screenspace");
+		headerOptions = GameObject.Find("Header image options");
+		BackgroundParent = GameObject.Find("GameBackground");
+		// Read from the Manager's MouseUI at Start, so a later change to menuSecondary there is
+		// not picked up here.
+		menuSecondaryColor = Manager.GetComponent<MouseUI>().menuSecondary;
+		
+		 // Only the instance flagged isManager sets up the menu panels; every other instance, such
+		 // as a pooled menu button, borrows its colours from the Manager object's ManagerMenu
+		 // instead.
+		 if(isManager == true){	
+				
+				mainMenuLeft.GetComponent<Image>().color = mainMenuMenuBGColor;
+				mainMenuRight.GetComponent<Image>().color = mainMenuMenuBGColor;
+				//Shift partially off-screen
+				hideMainMenuLeft();
+				hideMainMenuRight(false);
+				clearToolTip();
+				
+				
+				// Copies the first seven accent colours into the notification palette, indexes 0
+				// to 6; both arrays must hold at least seven entries or this throws at Start.
+				for(int i = 0; i<=6; i++){
+					notificationColors[i] = menuAccentColors[i]; //Same colors (can be different if wanted later)
+				}
+				
+		 }else{
+				//Color references from manager
+				this.defaultColor = Manager.GetComponent<ManagerMenu>().defaultColor;
+				this.clickColor = Manager.GetComponent<ManagerMenu>().clickColor;
+				this.disabledColor = Manager.GetComponent<ManagerMenu>().disabledColor;
+				this.mainMenuToolTipBackground = Manager.GetComponent<ManagerMenu>().mainMenuToolTipBackground;
+		 }
+	}
+
+	
+			//---------
+			public void setupTestCrew(){//Copy arrays
+					// Spawns a pooled crew prefab only to copy its sprite list references, then
+					// returns it to the pool; the lists are shared, not duplicated.
+					PoolingSystem pScript = PoolingSystem.Instance;
+					GameObject tempCrew = pScript.InstantiateAPS("CrewPrefab", transform.position, transform.rotation, this.gameObject);
+					
+					hairMaleSprites =tempCrew.GetComponent<AI>().hairMaleSprites;
+					hairFemaleSprites =tempCrew.GetComponent<AI>().hairFemaleSprites;
+					faceSprites =tempCrew.GetComponent<AI>().faceSprites;
+					headSprites =tempCrew.GetComponent<AI>().headSprites;
+					bodySprites =tempCrew.GetComponent<AI>().bodySprites;
+					
+					tempCrew.DestroyAPS();
+					
+			}
+//---------
+
+
+	public IEnumerator loadGamePostResetCR(){
+		// Polls every 0.1 seconds until both tile maps report their data structures loaded, so the
+		// saved state is never applied onto a half-built map. If either never loads, this
+		// coroutine runs forever.
+		while(true){
+			if(TileMap.GetComponent<Tiles>().dataStructuresLoaded == true && EnemyShip.GetComponent<Tiles>().dataStructuresLoaded == true ){
+				loadGameStatePostReset();
+				yield break;
+			}
+			yield return new WaitForSeconds(.1f);
+		}
+	}
+	
+	public void loadGameStatePostReset(){
+		// Mouse input is re-enabled before the load, whichever branch runs.
+		DetectionPanel.GetComponent<MouseUI>().acceptMouseInput = true;
+		// nextLevelToLoad is a mode switch as well as a slot number: 100 loads the default player
+		// ship, 200 opens enemy ship editing with enemyToLoadAsTileMap, and any other value is
+		// passed on as a save slot.
+		if(nextLevelToLoad == 100){
+			
+			GetComponent<ManagerOptions>().loadDefaultPlayerShip();
+			loadDefaultShipPostReset();
+		}else if(nextLevelToLoad == 200){
+			print("Trying to edit the active enemy ship, index: " + enemyToLoadAsTileMap);
+			GetComponent<ManagerOptions>().loadEnemyShipForEditing(enemyToLoadAsTileMap);
+		}else{
+			GetComponent<ManagerOptions>().loadGameFromSlot(nextLevelToLoad);
+		}
+		
+	}
+	
+	
+	
+	
+	
+	
+	
+	//---------------------
+	
+	
+	
+	void Update(){
+			
+			//Main menu shortcuts (no main menu and main menu)
+			if(isManager == true){
+			
+				// Escape is ignored while keyboard camera control is disabled. During a key rebind
+				// it only cancels the rebind, so Escape can never itself be bound.
+				if(Input.GetKeyDown(KeyCode.Escape) && ManagerCamera.canKeyboardCamera == true){
+					//If rebinding a key, escape at this stage disables the rebinding process
+					if(isCurrentlyRebindingKey == true){
+							isCurrentlyRebindingKey = false;
+					}else{
+								toggleMainMenu();		
+								exitMainMenuTooltip();
+					}
+				}
+				
+				//Right mouse button cancels the control rebind
+				if(Input.GetKeyDown(KeyCode.Mouse1)){
+					if(isCurrentlyRebindingKey == true){
+							Manager.GetComponent<ManagerAudio>().playSoundMouseErrorButton();
+							
+							Manager.GetComponent<ManagerMenu>().isCurrentlyRebindingKey = false;
+							Manager.GetComponent<ManagerMenu>().isCurrentlyRebindingKeyCode = KeyCode.None;
+							Manager.GetComponent<ManagerMenu>().isCurrentlyRebindingKeyMouseButtonToggle = false;
+							
+						Manager.GetComponent<ManagerMenu>().resetControlMenu();
+					}
+				}
+				
+			
+			//Main menu button actions
+			if(mainMenuActive == true){
+				positionMenuItemsCheck();
+				
+				//Check for input changes
+				if(mainInputFieldShip != null){
+					// keyBinds entries 3 and 4 trigger the ship rename check; keyBinds must hold
+					// at least five entries.
+					if(Input.GetKeyDown(Manager.GetComponent<ManagerOptions>().keyBinds[3]) || Input.GetKeyDown(Manager.GetComponent<ManagerOptions>().keyBinds[4])){
+							checkForInputFieldRenameShip();
+					}
+				}
+				
+				positionToolTip();
+			}
+			
+			
+			//Check for video changes
+			if(checkForResChange == true){
+				// Caches the new size first so the video menu is rebuilt once per change, not
+				// every frame.
+				if(resXcache != Screen.width || resYcache != Screen.height){
+					resXcache = Screen.width;
+					resYcache = Screen.height;
+					print("checkForResChange on res change");
+									hideMainMenuRight(false);	
+									createRightMenu("mainMenuOptionsVideo");
+				}
+			}
+			}
+		
+			
+	}
+	
+	//----------
+	public void resetControlMenu(){
+					print("Reset and toggle control menu");
+										// toggleMainMenu is called while the menu is open, so it
+										// takes the close path, which hides the right panel and
+										// resets mainMenuMode to Base; the controls menu is then
+										// rebuilt fresh and its left button is marked as pressed.
+										toggleMainMenu();//triggers the deactivate
+										createRightMenu("mainMenuOptionsControls");
+										buttonOptionsControl.transform.GetChild(0).GetComponent<Image>().color = Manager.GetComponent<ManagerMenu>().accentColor;
+										Manager.GetComponent<ManagerMenu>().currentlyPressedButtonName = "mainMenuOptionsControls";
+	}
+	//----------
+	public void resetAudioMenu(){
+										print("Reset and toggle audio menu");
+										// Same close-then-rebuild sequence as resetControlMenu,
+										// for the audio panel.
+										toggleMainMenu();//triggers the deactivate
+										createRightMenu("mainMenuOptionsAudio");
+										buttonOptionsAudio.transform.GetChild(0).GetComponent<Image>().color = Manager.GetComponent<ManagerMenu>().accentColor;
+										Manager.GetComponent<ManagerMenu>().currentlyPressedButtonName = "mainMenuOptionsAudio";
+	}
+	
+	
+	
+	
+	
+	
+	public void toggleMainMenu(){
+			
+		// Opening path. loadMainMenu runs first because it sets mainMenuActive and pauses the game
+		// before the game UI panels and sounds are hidden.
+		if(mainMenuActive == false){
+			// When the game is over and a loading screen is still shown, for example after Escape
+			// during a save, that screen is returned to the pool.
+			if(this.gameObject.GetComponent<ManagerOptions>().GameOver == true && loadingScreen != null){//Hide loading scren if esc prssed when saving and game over
+				loadingScreen.DestroyAPS();
+			}
+			loadMainMenu();
+			headerOptions.GetComponent<Image>().color = Color.white;
+			
+			// The in-game tooltip is moved far off screen instead of being disabled.
+			Manager.GetComponent<MouseUI>().toolTip.transform.position = new Vector3(5000,5000,0);
+			
+			if(DetectionPanel.GetComponent<MouseUI>().toolTipTextTitle != null){
+					DetectionPanel.GetComponent<MouseUI>().toolTipTextTitle.text = "null";
+					DetectionPanel.GetComponent<MouseUI>().toolTipTextDescription.text = "null";
+			}
+			
+			
+				//turn off all panels
+				DetectionPanel.GetComponent<MouseUI>().hideSelectedMenu(true, true, "Toggle mainMenu");	
+				DetectionPanel.GetComponent<MouseUI>().isMouseOverUI = false;
+				DetectionPanel.GetComponent<MouseUI>().clearTargetLines("activate menu");
+				MouseTile.isHittingMenu = false;
+				
+				
+			
+			
+			
+			
+			createMainMenuBackground();
+		
+			if(aGameHasBeenLoaded == true){
+					this.gameObject.GetComponent<MouseUI>().hideUIPanels("toggle menu");
+					this.gameObject.GetComponent<ManagerAudio>().pauseSounds();
+			}
+			
+		}else{
+					
+					// Closing from the Base page of a running, not-lost game returns to gameplay.
+					// From any sub-page, or with no game loaded or the game over, Escape only
+					// steps back to the Base page and the menu stays open.
+					if(mainMenuMode == "Base" && aGameHasBeenLoaded == true && this.gameObject.GetComponent<ManagerOptions>().GameOver == false){
+						hideMainMenuLeft();
+						
+						DetectionPanel.GetComponent<MouseUI>().createTargetLines();
+						
+						headerOptions.GetComponent<Image>().color = Manager.GetComponent<MouseUI>().menuTransparent;
+						
+						hideMainMenuBackground();
+						hideToolTip();
+					
+						TileMap.GetComponent<MouseTile>().resetBuildCheck();
+	
+						// Always true here since the outer condition already requires it.
+						if(aGameHasBeenLoaded == true){
+								this.gameObject.GetComponent<MouseUI>().showPanels();
+								Manager.GetComponent<MouseUI>().resetHeaderPosition();
+								
+								// Sounds resume only if the game itself is not paused.
+								if(ManagerOptions.paused == false){
+									this.gameObject.GetComponent<ManagerAudio>().unpauseSounds();
+								}
+								
+								Manager.GetComponent<MouseUI>().forceToggleAllPanels();
+								
+						}
+						
+					}else{
+						
+						
+						hideMainMenuRight(false);
+						
+						//this just reverts any bound to default values
+						currentlyPressedButtonName = null;
+						
+						resetNonClickedButtonsLeft();
+						
+						mainMenuMode = "Base";
+						mainMenuHeaderRight.transform.position = panelHiddenPosition;	
+					
+						
+					}
+					
+					
+					
+			
+		}
+		
+		
+	}
+	
+	//-----------
+	public void rebindKeyCode(KeyCode kc){
+				if(isCurrentlyRebindingKey == true){
+						
+				isCurrentlyRebindingKeyCode = kc;	
+						
+				// Escape is rejected and the rebind ends through resetControlMenu. Despite the
+				// message, only Escape is checked here.
+				if(isCurrentlyRebindingKeyCode ==  KeyCode.Escape){
+						print("unrebindable key (w,a,s,d, arrows, mouse1, mouse 0, escape");
+						isCurrentlyRebindingKeyCode = KeyCode.None;
+						isCurrentlyRebindingKeyMouseButtonToggle = false;
+						this.gameObject.GetComponent<ManagerAudio>().playSoundMouseErrorButton();
+						resetControlMenu();
+				}else if(Input.GetKeyDown(KeyCode.Mouse0) || Input.GetKeyDown(KeyCode.Mouse1)){
+						print("mouse one mouse two wtttfff i dont think this ever fires");
+						if(isCurrentlyRebindingKeyMouseButtonToggle == false){
+							isCurrentlyRebindingKeyMouseButtonToggle = true;
+						}
+						
+				}else{
+				// Extra mouse buttons override the received KeyCode when pressed this frame;
+				// otherwise kc is used as given.
+				if(Input.GetKeyDown(KeyCode.Mouse2)){
+				isCurrentlyRebindingKeyCode = KeyCode.Mouse2;
+				}else if(Input.GetKeyDown(KeyCode.Mouse3)){
+				isCurrentlyRebindingKeyCode = KeyCode.Mouse3;
+				}else if(Input.GetKeyDown(KeyCode.Mouse4)){
+				isCurrentlyRebindingKeyCode = KeyCode.Mouse4;
+				}else if(Input.GetKeyDown(KeyCode.Mouse5)){
+				isCurrentlyRebindingKeyCode = KeyCode.Mouse5;
+				}else if(Input.GetKeyDown(KeyCode.Mouse6)){
+				isCurrentlyRebindingKeyCode = KeyCode.Mouse6;
+				}
+				
+						// Assigns the new key, then clears any other action holding the same key
+						// to KeyCode.None, so each key drives at most one action. The rebound slot
+						// itself is skipped.
+						GetComponent<ManagerOptions>().keyBinds[isCurrentlyRebindingIndex] = isCurrentlyRebindingKeyCode;
+						GetComponent<ManagerAudio>().playSoundMouseSuccessButton();
+						
+						//Other keys containing the same bind should be removed
+						for(int i = 0; i<= GetComponent<ManagerOptions>().keyBinds.Count-1; i++){
+							if(i != isCurrentlyRebindingIndex && GetComponent<ManagerOptions>().keyBinds[i] == isCurrentlyRebindingKeyCode){
+								GetComponent<ManagerOptions>().keyBinds[i] = KeyCode.None;
+							}
+						}
+						// Settings are saved before the rebind state is cleared and the menu
+						// rebuilt.
+						this.gameObject.GetComponent<ManagerOptions>().saveControlOptionsToGameSettings();//Now actually save it to gs.save
+						
+						
+						
+						isCurrentlyRebindingKey = false;
+						isCurrentlyRebindingKeyCode = KeyCode.None;
+						isCurrentlyRebindingKeyMouseButtonToggle = false;
+						resetControlMenu();
+				}
+				}
+	}
+	
+	
+	
+	//------------------------------
+	
+	public void loadMainMenu(){
+		 
+		 mainMenuActive = true;
+
+		 mainMenuMode = "Base";
+		
+		// Records whether the game was already paused so opening the menu does not pause it a
+		// second time.
+		if(ManagerOptions.paused == true){
+			wasGamePaused = true;
+		}else{
+			GetComponent<ManagerOptions>().pauseGame("Pause");
+			wasGamePaused = false;
+		}
+		
+		PoolingSystem pScript = PoolingSystem.Instance;
+		
+		//------------------------
+		//This panel will stay constant in terms of items/buttons
+		//------------------------
+		if(aGameHasBeenLoaded == false){//new
+				GameObject newItemBtnObject = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+					newItemBtnObject.transform.GetChild(0).name = "mainMenuContinue";
+					newItemBtnObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[805];
+				// Kept on the Manager so the Continue button can be reached later.
+				Manager.GetComponent<ManagerMenu>().cachedContinueButton = newItemBtnObject;
+				
+				//if last saved game exists and is not the current slot and the version is not out of date, make this available
+				if(GetComponent<ManagerOptions>().returnLastSavedGame() != 0 && Manager.GetComponent<ManagerOptions>().doesSaveSlotExist(GetComponent<ManagerOptions>().returnLastSavedGame()) == true && Manager.GetComponent<ManagerOptions>().isSaveSlotCorrectVersion(GetComponent<ManagerOptions>().returnLastSavedGame()) == true){						
+						newItemBtnObject.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+						newItemBtnObject.GetComponent<Image>().color = accentColor;
+						newItemBtnObject.transform.GetChild(0).GetComponent<ManagerMenu>().isLeftMenuButton = true;
+						newItemBtnObject.transform.GetChild(0).GetComponent<ManagerMenu>().isMenuButton = true;
+				}else{
+						newItemBtnObject.transform.GetChild(0).GetComponent<Image>().color = disabledColor;
+						newItemBtnObject.GetComponent<Image>().color = disabledColor;
+						newItemBtnObject.transform.GetChild(0).GetComponent<ManagerMenu>().isLeftMenuButton = false;
+						newItemBtnObject.transform.GetChild(0).GetComponent<ManagerMenu>().isMenuButton = false;
+				}
+				
+				
+				
+				}else if(aGameHasBeenLoaded == true &&this.gameObject.GetComponent<ManagerOptions>().GameOver == false){//Resume
+				GameObject newItemBtnObject = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+					newItemBtnObject.transform.GetChild(0).name = "mainMenuResume";
+					newItemBtnObject.GetComponent<Image>().color = accentColor;
+					newItemBtnObject.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+					newItemBtnObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[812];
+			
+		}
+		
+		//next create for all
+		GameObject newItemBtnObject2 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			newItemBtnObject2.transform.GetChild(0).name = "mainMenuNew";
+			newItemBtnObject2.GetComponent<Image>().color = accentColor;
+			newItemBtnObject2.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			newItemBtnObject2.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[800];
+		
+		//next create for all
+		GameObject newItemBtnObject3 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			newItemBtnObject3.transform.GetChild(0).name = "mainMenuLoad";
+			newItemBtnObject3.GetComponent<Image>().color = accentColor;
+			newItemBtnObject3.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			newItemBtnObject3.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[801];
+			
+		// Save is offered only once a game is loaded, even after game over.
+		if(aGameHasBeenLoaded == true){//Save
+				GameObject newItemBtnObject = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+						newItemBtnObject.transform.GetChild(0).name = "mainMenuSave";
+						newItemBtnObject.GetComponent<Image>().color = accentColor;
+						newItemBtnObject.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+						newItemBtnObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[804];
+		}
+		
+		//next create for all
+		GameObject newItemBtnObject5 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			newItemBtnObject5.transform.GetChild(0).name = "mainMenuOptionsGame";
+			newItemBtnObject5.GetComponent<Image>().color = accentColor;
+			newItemBtnObject5.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			newItemBtnObject5.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[816];
+		
+		//next create for all
+		GameObject newItemBtnObject4 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			newItemBtnObject4.transform.GetChild(0).name = "mainMenuOptionsVideo";
+			newItemBtnObject4.GetComponent<Image>().color = accentColor;
+			newItemBtnObject4.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			newItemBtnObject4.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[813];
+		
+		//next create for all
+		GameObject newItemBtnObject6 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			newItemBtnObject6.transform.GetChild(0).name = "mainMenuOptionsAudio";
+			newItemBtnObject6.GetComponent<Image>().color = accentColor;
+			newItemBtnObject6.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			newItemBtnObject6.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[814];
+			
+				// The audio and controls buttons are stored on the Manager so resetAudioMenu and
+				// resetControlMenu can recolour them after a rebuild.
+				Manager.GetComponent<ManagerMenu>().buttonOptionsAudio = newItemBtnObject6;
+		
+		//next create for all
+		GameObject newItemBtnObject7 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			newItemBtnObject7.transform.GetChild(0).name = "mainMenuOptionsControls";
+			newItemBtnObject7.GetComponent<Image>().color = accentColor;
+			newItemBtnObject7.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			newItemBtnObject7.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[815];
+				
+				Manager.GetComponent<ManagerMenu>().buttonOptionsControl = newItemBtnObject7;
+				
+		//next create for all
+		GameObject newItemBtnObject8 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			newItemBtnObject8.transform.GetChild(0).name = "mainMenuQuit";
+			newItemBtnObject8.GetComponent<Image>().color = accentColor;
+			newItemBtnObject8.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			newItemBtnObject8.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[803];
+		
+		createMenuPlanetBackground();
+	}
+}

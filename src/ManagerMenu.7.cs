@@ -363,6 +363,12 @@ public partial class ManagerMenu : MonoBehaviour, IPointerDownHandler
         resetClickedButtonsLeft();
     }
 
+    // canvas units to screen pixels
+    private float scaleToCanvas(float f)
+    {
+        return f * canvasScreenspace.GetComponent<UnityEngine.UI.CanvasScaler>().scaleFactor;
+    }
+
     public void createLoadingScreen()
     {
         PoolingSystem APS = PoolingSystem.Instance;

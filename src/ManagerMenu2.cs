@@ -204,6 +204,9 @@ public partial class ManagerMenu : MonoBehaviour, IPointerDownHandler{
 		
 		public static int nextLevelToLoad;
 		public static int enemyToLoadAsTileMap;
+		
+		//nextLevelToLoad 0 is the main menu; 100 a new game, 200 enemy ship editing, any other a save slot
+		public enum levels { MAIN_MENU = 0 }
 	
 	
 	//Start
@@ -687,5 +690,228 @@ public partial class ManagerMenu : MonoBehaviour, IPointerDownHandler{
 			newItemBtnObject8.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[803];
 		
 		createMenuPlanetBackground();
+	}
+	
+	
+	//------------------------------
+	//Right menu: the page of the left button pressed ("mainMenuNewRandom" is the New page with a new random crew)
+	public void createRightMenu(string type){
+		
+		//Whatever page is open is cleared first (and its options saved), so a click goes straight from page to page
+		hideMainMenuRight(true);
+		
+		currentlyPressedButtonName = type;
+		
+		PoolingSystem pScript = PoolingSystem.Instance;
+		
+		if(type == "mainMenuNew" || type == "mainMenuNewRandom"){
+				mainMenuMode = "New";
+				currentlyPressedButtonName = "mainMenuNew";
+				createNewGamePanel();
+				
+		}else if(type == "mainMenuLoad" || type == "mainMenuSave"){
+				mainMenuMode = type.Substring(8);
+				if(mainMenuMode == "Load"){
+					mainMenuHeaderRight.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[801].ToUpper();
+				}else{
+					mainMenuHeaderRight.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[804].ToUpper();
+				}
+				
+				//Slots 1 to 10 (0 means no last save, 100 and 200 are the new game and enemy editing codes)
+				for(int i = 1; i <= 10; i++){
+					GameObject slotButton = pScript.InstantiateAPS("MainMenuRightButtonWide", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+						slotButton.name = "mainMenu" + mainMenuMode + "GameSlot" + i;
+						slotButton.GetComponent<ManagerMenu>().loadButtonSlot = i;
+						slotButton.GetComponent<ManagerMenu>().isMenuButton = true;
+						slotButton.GetComponent<ManagerMenu>().isLeftMenuButton = false;
+						slotButton.GetComponent<ManagerMenu>().isLoadButton = (mainMenuMode == "Load");
+						
+					//A slot shows its ship name and date; on the load page a slot that cannot be loaded (none, or another version) shows as empty
+					if(GetComponent<ManagerOptions>().doesSaveSlotExist(i) == true && (mainMenuMode == "Save" || GetComponent<ManagerOptions>().isSaveSlotCorrectVersion(i) == true)){
+						slotButton.GetComponent<Image>().color = defaultColor;
+						slotButton.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().returnSaveSlotNameAndDate(i);
+					}else if(mainMenuMode == "Load"){
+						slotButton.GetComponent<Image>().color = disabledColor;
+						slotButton.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[806];
+					}else{
+						slotButton.GetComponent<Image>().color = defaultColor;
+						slotButton.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[806];
+					}
+					
+					//Each saved slot gets its delete button just below it
+					if(GetComponent<ManagerOptions>().doesSaveSlotExist(i) == true){
+						GameObject deleteButton = pScript.InstantiateAPS("MainMenuRightButton", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+							deleteButton.name = "mainMenuDelete" + mainMenuMode;
+							deleteButton.GetComponent<ManagerMenu>().loadButtonSlot = i;
+							deleteButton.GetComponent<ManagerMenu>().isMenuButton = true;
+							deleteButton.GetComponent<ManagerMenu>().isLeftMenuButton = false;
+							deleteButton.GetComponent<ManagerMenu>().isLoadButton = false;
+							deleteButton.GetComponent<Image>().color = defaultColor;
+							deleteButton.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[802];
+					}
+				}
+				
+		}else if(type == "mainMenuOptionsGame"){
+				mainMenuMode = "OptionsGame";
+				mainMenuHeaderRight.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[816].ToUpper();
+				createGameOptionButtons();
+				
+		}else if(type == "mainMenuOptionsVideo"){
+				mainMenuMode = "OptionsVideo";
+				mainMenuHeaderRight.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[813].ToUpper();
+				createVideoOptionButtons();
+				
+				//Frame cap row (the button cycles the value and rebuilds this page)
+				GameObject fpsButton = pScript.InstantiateAPS("MainMenuLanguageRebind", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+					fpsButton.GetComponent<Image>().color = defaultColor;
+					fpsButton.transform.GetChild(0).name = "mainMenuSetFPS";
+					fpsButton.transform.GetChild(1).name = "mainMenuSetFPSButton";
+					fpsButton.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[852];
+					fpsButton.transform.GetChild(1).GetComponent<Image>().color = menuSecondaryColor;
+					fpsButton.transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().videoMaxFPS.ToString();
+				
+		}else if(type == "mainMenuOptionsAudio"){
+				mainMenuMode = "OptionsAudio";
+				mainMenuHeaderRight.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[814].ToUpper();
+				createVolumeSlider("Master");
+				createVolumeSlider("Effects");
+				createVolumeSlider("Menu");
+				createVolumeSlider("Music");
+				createVolumeSlider("Stereo");
+				createVolumeSlider("Spatial");
+				createVolumeSlider("Doppler");
+				createVolumeSlider("MaxDistance");
+				createVolumeSlider("Pitch");
+				createMenuAudioMultiSelect("Enter");
+				createMenuAudioMultiSelect("Click");
+				createMenuAudioMultiSelect("Success");
+				createMenuAudioMultiSelect("Error");
+				createAudioToggle();
+				
+		}else if(type == "mainMenuOptionsControls"){
+				mainMenuMode = "OptionsControls";
+				mainMenuHeaderRight.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[815].ToUpper();
+				createControlOptionButtons();
+				
+				//One rebind row per key bind, in the list of the key rebind parent
+				if(keyRebindParent == null){
+					keyRebindParent = pScript.InstantiateAPS("MainMenuKeyRebindParent", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+				}
+				for(int i = 0; i <= GetComponent<ManagerOptions>().keyBinds.Count-1; i++){
+					createKeyRebind(i, keyRebindParent.transform.GetChild(0));
+				}
+		}
+		
+		positionMenuItemsCheck();
+	}
+	
+	//Clears the right page; refill true when it is replaced at once (or the game loads), false to also move it and its header off screen
+	public void hideMainMenuRight(bool refill){
+		
+		//Leaving a page keeps the ship name being typed and saves the options of an options page
+		if(mainMenuMode == "New"){
+				checkForInputFieldRenameShip();
+		}else if(mainMenuMode == "OptionsGame"){
+				GetComponent<ManagerOptions>().saveGameOptionsToGameSettings();
+		}else if(mainMenuMode == "OptionsVideo"){
+				checkForResChange = false;
+				GetComponent<ManagerOptions>().saveVideoOptionsToGameSettings();
+		}else if(mainMenuMode == "OptionsAudio"){
+				GetComponent<ManagerOptions>().saveVolumeToGameSettings();
+		}else if(mainMenuMode == "OptionsControls"){
+				GetComponent<ManagerOptions>().saveControlOptionsToGameSettings();
+		}
+		
+		//Rows go back to the pool, last first (the video and key rebind lists hold theirs in the parent's first child)
+		if(keyRebindParent != null){
+				for(int i = keyRebindParent.transform.GetChild(0).childCount-1; i >= 0; i--){
+					keyRebindParent.transform.GetChild(0).GetChild(i).gameObject.DestroyAPS();
+				}
+				keyRebindParent = null;
+		}
+		for(int i = mainMenuRight.transform.childCount-1; i >= 0; i--){
+				mainMenuRight.transform.GetChild(i).gameObject.DestroyAPS();
+		}
+		
+		mainMenuMode = "Base";
+		
+		if(refill == false){
+				mainMenuRight.transform.position = panelHiddenPosition;
+				mainMenuHeaderRight.transform.position = panelHiddenPosition;
+		}
+	}
+	
+	//Closes the left menu: the main menu is no longer active
+	public void hideMainMenuLeft(){
+		
+		//The menu paused the game when it opened; a game that was running then runs again. At Start the flags are the
+		//ones of the scene the menu was open in, and the new scene's systems are not paused: only the flag is cleared.
+		if(mainMenuActive == true && wasGamePaused == false){
+				if(aGameHasBeenLoaded == true){
+					if(ManagerOptions.fastForward == true){
+						GetComponent<ManagerOptions>().pauseGame("Fast");
+					}else{
+						GetComponent<ManagerOptions>().pauseGame("Play");
+					}
+				}else{
+					ManagerOptions.paused = false;
+				}
+		}
+		mainMenuActive = false;
+		
+		//loadMainMenu builds the buttons again on each opening
+		for(int i = mainMenuLeft.transform.childCount-1; i >= 0; i--){
+				mainMenuLeft.transform.GetChild(i).gameObject.DestroyAPS();
+		}
+		mainMenuLeft.transform.position = panelHiddenPosition;
+	}
+	
+	//Keeps the menu panels in place while the menu is open (the screen size and the UI scale can change)
+	public void positionMenuItemsCheck(){
+		
+		//The UI scale buttons call this on their own instance; the panels are placed by the Manager's
+		if(isManager == false){
+				Manager.GetComponent<ManagerMenu>().positionMenuItemsCheck();
+				return;
+		}
+		
+		float uiWidth = scaleToCanvas(canvasScreenspace.GetComponent<RectTransform>().rect.width);
+		float uiHeight = scaleToCanvas(canvasScreenspace.GetComponent<RectTransform>().rect.height);
+		
+		//Panels are placed by their top left corner, as the game panels are, and centred in height:
+		//the left menu menuLeftEdgeBorder from the left edge, the right page menuRightEdgeBorder from the right edge
+		mainMenuLeftPosition = new Vector3(Mathf.Round(scaleToCanvas(menuLeftEdgeBorder)), Mathf.Round((uiHeight + scaleToCanvas(mainMenuLeft.GetComponent<RectTransform>().rect.height)) * 0.5f), 0);
+		mainMenuRightPosition = new Vector3(Mathf.Round(uiWidth - scaleToCanvas(mainMenuRight.GetComponent<RectTransform>().rect.width + menuRightEdgeBorder)), Mathf.Round((uiHeight + scaleToCanvas(mainMenuRight.GetComponent<RectTransform>().rect.height)) * 0.5f), 0);
+		
+		if(mainMenuLeft.transform.position != mainMenuLeftPosition){
+				mainMenuLeft.transform.position = mainMenuLeftPosition;
+		}
+		
+		//The right page and its header (on top of it) only while a page is open
+		if(mainMenuMode != "Base"){
+				if(mainMenuRight.transform.position != mainMenuRightPosition){
+					mainMenuRight.transform.position = mainMenuRightPosition;
+				}
+				Vector3 headerPosition = new Vector3(mainMenuRightPosition.x, Mathf.Round(mainMenuRightPosition.y + scaleToCanvas(mainMenuHeaderRight.GetComponent<RectTransform>().rect.height)), 0);
+				if(mainMenuHeaderRight.transform.position != headerPosition){
+					mainMenuHeaderRight.transform.position = headerPosition;
+				}
+		}
+	}
+	
+	//Every left click while the main menu is open (MouseUI of the Detection panel)
+	public void checkDetectionPanelClickMenu(){
+		
+		//The left button cannot be bound: a click while a key waits for its new bind ends the rebind, as the right button does.
+		//The click that started the rebind is skipped (isCurrentlyRebindingKeyOn lasts that frame).
+		if(isCurrentlyRebindingKey == true && isCurrentlyRebindingKeyOn == false){
+				GetComponent<ManagerAudio>().playSoundMouseErrorButton();
+				
+				isCurrentlyRebindingKey = false;
+				isCurrentlyRebindingKeyCode = KeyCode.None;
+				isCurrentlyRebindingKeyMouseButtonToggle = false;
+				
+				resetControlMenu();
+		}
 	}
 }

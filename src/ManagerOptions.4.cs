@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Pathfinding.Serialization.JsonFx;
 
 public partial class ManagerOptions : MonoBehaviour
 {

@@ -2,12 +2,9 @@ using UnityEngine;
 using Pathfinding;
 using UnityEngine.EventSystems;
 using System;
-using Pathfinding.Serialization.JsonFx;
 using Random = UnityEngine.Random;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Pathfinding.Ionic.Zip;
-using Pathfinding.Util;
 using UnityEngine.SceneManagement;
 
 public partial class MouseUI : MonoBehaviour, IPointerDownHandler, IPointerUpHandler

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Diagnostics;
 using UnityEngine.UI;
-using Pathfinding.Serialization.JsonFx;
 using Debug = UnityEngine.Debug;
 using System;
 using UnityEngine.SceneManagement;
@@ -1527,5 +1526,61 @@ public partial class MouseUI : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
 
     }
-    
+
+    /// <summary>
+    /// Ends a left press on the DetectionPanel. Without a build selection, the press and release
+    /// points span the drag box that the Manager draws, and every living crew member inside it is
+    /// added to the selection the way a click adds one. The box is then cleared.
+    /// </summary>
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        if (ManagerMenu.mainMenuActive)
+        {
+            return;
+        }
+
+        if (this.gameObject == DetectionPanel && acceptMouseInput && eventData.button == PointerEventData.InputButton.Left)
+        {
+            Manager.GetComponent<MouseUI>().isMouseLeftDown = false;
+
+            // Bed and work assignment and weapon targeting use the click itself, not a box.
+            if (ManagerJobs.buildSelection == null && !selectingBed && !selectingWork && !targeting)
+            {
+                mouseClickStart = eventData.pressPosition;
+
+                // The map lies in the x/z plane, so world x and z of both corners bound the box.
+                startXf = Camera.main.ScreenToWorldPoint(mouseClickStart).x;
+                startYf = Camera.main.ScreenToWorldPoint(mouseClickStart).z;
+                endXf = Camera.main.ScreenToWorldPoint(eventData.position).x;
+                endYf = Camera.main.ScreenToWorldPoint(eventData.position).z;
+
+                dragXmin = Mathf.Min(startXf, endXf);
+                dragXmax = Mathf.Max(startXf, endXf);
+                dragYmin = Mathf.Min(startYf, endYf);
+                dragYmax = Mathf.Max(startYf, endYf);
+
+                bool crewAdded = false;
+
+                foreach (GameObject ai in TileMap.GetComponent<Crew>().crewList)
+                {
+                    if (ai.GetComponent<AI>().isDead == false && ai.GetComponent<AI>().isCrewSelected() == false &&
+                        ai.transform.position.x >= dragXmin && ai.transform.position.x <= dragXmax &&
+                        ai.transform.position.z >= dragYmin && ai.transform.position.z <= dragYmax)
+                    {
+                        selectedCrew.Add(ai);
+                        ai.GetComponent<AI>().createSelectedIcon();
+                        ai.GetComponent<AI>().setSelected(true);
+                        crewAdded = true;
+                    }
+                }
+
+                if (crewAdded)
+                {
+                    Manager.GetComponent<ManagerAudio>().playSoundMouseClickButton();
+                }
+
+                Manager.GetComponent<MouseUI>().resetSelectionBox();
+            }
+        }
+    }
 }

@@ -1,11 +1,6 @@
 using System;
-using Pathfinding.Serialization.JsonFx;
 using System.IO.Compression;
-using Pathfinding.Ionic.Zip;
-using Pathfinding.Ionic.Zlib;
 using Pathfinding;
-using Pathfinding.Poly2Tri;
-using Pathfinding.ClipperLib;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -839,5 +834,56 @@ public partial class MouseUI : MonoBehaviour, IEventSystemHandler, IPointerDownH
 
         // resize the menu and lines according to the changes made here
         resizeMenuItems();
+    }
+
+    /// <summary>
+    /// Colours the pips of one skill slider: the first baseLevel pips are the skill the crew member
+    /// started with (skillNormal), the pips up to level were gained since (skillUpgraded), and the
+    /// rest are empty. For example level 3 and base 1 show one normal, two upgraded and one empty
+    /// pip of four.
+    /// </summary>
+    public void colorStatSliderChildren(Transform slider, int level, int baseLevel, Color color) {
+        for (int i = 0; i < slider.childCount; i++) {
+            if (i < baseLevel) {
+                slider.GetChild(i).GetComponent<Image>().sprite = skillNormal;
+                slider.GetChild(i).GetComponent<Image>().color = color;
+            }
+            else if (i < level) {
+                slider.GetChild(i).GetComponent<Image>().sprite = skillUpgraded;
+                slider.GetChild(i).GetComponent<Image>().color = color;
+            }
+            else {
+                slider.GetChild(i).GetComponent<Image>().sprite = skillNormal;
+                slider.GetChild(i).GetComponent<Image>().color = Manager.GetComponent<MouseUI>().menuCrewStatsBackground;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Recolours the skill sliders of the open crew menu after the selected crew member's skills
+    /// change, as createSelectedMenu first coloured them.
+    /// </summary>
+    public void resetSkillSliders() {
+        foreach (Transform menuItem in (Transform)selectionMenu) {
+            if (menuItem.name == "CrewStats") {
+                foreach (Transform c in menuItem.transform.GetChild(0).transform.GetChild(8).transform) {
+                    if (c.name == "StatSliderAgility") {
+                        colorStatSliderChildren(c, selectedCrew[0].GetComponent<AI>().getSkillLevelCountPosition("Agility"), selectedCrew[0].GetComponent<AI>().baseSkillAgility, statsAgilityColor);
+                    }
+                    else if (c.name == "StatSliderEngineering") {
+                        colorStatSliderChildren(c, selectedCrew[0].GetComponent<AI>().getSkillLevelCountPosition("Engineering"), selectedCrew[0].GetComponent<AI>().baseSkillEngineering, statsEngineeringColor);
+                    }
+                    else if (c.name == "StatSliderEndurance") {
+                        colorStatSliderChildren(c, selectedCrew[0].GetComponent<AI>().getSkillLevelCountPosition("Endurance"), selectedCrew[0].GetComponent<AI>().baseSkillEndurance, statsEnduranceColor);
+                    }
+                    else if (c.name == "StatSliderIntelligence") {
+                        colorStatSliderChildren(c, selectedCrew[0].GetComponent<AI>().getSkillLevelCountPosition("Intelligence"), selectedCrew[0].GetComponent<AI>().baseSkillIntelligence, statsIntelligenceColor);
+                    }
+                    else if (c.name == "StatSliderCombat") {
+                        colorStatSliderChildren(c, selectedCrew[0].GetComponent<AI>().getSkillLevelCountPosition("Combat"), selectedCrew[0].GetComponent<AI>().baseSkillCombat, statsCombatColor);
+                    }
+                }
+            }
+        }
     }
 }

@@ -634,4 +634,196 @@ IPointerDownHandler, IPointerUpHandler {
             return false;
         }
     }
+
+    /// <summary>
+    /// Runs the action of a clicked button; a Button's onClick reaches it through clickUI. A
+    /// context menu button sits under the menu entry that carries the action's name (as
+    /// getToolTipTitle reads it); any other button carries the name itself. Menu actions work on
+    /// the DetectionPanel's selection and do what the hotkey shown on the entry does. The job
+    /// panel's up and down buttons retrain one crew member from or to General (Untrained).
+    /// </summary>
+    public void clickAction() {
+        string action = gameObject.name;
+        if (isSelectionPanel) {
+            action = transform.parent.name;
+        }
+        MouseUI selection = DetectionPanel.GetComponent<MouseUI>();
+
+        // crew
+        if (action == "SetCrewManual") {
+            foreach (GameObject crewMember in selection.selectedCrew) {
+                crewMember.GetComponent<AI>().isManual = true;
+                crewMember.GetComponent<AI>().manualMove(crewMember.transform.position, false);
+                Manager.GetComponent<ManagerParticles>().startParticleRemotely("ClickRing", crewMember.transform.position, 0, Color.white, 1f, MiscParticles);
+            }
+            selection.hideSelectedMenu(true, true, "menu manual");
+        } else if (action == "SetCrewAuto") {
+            foreach (GameObject crewMember in selection.selectedCrew) {
+                if (crewMember.GetComponent<AI>().isManual) {
+                    crewMember.GetComponent<AI>().releaseManualControl();
+                }
+            }
+            selection.hideSelectedMenu(true, true, "menu auto");
+        } else if (action == "AssignWork") {
+            selection.selectingWork = true;
+            selection.selectLine();
+        } else if (action == "AssignBed") {
+            selection.selectingBed = true;
+            selection.selectLine();
+        } else if (action == "ClearAssignedWork") {
+            selection.selectedCrew[0].GetComponent<AI>().clearAssignedWorkstation();
+            selection.hideSelectedMenu(true, true, "menu clear work");
+        } else if (action == "CrewSleep") {
+            selection.selectedCrew[0].GetComponent<AI>().headToBed();
+            selection.hideSelectedMenu(true, true, "menu sleep");
+        } else if (action == "CrewEat") {
+            selection.selectedCrew[0].GetComponent<AI>().headToFood();
+            selection.hideSelectedMenu(true, true, "menu eat");
+        } else if (action == "CrewDrink") {
+            selection.selectedCrew[0].GetComponent<AI>().headToWater();
+            selection.hideSelectedMenu(true, true, "menu drink");
+        } else if (action == "CrewButtonGeneral") {
+            selection.updateCrewSelection("Untrained");
+        } else if (action == "CrewButtonScience" || action == "CrewButtonSystems" || action == "CrewButtonEngineer" || action == "CrewButtonMilitary" || action == "CrewButtonCaptain") {
+            // The entry names end in the aiType they give, e.g. CrewButtonScience gives Science.
+            selection.updateCrewSelection(action.Substring(10));
+        } else if (action == "CrewKill") {
+            // The body stays on board as trash for the crew to carry out.
+            selection.selectedCrew[0].GetComponent<AI>().die(true);
+            selection.hideSelectedMenu(true, true, "menu kill");
+        }
+
+        // job panel: one crew member changes between General and the job
+        else if (action == "Science up" || action == "Systems up" || action == "Engineer up" || action == "Military up" || action == "Captain up" ||
+                 action == "Science down" || action == "Systems down" || action == "Engineer down" || action == "Military down" || action == "Captain down") {
+            string job = action.Split(' ')[0];
+            string fromType = "Untrained";
+            string toType = job;
+            if (action.Split(' ')[1] == "down") {
+                fromType = job;
+                toType = "Untrained";
+            }
+            foreach (GameObject crewMember in TileMap.GetComponent<Crew>().crewList) {
+                if (crewMember.GetComponent<AI>().isDead == false && crewMember.GetComponent<AI>().aiType == fromType) {
+                    crewMember.GetComponent<AI>().changeType(toType);
+                    break;
+                }
+            }
+            Manager.GetComponent<ManagerAudio>().playSoundMouseClickButton();
+        }
+
+        // structures
+        else if (action == "WeaponStopShooting") {
+            selection.stopSelectedWeaponsShooting();
+            selection.hideSelectedMenu(true, true, "menu stop shooting");
+        } else if (action == "ButtonPowerEnable") {
+            // As the power-on hotkey: one structure is checked for power, CPU and a path to the
+            // ship core first; several are all switched on.
+            if (selection.selectedStructures.Count == 1) {
+                int x = (int)selection.selectedStructures[0].x;
+                int y = (int)selection.selectedStructures[0].y;
+                if (Manager.GetComponent<ManagerResources>().haveEnoughPower(TileMap.GetComponent<Tiles>().tiles[x, y].structureType, TileMap) &&
+                    Manager.GetComponent<ManagerResources>().haveEnoughCPU(TileMap.GetComponent<Tiles>().tiles[x, y].structureType, TileMap) &&
+                    TileMap.GetComponent<Structures>().isPathToShipCorePossible(x, y)) {
+                    TileMap.GetComponent<Structures>().powerStructure(x, y, TileMap.GetComponent<Tiles>().tiles[x, y].structureType, true, "menu power on");
+                    Manager.GetComponent<ManagerAudio>().playSoundMouseSuccessButton();
+                } else {
+                    Manager.GetComponent<ManagerAudio>().playSoundMouseErrorButton();
+                }
+            } else {
+                foreach (Vector2 structureXY in selection.selectedStructures) {
+                    TileMap.GetComponent<Structures>().powerStructure((int)structureXY.x, (int)structureXY.y, TileMap.GetComponent<Tiles>().tiles[(int)structureXY.x, (int)structureXY.y].structureType, true, "menu power on");
+                }
+                Manager.GetComponent<ManagerAudio>().playSoundMouseClickButton();
+            }
+            selection.hideSelectedMenu(true, true, "menu power on");
+        } else if (action == "ButtonPowerDisable") {
+            foreach (Vector2 structureXY in selection.selectedStructures) {
+                TileMap.GetComponent<Structures>().powerStructure((int)structureXY.x, (int)structureXY.y, TileMap.GetComponent<Tiles>().tiles[(int)structureXY.x, (int)structureXY.y].structureType, false, "menu power off");
+            }
+            Manager.GetComponent<ManagerAudio>().playSoundMouseClickButton();
+            selection.hideSelectedMenu(true, true, "menu power off");
+        } else if (action == "ButtonWorkEnable" || action == "ButtonWorkDisable") {
+            selection.toggleWork(action == "ButtonWorkEnable");
+            Manager.GetComponent<ManagerAudio>().playSoundMouseClickButton();
+            selection.hideSelectedMenu(true, true, "menu work");
+        }
+
+        // beds take the mode of the job they are kept for (1 General to 6 Captain), 0 for anyone
+        else if (action == "BedButtonGeneral") {
+            selection.updateBedSelection(1);
+        } else if (action == "BedButtonScience") {
+            selection.updateBedSelection(2);
+        } else if (action == "BedButtonSystems") {
+            selection.updateBedSelection(3);
+        } else if (action == "BedButtonEngineer") {
+            selection.updateBedSelection(4);
+        } else if (action == "BedButtonMilitary") {
+            selection.updateBedSelection(5);
+        } else if (action == "BedButtonCaptain") {
+            selection.updateBedSelection(6);
+        } else if (action == "BedButtonClear") {
+            selection.updateBedSelection(0);
+        }
+
+        // doors and airlocks, with the modes of their hotkeys
+        else if (action == "DoorButtonUnlock") {
+            selection.updateDoorSelection(1);
+        } else if (action == "DoorButtonLock") {
+            selection.updateDoorSelection(2);
+        } else if (action == "AirlockButtonUnlock") {
+            selection.updateAirlockSelection(1);
+        } else if (action == "AirlockButtonLock") {
+            selection.updateAirlockSelection(2);
+        } else if (action == "AirlockButtonOpen") {
+            selection.updateAirlockSelection(3);
+        } else if (action == "AirlockButtonClose") {
+            selection.updateAirlockSelection(0);
+        }
+
+        // cargo: the whole reserve of one resource is thrown out, freeing its cargo space
+        else if (action == "ResourceDumpMetal") {
+            Manager.GetComponent<ManagerResources>().updateResourceReserves("Metal", -TileMap.GetComponent<Structures>().structure[0].reservesMetal, TileMap, "dump cargo");
+            selection.hideSelectedMenu(true, true, "menu dump");
+        } else if (action == "ResourceDumpSilicon") {
+            Manager.GetComponent<ManagerResources>().updateResourceReserves("Silicon", -TileMap.GetComponent<Structures>().structure[0].reservesSilicon, TileMap, "dump cargo");
+            selection.hideSelectedMenu(true, true, "menu dump");
+        } else if (action == "ResourceDumpGold") {
+            Manager.GetComponent<ManagerResources>().updateResourceReserves("Gold", -TileMap.GetComponent<Structures>().structure[0].reservesGold, TileMap, "dump cargo");
+            selection.hideSelectedMenu(true, true, "menu dump");
+        } else if (action == "ResourceDumpWater") {
+            Manager.GetComponent<ManagerResources>().updateResourceReserves("Water", -TileMap.GetComponent<Structures>().structure[0].reservesWater, TileMap, "dump cargo");
+            selection.hideSelectedMenu(true, true, "menu dump");
+        } else if (action == "ResourceDumpFood") {
+            Manager.GetComponent<ManagerResources>().updateResourceReserves("Food", -TileMap.GetComponent<Structures>().structure[0].reservesFood, TileMap, "dump cargo");
+            selection.hideSelectedMenu(true, true, "menu dump");
+        }
+
+        // navigation console: steer to the next asteroid field or ship now, unless one is here
+        else if (action == "NavigationCourseAsteroid") {
+            if (Manager.GetComponent<ManagerEncounters>().numberOfRemainingAsteroidsToSpawn > 0) {
+                Manager.GetComponent<ManagerParticles>().createCrewNotification("CourseAsteroidPresent");
+            } else {
+                TileMap.GetComponent<Structures>().structure[0].timeUntilNextAsteroidField = Time.timeSinceLevelLoad;
+                Manager.GetComponent<ManagerParticles>().createCrewNotification("CourseAsteroid");
+            }
+            selection.hideSelectedMenu(true, true, "menu course");
+        } else if (action == "NavigationCourseShip") {
+            if (Manager.GetComponent<ManagerEncounters>().enemyShipActive || Manager.GetComponent<ManagerEncounters>().enemyShipWarping) {
+                Manager.GetComponent<ManagerParticles>().createCrewNotification("CourseShipPresent");
+            } else {
+                TileMap.GetComponent<Structures>().structure[0].timeUntilNextEncounter = Time.timeSinceLevelLoad;
+                Manager.GetComponent<ManagerParticles>().createCrewNotification("CourseShip");
+            }
+            selection.hideSelectedMenu(true, true, "menu course");
+        }
+
+        // research console: the entry names end in the research type, e.g. ResearchButtonUtility
+        else if (action.Length > 14 && action.Substring(0, 14) == "ResearchButton") {
+            TileMap.GetComponent<Structures>().structure[0].researchType = action.Substring(14);
+            Manager.GetComponent<MouseUI>().updateResearchPanel();
+            Manager.GetComponent<ManagerAudio>().playSoundMouseSuccessButton();
+            selection.hideSelectedMenu(true, true, "menu research");
+        }
+    }
 }

@@ -523,4 +523,221 @@ public partial class MouseUI : MonoBehaviour,IEventSystemHandler, IPointerDownHa
 			crewMember.GetComponent<AI>().clearSelectedIcon();
 		}
 	}
+
+	/// <summary>
+	/// Selects the structure on tile (x, y). A multi-tile structure is held by its first part, as
+	/// structureAlreadySelected looks it up, so any of its tiles selects the same entry once. The z
+	/// of the entry keeps the structure's rotation. source only names the caller.
+	/// </summary>
+	public void addStructure(int x, int y, string source){
+		if(TileMap.GetComponent<Tiles>().tiles[x,y].structureParts.Count > 1){
+			int realTileX = (int)TileMap.GetComponent<Tiles>().tiles[x,y].structureParts[0].x;
+			int realTileY = (int)TileMap.GetComponent<Tiles>().tiles[x,y].structureParts[0].y;
+			x = realTileX;
+			y = realTileY;
+		}
+		if(structureAlreadySelected(x,y)){
+			return;
+		}
+		int rotation = 0;
+		if(TileMap.GetComponent<Tiles>().tiles[x,y].structureParts.Count > 0){
+			rotation = (int)TileMap.GetComponent<Tiles>().tiles[x,y].structureParts[0].z;
+		}
+		selectedStructures.Add(new Vector3(x,y,rotation));
+		// A hover icon already on the structure becomes its selection icon.
+		createStructureSelectedIcon(x,y,rotation);
+		TileMap.GetComponent<Tiles>().setSelected(x,y,true);
+	}
+	/// <summary>
+	/// Drops one structure from the selection, found by any of its tiles, with its icon and panel
+	/// highlight.
+	/// </summary>
+	public void clearSingleStructure(int x, int y){
+		if(TileMap.GetComponent<Tiles>().tiles[x,y].structureParts.Count > 1){
+			int realTileX = (int)TileMap.GetComponent<Tiles>().tiles[x,y].structureParts[0].x;
+			int realTileY = (int)TileMap.GetComponent<Tiles>().tiles[x,y].structureParts[0].y;
+			x = realTileX;
+			y = realTileY;
+		}
+		for(int i=selectedStructures.Count-1; i>=0; i--){
+			if((int)selectedStructures[i].x == x && (int)selectedStructures[i].y == y){
+				selectedStructures.RemoveAt(i);
+			}
+		}
+		TileMap.GetComponent<Tiles>().setSelected(x,y,false);
+		clearStructureSelectedIcon(x,y);
+		// The structure information window closes with the last selected structure.
+		if(selectedStructures.Count == 0){
+			isStructureTooltipActive = false;
+		}
+	}
+	/// <summary>
+	/// Empties the structure selection. A selected mining laser only fires while selected, so a
+	/// firing one is stopped, as a click away from it does.
+	/// </summary>
+	public void clearStructures(){
+		foreach(Vector2 v2 in selectedStructures){
+			if(TileMap.GetComponent<Tiles>().tiles[(int)v2.x,(int)v2.y].structureType == "SMiningLaser" && TileMap.GetComponent<Tiles>().tiles[(int)v2.x,(int)v2.y].isShooting){
+				stopSelectedMiningLaserShooting((int)v2.x,(int)v2.y,"clear structures");
+			}
+			TileMap.GetComponent<Tiles>().setSelected((int)v2.x,(int)v2.y,false);
+			clearStructureSelectedIcon((int)v2.x,(int)v2.y);
+		}
+		selectedStructures.Clear();
+		isStructureTooltipActive = false;
+	}
+	public void clearCrew(){
+		foreach(GameObject crewMember in selectedCrew){
+			crewMember.GetComponent<AI>().setSelected(false);
+			crewMember.GetComponent<AI>().clearSelectedIcon();
+		}
+		selectedCrew.Clear();
+	}
+	/// <summary>
+	/// selectedCrew can hold the same crew member twice (select all from the crew panel), so every
+	/// entry of it goes.
+	/// </summary>
+	public void removeSingleCrew(GameObject crewMember){
+		crewMember.GetComponent<AI>().setSelected(false);
+		crewMember.GetComponent<AI>().clearSelectedIcon();
+		for(int i=selectedCrew.Count-1; i>=0; i--){
+			if(selectedCrew[i] == crewMember){
+				selectedCrew.RemoveAt(i);
+			}
+		}
+	}
+	/// <summary>
+	/// A structure of at most one part is judged by its own tile; a larger one burns if any part
+	/// burns.
+	/// </summary>
+	public bool anyPartOfStructureIsOnFire(int x, int y, GameObject ship){
+		if(ship.GetComponent<Tiles>().tiles[x,y].structureParts.Count <= 1 && ship.GetComponent<Tiles>().tiles[x,y].fireValue > 0){
+			return true;
+		}
+		if(ship.GetComponent<Tiles>().tiles[x,y].structureParts.Count > 1){
+			foreach(Vector2 v in ship.GetComponent<Tiles>().tiles[x,y].structureParts){
+				if(ship.GetComponent<Tiles>().tiles[(int)v.x,(int)v.y].fireValue > 0){
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+	/// <summary>
+	/// A ghost is a selected structure with a change queued on it (toBecome set): it is about to be
+	/// built over or removed.
+	/// </summary>
+	public bool checkIfGhost(){
+		foreach(Vector2 v2 in selectedStructures){
+			if(TileMap.GetComponent<Tiles>().tiles[(int)v2.x,(int)v2.y].toBecome != null){
+				return true;
+			}
+		}
+		return false;
+	}
+	/// <summary>
+	/// Puts the selection icon on the structure whose first part is (x, y), z being its rotation.
+	/// Panel rows call it on hover; addStructure keeps it for the selection. A structure with an
+	/// icon keeps it.
+	/// </summary>
+	public void createStructureSelectedIcon(int x, int y, int z){
+		if(TileMap.GetComponent<Tiles>().tiles[x,y].selectedIcon != null){
+			return;
+		}
+		PoolingSystem poolingSystem = PoolingSystem.Instance;
+		// Tile (x, y) lies at x + ship x and y + ship z - 1 in the world.
+		GameObject icon = poolingSystem.InstantiateAPS("SelectionIconPrefab", new Vector3(x + TileMap.transform.position.x, 10.5f, y + (TileMap.transform.position.z - 1)), TileMap.transform.rotation, selectionIconParent);
+		TileMap.GetComponent<Tiles>().tiles[x,y].selectedIcon = icon;
+		// A planned tile shows the type it will become.
+		string type = TileMap.GetComponent<Tiles>().tiles[x,y].structureType;
+		if(type == null){
+			type = TileMap.GetComponent<Tiles>().tiles[x,y].toBecome;
+		}
+		if(TileMap.GetComponent<Tiles>().tiles[x,y].structureParts.Count > 0){
+			Manager.GetComponent<MouseUI>().resizeAndPositionStructureIcon(icon, TileMap.GetComponent<Tiles>().tiles[x,y].structureParts.Count, type, z);
+		} else {
+			Manager.GetComponent<MouseUI>().resizeAndPositionStructureIcon(icon, 1, type, 0);
+		}
+		icon.GetComponent<Image>().color = Manager.GetComponent<MouseUI>().selectionMenuHighlight;
+	}
+	/// <summary>
+	/// Takes away the hover icon of (x, y). A selected structure keeps its icon until it is
+	/// deselected.
+	/// </summary>
+	public void clearStructureSelectedIcon(int x, int y){
+		if(TileMap.GetComponent<Tiles>().tiles[x,y].selectedIcon != null && !TileMap.GetComponent<Tiles>().tiles[x,y].isStructureSelected){
+			TileMap.GetComponent<Tiles>().tiles[x,y].selectedIcon.DestroyAPS();
+			TileMap.GetComponent<Tiles>().tiles[x,y].selectedIcon = null;
+		}
+	}
+	/// <summary>
+	/// Stretches an icon placed on a structure's first part over the whole structure. The footprint
+	/// follows the part layouts of placeStructure: parts counts 2 (turned by rotation), 4, 6, 9, 12,
+	/// 20 and 24; anything else is one tile. The icon is one tile per unit, anchored at its lower
+	/// left corner, so it moves to the lowest, leftmost tile. type names the structure shown.
+	/// </summary>
+	public void resizeAndPositionStructureIcon(GameObject icon, int parts, string type, int rotation){
+		int offsetX = 0;
+		int offsetY = 0;
+		int width = 1;
+		int height = 1;
+		if(parts == 2){
+			// Rotation 0 grows up, 1 right, 2 down and 3 left from the first part.
+			if(rotation == 0){
+				height = 2;
+			} else if(rotation == 1){
+				width = 2;
+			} else if(rotation == 2){
+				offsetY = -1;
+				height = 2;
+			} else if(rotation == 3){
+				offsetX = -1;
+				width = 2;
+			}
+		} else if(parts == 4){
+			width = 2;
+			height = 2;
+		} else if(parts == 6){
+			offsetY = -1;
+			width = 2;
+			height = 3;
+		} else if(parts == 9){
+			offsetX = -1;
+			offsetY = -1;
+			width = 3;
+			height = 3;
+		} else if(parts == 12){
+			offsetX = -1;
+			offsetY = -1;
+			width = 3;
+			height = 4;
+		} else if(parts == 20){
+			offsetX = -1;
+			offsetY = -2;
+			width = 4;
+			height = 5;
+		} else if(parts == 24){
+			offsetX = -1;
+			offsetY = -2;
+			width = 4;
+			height = 6;
+		}
+		icon.transform.position = new Vector3(icon.transform.position.x + offsetX, icon.transform.position.y, icon.transform.position.z + offsetY);
+		icon.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
+	}
+	/// <summary>
+	/// Opens the information window of the structure on tile (x, y) of the structure set named
+	/// structureName: the selection menu of that structure alone. The window is remembered, so
+	/// Tiles opens it again when the structure is repaired after being destroyed.
+	/// </summary>
+	public void openStructurePartsMenu(string structureName, float x, float y, string source){
+		hideSelectedMenu(true, true, source);
+		clearCrew();
+		clearStructures();
+		addStructure((int)x, (int)y, source);
+		createSelectedMenu();
+		structurePartTooltipName = structureName;
+		structurePartVector2Position = new Vector2(x, y);
+		isStructureTooltipActive = true;
+	}
 }

@@ -169,4 +169,31 @@ public void setSingleLetterText()
         endEdit();
     }
 
+    /// <summary>
+    /// Debug: opens the next (previous when true) saved enemy template of ShipData for editing, the
+    /// counterpart of saving the player's ship into an enemy slot. It waits one frame so the key
+    /// press is over before the board is reset and the scene reloads.
+    /// </summary>
+    private IEnumerator loadEnemySlot(bool previous)
+    {
+        yield return null;
+        if (previous)
+        {
+            Manager.GetComponent<ManagerOptions>().loadPreviousEnemySlotForEditing();
+        }
+        else
+        {
+            Manager.GetComponent<ManagerOptions>().loadNextEnemySlotForEditing();
+        }
+    }
+
+    /// <summary>
+    /// Ends the build value test: Tiles calls it at the first texture combination it has no entry
+    /// for, so the test printing stops there.
+    /// </summary>
+    public void stopTest()
+    {
+        runTest = false;
+        shitTestPrint = false;
+    }
 }

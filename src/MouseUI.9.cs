@@ -375,4 +375,51 @@ public partial class MouseUI : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 		}
 	}
 
+	/// <summary>
+	/// Counts the living crew of the player's ship by job into the job panel. An up button can
+	/// retrain a General (Untrained) crew member, so it is active while there is one, and Captain
+	/// only while the ship has no captain; a down button is active while its job has someone.
+	/// </summary>
+	public void updateJobsPanel(){
+		int generalCount = 0;
+		int scienceCount = 0;
+		int systemsCount = 0;
+		int engineerCount = 0;
+		int militaryCount = 0;
+		int captainCount = 0;
+		foreach (GameObject crewMember in TileMap.GetComponent<Crew> ().crewList) {
+			if (crewMember.GetComponent<AI> ().isDead) {
+				continue;
+			}
+			if (crewMember.GetComponent<AI> ().aiType == "Untrained") {
+				generalCount++;
+			} else if (crewMember.GetComponent<AI> ().aiType == "Science") {
+				scienceCount++;
+			} else if (crewMember.GetComponent<AI> ().aiType == "Systems") {
+				systemsCount++;
+			} else if (crewMember.GetComponent<AI> ().aiType == "Engineer") {
+				engineerCount++;
+			} else if (crewMember.GetComponent<AI> ().aiType == "Military") {
+				militaryCount++;
+			} else if (crewMember.GetComponent<AI> ().aiType == "Captain") {
+				captainCount++;
+			}
+		}
+		generalCounter.text = generalCount.ToString ();
+		scienceCounter.text = scienceCount.ToString ();
+		systemsCounter.text = systemsCount.ToString ();
+		engineerCounter.text = engineerCount.ToString ();
+		militaryCounter.text = militaryCount.ToString ();
+		captainCounter.text = captainCount.ToString ();
+		crewTotalCounter.text = (generalCount + scienceCount + systemsCount + engineerCount + militaryCount + captainCount).ToString ();
+
+		// Same job order as setupButtonList: science, systems, engineer, military, captain.
+		int[] jobCounts = new int[] { scienceCount, systemsCount, engineerCount, militaryCount, captainCount };
+		for (int i = 0; i < crewButtonsUp.Count; i++) {
+			crewButtonsUp[i].interactable = generalCount > 0;
+			crewButtonsDown[i].interactable = jobCounts[i] > 0;
+		}
+		// There is only ever one captain.
+		captainUp.interactable = generalCount > 0 && captainCount == 0;
+	}
 }

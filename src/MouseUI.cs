@@ -1124,4 +1124,12 @@ public partial class MouseUI : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 	/// </summary>
 	bool runTest;
 
+
+	// is the information window of one structure open (reopened when that structure is repaired)
+	public bool isStructureTooltipActive;
+	// name of the structure set (StructureInfo.structureName) the open window belongs to
+	public string structurePartTooltipName;
+	// tile of the structure the open window shows
+	public Vector2 structurePartVector2Position;
+
 }

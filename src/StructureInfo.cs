@@ -9,6 +9,10 @@ using UnityEngine;
 public class StructureInfo
 {
     public string shipName;
+    /// <summary>
+    /// Name of this structure set: the ship object it belongs to, e.g. "TileMap".
+    /// </summary>
+    public string structureName;
     public string saveDateTime;
 
     public Vector3 shipCenter;

@@ -265,6 +265,16 @@ public partial class Structures : MonoBehaviour
 
 		structure [0].allTilesList.Add (new Vector2 (x, y));
 
+		// The placed structure gets the next unique number, and every tile of it points at it.
+		StructureUID structureUID = new StructureUID ();
+		structureUID.structureIndex = 0;
+		structureUID.index = structureUIDList.Count;
+		structureUIDList.Add (structureUID);
+		GetComponent<Tiles> ().tiles [x, y].uIDIndex = structureUIDList.Count - 1;
+		foreach (Vector3 structurePart in GetComponent<Tiles> ().tiles [x, y].structureParts) {
+			GetComponent<Tiles> ().tiles [(int)structurePart.x, (int)structurePart.y].uIDIndex = structureUIDList.Count - 1;
+		}
+
 
 		//add to specific list
 		if (type == "Bed") {
@@ -448,7 +458,28 @@ public partial class Structures : MonoBehaviour
 
 	}
 
-
-
-
+	/// <summary>
+	/// Returns the unique number, within structure[structureIndex], of the structure placed on the
+	/// tile whose corner vertex is (x, y), or int.MinValue when no structure of that set is placed
+	/// there. A structure counts as placed while its first part is in allTilesList; only those
+	/// placed since the scene loaded have an entry.
+	/// </summary>
+	public int findUniqueStructureIndexWithVertices(int structureIndex, float x, float y){
+		int tileX = (int)x;
+		int tileY = (int)y;
+		int firstPartX = tileX;
+		int firstPartY = tileY;
+		if (GetComponent<Tiles> ().tiles [tileX, tileY].structureParts.Count > 1) {
+			firstPartX = (int)GetComponent<Tiles> ().tiles [tileX, tileY].structureParts [0].x;
+			firstPartY = (int)GetComponent<Tiles> ().tiles [tileX, tileY].structureParts [0].y;
+		}
+		foreach (Vector2 placed in structure [structureIndex].allTilesList) {
+			if ((int)placed.x == firstPartX && (int)placed.y == firstPartY && GetComponent<Tiles> ().tiles [tileX, tileY].uIDIndex < structureUIDList.Count) {
+				if (structureUIDList [GetComponent<Tiles> ().tiles [tileX, tileY].uIDIndex].structureIndex == structureIndex) {
+					return structureUIDList [GetComponent<Tiles> ().tiles [tileX, tileY].uIDIndex].index;
+				}
+			}
+		}
+		return int.MinValue;
+	}
 }

@@ -17,6 +17,17 @@ public partial class Structures : MonoBehaviour
 	Vector3 target;
 	public StructureInfo[] structure;
 
+	/// <summary>
+	/// One entry per structure placed on this ship, in placing order; TileInfo.uIDIndex points each
+	/// tile at its structure's entry. structureIndex is the StructureInfo (structure[]) holding the
+	/// structure, index its unique number there.
+	/// </summary>
+	public class StructureUID {
+		public int structureIndex;
+		public int index;
+	}
+	public List<StructureUID> structureUIDList = new List<StructureUID>();
+
 	GameObject MiscParticles;
 	GameObject ProjectileParticles;
 	GameObject Manager;
@@ -401,6 +412,7 @@ public partial class Structures : MonoBehaviour
 		        //Setup flood fill algorithm for emergency oxygen resupply
 		        structure = new StructureInfo[1];
 				structure[0] = new StructureInfo();
+				structure[0].structureName = gameObject.name;
 	            // setupStructureLists must run before the coroutines below, because they read
 	            // those lists immediately.
 	            setupStructureLists();

@@ -119,6 +119,14 @@ public class TileInfo
 
     public int tileHP;
     public int tileHPMax;
+    /// <summary>
+    /// Cleared when the tile's HP is restored, so its damage can reach the maximum again.
+    /// </summary>
+    public bool takenMaxDamage;
+    /// <summary>
+    /// Entry of Structures.structureUIDList for the structure (or hull or floor) on this tile.
+    /// </summary>
+    public int uIDIndex;
 
     public string letterValue;
 

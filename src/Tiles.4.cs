@@ -321,7 +321,7 @@ public partial class Tiles : MonoBehaviour
                             // unique index.
                             int structureIndex = int.MinValue;
 
-                            for (int i = 0; i < GetComponent<Structures>().structure.Count; i++)
+                            for (int i = 0; i < GetComponent<Structures>().structure.Length; i++)
                             {
                                 if (GetComponent<Structures>().structure[i].structureName.ToString() == mouseUI.structurePartTooltipName)
                                 {

@@ -1,0 +1,149 @@
+// The start's commands: it plays Unity's part (loads the game's scene, runs frames, hands the player's keys,
+// clicks and mouse to the game) and nothing more. Program.cs reads them from standard input; tests call them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Host
+{
+	/// <summary>A fresh start of the program: no objects, the game's statics as at launch, the main menu loading.</summary>
+	public static void Start()
+	{
+		EngineLoop.Reset();
+		foreach (Type t in typeof(ManagerLoad).Assembly.GetTypes())
+		{
+			if (t.IsGenericTypeDefinition) continue;
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+		}
+		EngineLoop.RegisterScene("Game", GameScene.Build);
+		EngineLoop.LoadScene("Game");
+	}
+
+	/// <summary>The save folder beside the build (dataPath + "/../SaveData/").</summary>
+	public static string SaveFolder { get { return Path.GetFullPath(Application.dataPath + "/../SaveData/"); } }
+
+	/// <summary>Runs one command line; returns what it shows (for "show"), else "".</summary>
+	public static string Run(string line)
+	{
+		List<string> a = Split(line);
+		if (a.Count == 0) return "";
+		bool right = a.Count > 1 && a[a.Count - 1] == "right";
+		switch (a[0])
+		{
+			case "wait": EngineLoop.Run(float.Parse(a[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+			case "key":
+				KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), a[1], true);
+				Input.SetKey(k, true); EngineLoop.Frame(); Input.SetKey(k, false); EngineLoop.Frame(); break;
+			case "hold": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true), true); EngineLoop.Frame(); break;
+			case "release": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true), false); EngineLoop.Frame(); break;
+			case "click": Click(a[1], right); break;
+			case "mouse": Mouse(int.Parse(a[1]), int.Parse(a[2])); break;
+			case "down": Button(true, right); break;
+			case "up": Button(false, right); break;
+			case "type": Type(a[1], a.Count > 2 ? a[2] : ""); break;
+			case "show": return Show(a[1]);
+			case "quit": EngineLoop.quitRequested = true; break;
+			default: throw new ArgumentException("unknown command: " + line);
+		}
+		return "";
+	}
+
+	static List<string> Split(string line)
+	{
+		List<string> r = new List<string>(); StringBuilder b = null; bool quoted = false;
+		foreach (char c in line.Trim())
+		{
+			if (c == '"') { quoted = !quoted; if (b == null) b = new StringBuilder(); continue; }
+			if (char.IsWhiteSpace(c) && !quoted) { if (b != null) r.Add(b.ToString()); b = null; continue; }
+			if (b == null) b = new StringBuilder();
+			b.Append(c);
+		}
+		if (b != null) r.Add(b.ToString());
+		return r;
+	}
+
+	/// <summary>The active object of that name (the scene's own lookup would make a blank one).</summary>
+	public static GameObject Find(string name)
+	{
+		foreach (GameObject go in UnityEngine.Object.FindObjectsOfTypeAll())
+			if (go.name == name && go.activeInHierarchy) return go;
+		return null;
+	}
+
+	static PointerEventData Pointer(bool right)
+	{
+		return new PointerEventData(EventSystem.current) { button = right ? PointerEventData.InputButton.Right : PointerEventData.InputButton.Left, position = Input.mousePosition };
+	}
+
+	// A UI button: the pointer goes down and up on it, as the event system sends it to the first handler from it up.
+	static void Click(string name, bool right)
+	{
+		GameObject go = Find(name);
+		if (go == null) throw new ArgumentException("no active object named " + name);
+		EventSystem.pointerOver = go;
+		PointerEventData e = Pointer(right);
+		e.pointerPress = go;
+		Input.SetMouseButton(right ? 1 : 0, true);
+		ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerDownHandler);
+		EngineLoop.Frame();
+		Input.SetMouseButton(right ? 1 : 0, false);
+		ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerUpHandler);
+		ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerClickHandler);
+		EngineLoop.Frame();
+		EventSystem.pointerOver = null;
+	}
+
+	// The mouse over tile x,y of the player's ship, through the main camera.
+	static void Mouse(int x, int y)
+	{
+		Transform ship = Find("TileMap").transform;
+		Vector3 world = new Vector3(x + 0.5f + ship.position.x, 0f, y + 0.5f + ship.position.z - 1f);
+		Vector3 before = Input.mousePosition, screen = Camera.main.WorldToScreenPoint(world);
+		Input.mousePosition = new Vector3(screen.x, screen.y, 0f);
+		Input.SetAxis("Mouse X", (screen.x - before.x) / 20f);
+		Input.SetAxis("Mouse Y", (screen.y - before.y) / 20f);
+		EngineLoop.Frame();
+	}
+
+	// A map click: the button state for Input, and the pointer event for the Detection panel that covers the map.
+	static void Button(bool down, bool right)
+	{
+		Input.SetMouseButton(right ? 1 : 0, down);
+		GameObject panel = Find("Detection panel");
+		if (panel != null)
+		{
+			PointerEventData e = Pointer(right);
+			if (down) ExecuteEvents.ExecuteHierarchy(panel, e, ExecuteEvents.pointerDownHandler);
+			else ExecuteEvents.ExecuteHierarchy(panel, e, ExecuteEvents.pointerUpHandler);
+		}
+		EngineLoop.Frame();
+	}
+
+	static void Type(string name, string text)
+	{
+		GameObject go = Find(name);
+		if (go == null) throw new ArgumentException("no active object named " + name);
+		InputField f = go.GetComponentInChildren<InputField>();
+		f.text = text;
+		f.onEndEdit.Invoke(text);
+		EngineLoop.Frame();
+	}
+
+	/// <summary>The texts under the object, one a line, as the screen shows them.</summary>
+	public static string Show(string name)
+	{
+		GameObject go = Find(name);
+		if (go == null) return "(no active object named " + name + ")";
+		StringBuilder b = new StringBuilder();
+		foreach (Text t in go.GetComponentsInChildren<Text>()) if (t.enabled && !string.IsNullOrEmpty(t.text)) b.AppendLine(t.text);
+		foreach (InputField f in go.GetComponentsInChildren<InputField>()) if (f.text != "") b.AppendLine(f.text);
+		return b.ToString();
+	}
+}

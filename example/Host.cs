@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -20,14 +21,20 @@ public static class Host
 			if (t.IsGenericTypeDefinition) continue;
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-			if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+			if (t.TypeInitializer == null) continue;
+			// ConstructorInfo.Invoke does not run a static constructor again; a call instruction does.
+			DynamicMethod rerun = new DynamicMethod("cctor", null, System.Type.EmptyTypes, t.Module, true);
+			ILGenerator il = rerun.GetILGenerator();
+			il.Emit(OpCodes.Call, t.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			rerun.Invoke(null, null);
 		}
 		EngineLoop.RegisterScene("Game", GameScene.Build);
 		EngineLoop.LoadScene("Game");
 	}
 
-	/// <summary>The save folder beside the build (dataPath + "/../SaveData/").</summary>
-	public static string SaveFolder { get { return Path.GetFullPath(Application.dataPath + "/../SaveData/"); } }
+	/// <summary>The save folder: ManagerOptions.setupPath puts it under dataPath on this platform.</summary>
+	public static string SaveFolder { get { return Path.GetFullPath(Application.dataPath + "/SaveData/"); } }
 
 	/// <summary>Runs one command line; returns what it shows (for "show"), else "".</summary>
 	public static string Run(string line)
@@ -87,8 +94,8 @@ public static class Host
 	{
 		GameObject go = Find(name);
 		if (go == null) throw new ArgumentException("no active object named " + name);
-		EventSystem.pointerOver = go;
 		PointerEventData e = Pointer(right);
+		Enter(go, e);
 		e.pointerPress = go;
 		Input.SetMouseButton(right ? 1 : 0, true);
 		ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerDownHandler);
@@ -97,7 +104,17 @@ public static class Host
 		ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerUpHandler);
 		ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerClickHandler);
 		EngineLoop.Frame();
-		EventSystem.pointerOver = null;
+	}
+
+	// The pointer leaves the object it was over and enters this one, as moving onto a button does.
+	static void Enter(GameObject go, PointerEventData e)
+	{
+		GameObject before = EventSystem.pointerOver;
+		if (before == go) return;
+		if (before != null) ExecuteEvents.ExecuteHierarchy(before, e, ExecuteEvents.pointerExitHandler);
+		EventSystem.pointerOver = go;
+		e.pointerEnter = go;
+		if (go != null) ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerEnterHandler);
 	}
 
 	// The mouse over tile x,y of the player's ship, through the main camera.
@@ -107,6 +124,7 @@ public static class Host
 		Vector3 world = new Vector3(x + 0.5f + ship.position.x, 0f, y + 0.5f + ship.position.z - 1f);
 		Vector3 before = Input.mousePosition, screen = Camera.main.WorldToScreenPoint(world);
 		Input.mousePosition = new Vector3(screen.x, screen.y, 0f);
+		Enter(Find("Detection panel"), Pointer(false));
 		Input.SetAxis("Mouse X", (screen.x - before.x) / 20f);
 		Input.SetAxis("Mouse Y", (screen.y - before.y) / 20f);
 		EngineLoop.Frame();

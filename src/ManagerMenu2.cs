@@ -822,15 +822,19 @@ public partial class ManagerMenu : MonoBehaviour, IPointerDownHandler{
 				GetComponent<ManagerOptions>().saveControlOptionsToGameSettings();
 		}
 		
-		//Rows go back to the pool, last first (the video and key rebind lists hold theirs in the parent's first child)
+		//Rows go back to the pool, last first, and under it, so the page's children are only its own rows (the video and
+		//key rebind lists hold theirs in the parent's first child)
+		Transform pool = GameObject.Find("Advanced Pooling System").transform;
 		if(keyRebindParent != null){
 				for(int i = keyRebindParent.transform.GetChild(0).childCount-1; i >= 0; i--){
 					keyRebindParent.transform.GetChild(0).GetChild(i).gameObject.DestroyAPS();
+					keyRebindParent.transform.GetChild(0).GetChild(i).SetParent(pool);
 				}
 				keyRebindParent = null;
 		}
 		for(int i = mainMenuRight.transform.childCount-1; i >= 0; i--){
 				mainMenuRight.transform.GetChild(i).gameObject.DestroyAPS();
+				mainMenuRight.transform.GetChild(i).SetParent(pool);
 		}
 		
 		mainMenuMode = "Base";
@@ -862,6 +866,7 @@ public partial class ManagerMenu : MonoBehaviour, IPointerDownHandler{
 		//loadMainMenu builds the buttons again on each opening
 		for(int i = mainMenuLeft.transform.childCount-1; i >= 0; i--){
 				mainMenuLeft.transform.GetChild(i).gameObject.DestroyAPS();
+				mainMenuLeft.transform.GetChild(i).SetParent(GameObject.Find("Advanced Pooling System").transform);
 		}
 		mainMenuLeft.transform.position = panelHiddenPosition;
 	}

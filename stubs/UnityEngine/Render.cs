@@ -102,7 +102,9 @@ namespace UnityEngine
 
 	public class Mesh : Object
 	{
-		public Vector3[] vertices = new Vector3[0];
+		Vector3[] verts = new Vector3[0];
+		Bounds? boundsCache;
+		public Vector3[] vertices { get { return verts; } set { verts = value; boundsCache = null; } }
 		public int[] triangles = new int[0];
 		public Vector2[] uv = new Vector2[0];
 		public Vector3[] normals = new Vector3[0];
@@ -111,9 +113,11 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (vertices.Length == 0) return new Bounds();
-				Bounds b = new Bounds(vertices[0], Vector3.zero);
-				foreach (Vector3 v in vertices) b.Encapsulate(v);
+				if (boundsCache != null) return boundsCache.Value;
+				if (verts.Length == 0) return new Bounds();
+				Bounds b = new Bounds(verts[0], Vector3.zero);
+				foreach (Vector3 v in verts) b.Encapsulate(v);
+				boundsCache = b;
 				return b;
 			}
 		}

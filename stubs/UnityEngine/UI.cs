@@ -59,6 +59,24 @@ namespace UnityEngine.EventSystems
 	public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
 
 	public class UIBehaviour : MonoBehaviour { }
+	public enum EventTriggerType { PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4, Drag = 5, Scroll = 7, BeginDrag = 13, EndDrag = 14 }
+	/// <summary>Hands the pointer events of its object to the callbacks set for them (the inspector's entries).</summary>
+	public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IScrollHandler
+	{
+		public class TriggerEvent : UnityEngine.Events.UnityEvent<BaseEventData> { }
+		public class Entry { public EventTriggerType eventID; public TriggerEvent callback = new TriggerEvent(); }
+		public List<Entry> triggers = new List<Entry>();
+		void Send(EventTriggerType id, BaseEventData e) { foreach (Entry t in triggers.ToArray()) if (t.eventID == id) t.callback.Invoke(e); }
+		public void OnPointerEnter(PointerEventData e) { Send(EventTriggerType.PointerEnter, e); }
+		public void OnPointerExit(PointerEventData e) { Send(EventTriggerType.PointerExit, e); }
+		public void OnPointerDown(PointerEventData e) { Send(EventTriggerType.PointerDown, e); }
+		public void OnPointerUp(PointerEventData e) { Send(EventTriggerType.PointerUp, e); }
+		public void OnPointerClick(PointerEventData e) { Send(EventTriggerType.PointerClick, e); }
+		public void OnBeginDrag(PointerEventData e) { Send(EventTriggerType.BeginDrag, e); }
+		public void OnDrag(PointerEventData e) { Send(EventTriggerType.Drag, e); }
+		public void OnEndDrag(PointerEventData e) { Send(EventTriggerType.EndDrag, e); }
+		public void OnScroll(PointerEventData e) { Send(EventTriggerType.Scroll, e); }
+	}
 	public class BaseEventData { public GameObject selectedObject; public void Use() { used = true; } public bool used; }
 	public class PointerEventData : BaseEventData
 	{

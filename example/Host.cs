@@ -29,6 +29,14 @@ public static class Host
 			il.Emit(OpCodes.Ret);
 			rerun.Invoke(null, null);
 		}
+		// The enemy ship templates ship with the game (Config/ShipData): they go where the game reads them, the save
+		// folder's ShipData, unless a ShipData is there already.
+		string shipData = Path.Combine(AppContext.BaseDirectory, "Config", "ShipData");
+		if (!File.Exists(SaveFolder + "ShipData") && File.Exists(shipData))
+		{
+			Directory.CreateDirectory(SaveFolder);
+			File.Copy(shipData, SaveFolder + "ShipData");
+		}
 		EngineLoop.RegisterScene("Game", GameScene.Build);
 		EngineLoop.LoadScene("Game");
 	}
@@ -52,6 +60,7 @@ public static class Host
 			case "release": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true), false); EngineLoop.Frame(); break;
 			case "click": Click(a[1], right); break;
 			case "mouse": Mouse(int.Parse(a[1]), int.Parse(a[2])); break;
+			case "scroll": Input.SetAxis("Mouse ScrollWheel", float.Parse(a[1], System.Globalization.CultureInfo.InvariantCulture)); EngineLoop.Frame(); break;
 			case "down": Button(true, right); break;
 			case "up": Button(false, right); break;
 			case "type": Type(a[1], a.Count > 2 ? a[2] : ""); break;

@@ -44,6 +44,7 @@ public static class Prefabs
 				string name = "Asteroid " + ore + i, kind = ore.Trim();
 				Add(table, name, () => {
 					GameObject go = Make(name, typeof(Asteroid));
+					go.layer = AsteroidLayer;
 					Asteroid a = go.GetComponent<Asteroid>();
 					a.isMetal = kind == "Metal"; a.isIce = kind == "Ice"; a.isSilicon = kind == "Silicon"; a.isGold = kind == "Gold";
 					go.AddComponent<CapsuleCollider>().height = 40f;   // reaches the rail and mining rays (215) and the shields
@@ -59,6 +60,7 @@ public static class Prefabs
 		Add(table, "Star", () => Make("Star", typeof(StarParent), typeof(MeshRenderer)));
 		Add(table, "Shield", () => {
 			GameObject go = Make("Shield", typeof(ShieldEffect), typeof(MeshFilter), typeof(MeshRenderer), typeof(MeshCollider));
+			go.layer = ShieldLayer;
 			Vector3[] corners = new Vector3[8];
 			for (int i = 0; i < 8; i++) corners[i] = new Vector3((i & 1) - 0.5f, ((i >> 1) & 1) - 0.5f, ((i >> 2) & 1) - 0.5f);
 			go.GetComponent<MeshFilter>().mesh = new Mesh { vertices = corners };
@@ -81,8 +83,8 @@ public static class Prefabs
 		foreach (string emp in new[] { "SmallEMP", "SEMP" }) { string name = emp; Add(table, name, () => Shot(name, 10f, 3, p => { p.isBullet = true; p.isEMP = true; })); }
 		Add(table, "SmallTorpedo", () => Shot("SmallTorpedo", 6f, 2, p => p.isMissile = true));
 		Add(table, "SmallRocket", () => Shot("SmallRocket", 10f, 2, p => p.isRocket = true));
-		Add(table, "SmallRail", () => { GameObject go = Make("SmallRail", typeof(Projectile), typeof(LineRenderer)); go.GetComponent<Projectile>().isRail = true; return go; });
-		Add(table, "SmallMiningLaser", () => { GameObject go = Make("SmallMiningLaser", typeof(Projectile), typeof(LineRenderer)); go.GetComponent<Projectile>().isMiningLaser = true; return go; });
+		Add(table, "SmallRail", () => { GameObject go = Make("SmallRail", typeof(Projectile), typeof(LineRenderer)); go.GetComponent<Projectile>().isRail = true; Aim(go.GetComponent<Projectile>()); return go; });
+		Add(table, "SmallMiningLaser", () => { GameObject go = Make("SmallMiningLaser", typeof(Projectile), typeof(LineRenderer)); go.GetComponent<Projectile>().isMiningLaser = true; Aim(go.GetComponent<Projectile>()); return go; });
 
 		// game interface: rows, menus and buttons with the script that handles them
 		Add(table, "CrewNotification", () => {
@@ -133,7 +135,9 @@ public static class Prefabs
 		Add(table, "MenuCrewNameStats", () => {
 			GameObject go = Make("MenuCrewNameStats");
 			GameObject stats = Child(go, "CrewStats", typeof(Image));
-			for (int i = 0; i < 8; i++) Child(stats, "Bar" + i);
+			Child(stats, "Name");
+			// the bars in the order createSelectedMenu fills them; the AI's need updates find them by name
+			foreach (string bar in new[] { "Health", "Moral", "Energy", "Food", "Water", "Exp", "Oxygen" }) Child(stats, "Menu" + bar + "Bar", typeof(MouseUI));
 			GameObject skills = Child(stats, "Skills");
 			foreach (string skill in new[] { "Agility", "Engineering", "Endurance", "Intelligence", "Combat" }) Child(skills, "StatIcon" + skill);
 			foreach (string skill in new[] { "Agility", "Engineering", "Endurance", "Intelligence", "Combat" }) Pips(Child(skills, "StatSlider" + skill));
@@ -173,10 +177,10 @@ public static class Prefabs
 			string name = right;
 			Add(table, name, () => { GameObject go = Make(name, typeof(Image), typeof(ManagerMenu)); go.GetComponent<ManagerMenu>().isMenuButton = true; Child(go, "Text", typeof(Text)); return go; });
 		}
-		Add(table, "MainMenuToggle", () => { GameObject go = Make("MainMenuToggle", typeof(Image)); Child(go, "Text", typeof(Text)); Child(go, "Toggle", typeof(Image), typeof(ManagerMenu)); return go; });
+		Add(table, "MainMenuToggle", () => { GameObject go = Make("MainMenuToggle", typeof(Image)); Child(go, "Text", typeof(Text), typeof(ManagerMenu)); Child(go, "Toggle", typeof(Image), typeof(ManagerMenu)); return go; });
 		Add(table, "MainMenuSlider", () => {
 			GameObject go = Make("MainMenuSlider", typeof(Image));
-			Child(go, "Text", typeof(Text));
+			Child(go, "Text", typeof(Text), typeof(ManagerMenu));   // the labels carry their row's main menu tooltip
 			GameObject slider = Child(go, "Slider", typeof(Slider), typeof(ManagerMenu));
 			slider.GetComponent<Slider>().onValueChanged.AddListener(v => slider.GetComponent<ManagerMenu>().onSliderChange());
 			Child(slider, "Fill", typeof(Image));
@@ -184,13 +188,13 @@ public static class Prefabs
 			return go; });
 		Add(table, "MainMenuUpDown", () => {
 			GameObject go = Make("MainMenuUpDown", typeof(Image));
-			Child(go, "Text", typeof(Text));
+			Child(go, "Text", typeof(Text), typeof(ManagerMenu));
 			GameObject buttons = Child(go, "Buttons");
 			Child(buttons, "Down", typeof(Image), typeof(ManagerMenu)); Child(buttons, "Up", typeof(Image), typeof(ManagerMenu)); Child(buttons, "Value", typeof(Text));
 			return go; });
 		Add(table, "MainMenuDualToggle", () => {
 			GameObject go = Make("MainMenuDualToggle", typeof(Image));
-			Child(go, "Text", typeof(Text));
+			Child(go, "Text", typeof(Text), typeof(ManagerMenu));
 			GameObject buttons = Child(go, "Buttons");
 			Child(Child(buttons, "Increment", typeof(Image), typeof(ManagerMenu)), "Text", typeof(Text));
 			Child(buttons, "Down", typeof(Image), typeof(ManagerMenu)); Child(buttons, "Up", typeof(Image), typeof(ManagerMenu)); Child(buttons, "Value", typeof(Text));
@@ -199,7 +203,7 @@ public static class Prefabs
 			string name = multi;
 			Add(table, name, () => {
 				GameObject go = Make(name, typeof(Image));
-				Child(go, "Text", typeof(Text));
+				Child(go, "Text", typeof(Text), typeof(ManagerMenu));
 				for (int i = 0; i < 7; i++) Child(Child(go, "Choice" + i, typeof(Image), typeof(ManagerMenu)), "Inner", typeof(Image));
 				return go; });
 		}
@@ -221,7 +225,7 @@ public static class Prefabs
 			GameObject skills = Child(details, "Skills", typeof(Image));
 			foreach (string skill in new[] { "Agility", "Endurance", "Engineer", "Intelligence", "Combat" }) {
 				Child(skills, "StatIcon" + skill, typeof(Image), typeof(ManagerMenu));
-				Pips(Child(skills, "StatSlider" + skill));
+				Pips(Child(skills, "StatSlider" + skill, typeof(ManagerMenu)));
 			}
 			return go; });
 		Add(table, "MainMenuLinks", () => {
@@ -270,6 +274,17 @@ public static class Prefabs
 		return sprites;
 	}
 
+	// Layers of the shields and asteroids (crew are on 11, 18 and 22, as AI sets them).
+	const int ShieldLayer = 12, AsteroidLayer = 13;
+
+	/// <summary>A shot's ray masks: the rail and mining rays stop at shields and asteroids, the downward crew check hits
+	/// crew aboard either ship.</summary>
+	static void Aim(Projectile p)
+	{
+		p.maskRailRay = (1 << ShieldLayer) | (1 << AsteroidLayer);
+		p.maskHitCrewRay = (1 << 11) | (1 << 18);
+	}
+
 	/// <summary>A moving shot with its flight speed and its child quads (coloured or spun by the code).</summary>
 	static GameObject Shot(string name, float velocity, int children, Action<Projectile> kind)
 	{
@@ -277,6 +292,7 @@ public static class Prefabs
 		Projectile p = go.GetComponent<Projectile>();
 		p.velocity = velocity;
 		kind(p);
+		Aim(p);
 		go.AddComponent<BoxCollider>().size = p.isBullet ? new Vector3(0.1f, 0.1f, 40f) : new Vector3(0.1f, 40f, 0.1f);
 		for (int i = 0; i < children; i++) Child(go, "Quad" + i);
 		return go;

@@ -216,6 +216,7 @@ public static class GameScene
 		cameras.camDeadAI = Cam("CameraDeadAI", main.transform, new Vector3(0f, 0f, 900f), false);
 		cameras.camWeapons = Cam("CameraWeapons", main.transform, Vector3.zero, false);
 		GameObject background = Obj("GameBackground", null);
+		background.transform.rotation = Quaternion.Euler(90f, 0f, 0f);   // faces the cameras: its right and up lie on the map, as the drag's parallax moves along them
 		cameras.background = background.transform;
 		cameras.camBackground = Cam("CameraBackground", null, new Vector3(56.49f, 10f, 66.76f), false);
 		cameras.camBackgroundPlanets = Cam("CameraBackgroundPlanets", null, new Vector3(56.49f, 10f, 66.76f), false);
@@ -230,6 +231,7 @@ public static class GameScene
 		astar.AddGridGraph(new Vector3(-140, 0, -120), 380, 360, 20f, false); // ship core (both ships)
 		PoolingSystem pool = Script<PoolingSystem>(Obj("Advanced Pooling System", null));
 		Prefabs.Fill(pool.prefabs);
+		foreach (string k in new List<string>(pool.prefabs.Keys)) { Func<GameObject> f = pool.prefabs[k]; pool.prefabs[k] = () => { GameObject g = f(); Wiring.Apply(g); return g; }; }
 
 		// the loading screen on top of the canvas: accent strip (1), text (2), bar (3) with its fill (0)
 		GameObject loading = Obj("Loading screen", ui, typeof(Image));
@@ -283,6 +285,8 @@ public static class GameScene
 		jobs.workIconSprites = Sprites("workIcon", 78);
 		jobs.workIconContruct = new Color(1f, 0.8f, 0.2f);
 		jobs.workIconRemove = new Color(1f, 0.3f, 0.2f);
+		jobs.workIconParent = Obj("UI canvas worldspace WorkIcons", null);          // the world-space canvases Tiles also finds by name
+		jobs.workIconParentEnemy = Obj("UI canvas worldspace WorkIconsEnemy", null);
 
 		resources.resourceMetal = new Color(0.6f, 0.65f, 0.7f);
 		resources.resourceGold = new Color(1f, 0.8f, 0.2f);
@@ -316,6 +320,7 @@ public static class GameScene
 			m.toolTipDelay = 0.5f;
 			m.doubleTapTimeStep = 0.1f;
 			m.selectionBox = selectionBox.GetComponent<RectTransform>();
+			m.maskAI = (1 << 11) | (1 << 18) | (1 << 22);   // the crew layers AI.setupCharacter/AI.4 set: player, enemy, in space
 		}
 		managerUI.isManager = true;
 		managerUI.selectionMenu = selectionMenu.GetComponent<RectTransform>();
@@ -326,6 +331,7 @@ public static class GameScene
 		managerUI.skillUpgraded = new Sprite { name = "skillUpgraded" };
 		managerUI.shipActionOff = new Sprite { name = "shipActionOff" };
 		managerUI.shipActionOn = new Sprite { name = "shipActionOn" };
+		foreach (GameObject go in UnityEngine.Object.FindObjectsOfTypeAll()) if (go.transform.parent == null) Wiring.Apply(go);   // the inspector's event wiring
 	}
 
 	// A ship: Tiles, Structures, Crew on a mesh with the tile atlas, and its environment, structure, structure mode

@@ -212,8 +212,12 @@ public class Default : MonoBehaviour {
 		buildStructure(ship, "Bed", 54, 68, 0, new Vector2(1, 2));
 		buildStructure(ship, "Bed", 55, 68, 0, new Vector2(1, 2));
 		buildStructure(ship, "Bed", 52, 67, 0, new Vector2(1, 2));
-		buildStructure(ship, "Food", 52, 65, 0, new Vector2(1, 1));
+		// food is taken from the tile it faces (rotation 3: x+1, into the room)
+		buildStructure(ship, "Food", 52, 65, 3, new Vector2(1, 1));
 		buildStructure(ship, "WaterCooler", 52, 64, 0, new Vector2(1, 1));
+		//a small crate in the corner by the engine: the starter reserves need more cargo space
+		//than the ship's base
+		buildStructure(ship, "SCrate", 55, 63, 0, new Vector2(1, 1));
 
 		//two small engines through the bottom hull, enough to outweigh the ship's mass
 		buildStructure(ship, "SEngine", 53, shipBottom, 0, new Vector2(2, 3));

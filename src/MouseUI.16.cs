@@ -1546,7 +1546,8 @@ public partial class MouseUI : MonoBehaviour, IPointerDownHandler, IPointerUpHan
             // Bed and work assignment and weapon targeting use the click itself, not a box.
             if (ManagerJobs.buildSelection == null && !selectingBed && !selectingWork && !targeting)
             {
-                mouseClickStart = eventData.pressPosition;
+                // The box starts where the Manager's drag box was anchored when the button went down.
+                mouseClickStart = Manager.GetComponent<MouseUI>().initialClickPosition;
 
                 // The map lies in the x/z plane, so world x and z of both corners bound the box.
                 startXf = Camera.main.ScreenToWorldPoint(mouseClickStart).x;

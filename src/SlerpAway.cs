@@ -21,6 +21,12 @@ public class SlerpAway : MonoBehaviour {
 		if (Vector3.Distance(transform.localPosition, targetPosition) < 0.05f) {
 			transform.localPosition = targetPosition;
 			enabled = false;
+			// The enemy camera's departure ends the warp-out: the ship is cleared silently, as when
+			// the player warps away from it.
+			if (name == "CameraEnemy") {
+				GameObject.Find("EnemyShip").GetComponent<Structures>().selfDestruct(false, "enemy warped out", false);
+				GameObject.Find("Manager").GetComponent<ManagerEncounters>().resetEncounterBoolsOnWarpInterrupt();
+			}
 		}
 	}
 }

@@ -19,6 +19,10 @@ public class SlerpTowards : MonoBehaviour {
 		if (Vector3.Distance(transform.localPosition, targetPosition) < 0.05f) {
 			transform.localPosition = targetPosition;
 			enabled = false;
+			// The enemy camera's arrival ends the warp-in: the ship is loaded and its AI set up.
+			if (name == "CameraEnemy") {
+				GameObject.Find("Manager").GetComponent<ManagerEncounters>().shipLoaded(true);
+			}
 		}
 	}
 }

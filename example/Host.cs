@@ -103,6 +103,7 @@ public static class Host
 	{
 		GameObject go = Find(name);
 		if (go == null) throw new ArgumentException("no active object named " + name);
+		go = Hit(go) ?? go;
 		PointerEventData e = Pointer(right);
 		Enter(go, e);
 		e.pointerPress = go;
@@ -115,15 +116,32 @@ public static class Host
 		EngineLoop.Frame();
 	}
 
-	// The pointer leaves the object it was over and enters this one, as moving onto a button does.
+	// What the pointer hits on the object: the object itself when it takes pointer events, else the topmost such object
+	// in it (the last drawn, deepest), as on a row whose button is its child.
+	static GameObject Hit(GameObject go)
+	{
+		foreach (Component c in go.GetComponents<Component>()) if (c is IEventSystemHandler) return go;
+		for (int i = go.transform.childCount - 1; i >= 0; i--)
+		{
+			GameObject hit = go.transform.GetChild(i).gameObject.activeInHierarchy ? Hit(go.transform.GetChild(i).gameObject) : null;
+			if (hit != null) return hit;
+		}
+		return null;
+	}
+
+	// The pointer leaves the object it was over and enters this one, as moving onto a button does: as Unity's event
+	// system does, the old object and its parents up to the parent both share get the exit, the new one and its parents
+	// the enter (a button's panel too, which tells the map that the pointer is over the menus).
 	static void Enter(GameObject go, PointerEventData e)
 	{
 		GameObject before = EventSystem.pointerOver;
 		if (before == go) return;
-		if (before != null) ExecuteEvents.ExecuteHierarchy(before, e, ExecuteEvents.pointerExitHandler);
+		for (Transform t = before != null ? before.transform : null; t != null && (go == null || !go.transform.IsChildOf(t)); t = t.parent)
+			ExecuteEvents.Execute(t.gameObject, e, ExecuteEvents.pointerExitHandler);
 		EventSystem.pointerOver = go;
 		e.pointerEnter = go;
-		if (go != null) ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerEnterHandler);
+		for (Transform t = go != null ? go.transform : null; t != null && (before == null || !before.transform.IsChildOf(t)); t = t.parent)
+			ExecuteEvents.Execute(t.gameObject, e, ExecuteEvents.pointerEnterHandler);
 	}
 
 	// The mouse over tile x,y of the player's ship, through the main camera.

@@ -51,7 +51,24 @@ public static class Prefabs
 					Child(go, "Model");
 					return go; });
 			}
-		Add(table, "AsteroidListMaster", () => Make("AsteroidListMaster", typeof(AsteroidFieldLists)));
+		Add(table, "AsteroidListMaster", () => {
+			GameObject go = Make("AsteroidListMaster", typeof(AsteroidFieldLists));
+			// The inspector's field layouts as the game's caching tool (ManagerEncounters.spawnAsteroidFieldForCaching,
+			// then storeCurrentFieldInList) keeps them: x, z and scale of large, medium and small asteroids, at least 11
+			// apart across x -130..247, in bands around z 70 that widen for the smaller ones; later fields hold more.
+			System.Random r = new System.Random(7);
+			float[] minScale = { 5.5f, 3.5f, 1.6f }, maxScale = { 7f, 5f, 3.2f }, widen = { 0f, 25f, 50f };
+			for (int f = 1; f <= 20; f++) {
+				List<Vector3> field = (List<Vector3>)typeof(AsteroidFieldLists).GetField("asteroidField" + f).GetValue(go.GetComponent<AsteroidFieldLists>());
+				int[] counts = { f / 5, 2 + f / 4, 8 + f / 2 };
+				for (int k = 0; k < 3; k++)
+					for (int n = 0; n < counts[k]; ) {
+						Vector3 a = new Vector3(-130f + (float)r.NextDouble() * 377f, -30f - widen[k] + (float)r.NextDouble() * (200f + 2f * widen[k]),
+							Mathf.Round((minScale[k] + (float)r.NextDouble() * (maxScale[k] - minScale[k])) * 10f) / 10f);
+						if (field.TrueForAll(b => Vector2.Distance(a, b) > 11f)) { field.Add(a); n++; }
+					}
+			}
+			return go; });
 		Add(table, "Planet", () => {
 			GameObject go = Make("Planet", typeof(PlanetParent));
 			Child(Child(go, "PlanetAxis"), "Planet", typeof(MeshRenderer));
@@ -60,7 +77,6 @@ public static class Prefabs
 		Add(table, "Star", () => Make("Star", typeof(StarParent), typeof(MeshRenderer)));
 		Add(table, "Shield", () => {
 			GameObject go = Make("Shield", typeof(ShieldEffect), typeof(MeshFilter), typeof(MeshRenderer), typeof(MeshCollider));
-			go.layer = ShieldLayer;
 			Vector3[] corners = new Vector3[8];
 			for (int i = 0; i < 8; i++) corners[i] = new Vector3((i & 1) - 0.5f, ((i >> 1) & 1) - 0.5f, ((i >> 2) & 1) - 0.5f);
 			go.GetComponent<MeshFilter>().mesh = new Mesh { vertices = corners };
@@ -83,7 +99,12 @@ public static class Prefabs
 		foreach (string emp in new[] { "SmallEMP", "SEMP" }) { string name = emp; Add(table, name, () => Shot(name, 10f, 3, p => { p.isBullet = true; p.isEMP = true; })); }
 		Add(table, "SmallTorpedo", () => Shot("SmallTorpedo", 6f, 2, p => p.isMissile = true));
 		Add(table, "SmallRocket", () => Shot("SmallRocket", 10f, 2, p => p.isRocket = true));
-		Add(table, "SmallRail", () => { GameObject go = Make("SmallRail", typeof(Projectile), typeof(LineRenderer)); go.GetComponent<Projectile>().isRail = true; Aim(go.GetComponent<Projectile>()); return go; });
+		// the rail is moved onto the shield or asteroid its line meets (Projectile.fireRail), where its collider strikes it
+		Add(table, "SmallRail", () => {
+			GameObject go = Make("SmallRail", typeof(Projectile), typeof(LineRenderer));
+			go.layer = ProjectileLayer;
+			go.AddComponent<BoxCollider>().size = new Vector3(0.1f, 0.1f, 0.1f);
+			go.GetComponent<Projectile>().isRail = true; Aim(go.GetComponent<Projectile>()); return go; });
 		Add(table, "SmallMiningLaser", () => { GameObject go = Make("SmallMiningLaser", typeof(Projectile), typeof(LineRenderer)); go.GetComponent<Projectile>().isMiningLaser = true; Aim(go.GetComponent<Projectile>()); return go; });
 
 		// game interface: rows, menus and buttons with the script that handles them
@@ -274,14 +295,15 @@ public static class Prefabs
 		return sprites;
 	}
 
-	// Layers of the shields and asteroids (crew are on 11, 18 and 22, as AI sets them).
-	const int ShieldLayer = 12, AsteroidLayer = 13;
+	// The layers the code puts the player's and the enemy's shields on (Structures.6), and those of asteroids and shots;
+	// the scene's layer collision matrix lets shots and asteroids meet only shields and each other.
+	public const int PlayerShieldLayer = 13, EnemyShieldLayer = 15, AsteroidLayer = 25, ProjectileLayer = 26;
 
 	/// <summary>A shot's ray masks: the rail and mining rays stop at shields and asteroids, the downward crew check hits
 	/// crew aboard either ship.</summary>
 	static void Aim(Projectile p)
 	{
-		p.maskRailRay = (1 << ShieldLayer) | (1 << AsteroidLayer);
+		p.maskRailRay = (1 << PlayerShieldLayer) | (1 << EnemyShieldLayer) | (1 << AsteroidLayer);
 		p.maskHitCrewRay = (1 << 11) | (1 << 18);
 	}
 
@@ -289,6 +311,7 @@ public static class Prefabs
 	static GameObject Shot(string name, float velocity, int children, Action<Projectile> kind)
 	{
 		GameObject go = Make(name, typeof(Projectile));
+		go.layer = ProjectileLayer;
 		Projectile p = go.GetComponent<Projectile>();
 		p.velocity = velocity;
 		kind(p);

@@ -88,11 +88,13 @@ public static class GameScene
 				"*Weapons research button", "*Defences research button" },
 			new[] { "Color", "Title color", "*ResetColors", "*ApplyColors", "*ColorImport", "*ColorExport" },
 			new[] { "Ship", "Title ship", "Title cargo", "Title CPU", "Title power", "Text code", "*Battle stations", "*AllAboard", "*Evacuate",
-				"*Auto target", "*WarpButton" },
+				"*Auto target", "*WarpButton", "*Rename ship" },
 			new[] { "Target", "Title target", "Title structure" } };
 		List<GameObject> texts = new List<GameObject>();
 		foreach (string[] group in labels)
 			for (int i = 1; i < group.Length; i++) texts.Add(Label(group[i].TrimStart('*', '+'), headers[group[0]], group[i][0]));
+		// each research button names the field it picks (the inspector's researchType)
+		foreach (GameObject t in texts) if (t.name.EndsWith(" research button")) t.GetComponent<MouseUI>().researchType = t.name.Split(' ')[0];
 		Obj("List", headers["Task"].parent);
 		Obj("Text", Obj("Footer", headers["Task"].parent, typeof(Image)).transform, typeof(Text));
 
@@ -231,6 +233,13 @@ public static class GameScene
 		astar.AddGridGraph(new Vector3(-140, 0, -120), 380, 360, 20f, false); // ship core (both ships)
 		PoolingSystem pool = Script<PoolingSystem>(Obj("Advanced Pooling System", null));
 		Prefabs.Fill(pool.prefabs);
+		// the project's layer collision matrix: shots and asteroids collide only with shields and with each other
+		for (int l = 0; l < 32; l++)
+		{
+			bool shield = l == Prefabs.PlayerShieldLayer || l == Prefabs.EnemyShieldLayer;
+			Physics.IgnoreLayerCollision(Prefabs.ProjectileLayer, l, !shield && l != Prefabs.AsteroidLayer);
+			Physics.IgnoreLayerCollision(Prefabs.AsteroidLayer, l, !shield && l != Prefabs.ProjectileLayer);
+		}
 		foreach (string k in new List<string>(pool.prefabs.Keys)) { Func<GameObject> f = pool.prefabs[k]; pool.prefabs[k] = () => { GameObject g = f(); Wiring.Apply(g); return g; }; }
 
 		// the loading screen on top of the canvas: accent strip (1), text (2), bar (3) with its fill (0)

@@ -83,6 +83,7 @@ public class ManagerAudio : MonoBehaviour
         newSound.GetComponent<AudioSource>().volume = volumeMenu * volumePercentage;
         newSound.GetComponent<AudioSource>().clip = soundsMenu[i];
         newSound.GetComponent<AudioSource>().pitch = 1f;
+        newSound.GetComponent<AudioValues>().volumePercentage = volumePercentage;
         oneShotSounds.Add(newSound);
         setAudioSourceSettings(newSound);
         newSound.GetComponent<AudioSource>().Play();
@@ -108,6 +109,7 @@ public class ManagerAudio : MonoBehaviour
         // than clip.length. With volumePitch 0.1, a 3 s clip can last about 3.33 s, which still
         // fits inside the extra 2 s before reset.
         newSound.GetComponent<AudioSource>().pitch = 1f + UnityEngine.Random.Range(-volumePitch, volumePitch);
+        newSound.GetComponent<AudioValues>().volumePercentage = volumePercentage;
         oneShotSounds.Add(newSound);
         setAudioSourceSettings(newSound);
         newSound.GetComponent<AudioSource>().Play();

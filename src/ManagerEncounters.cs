@@ -1280,8 +1280,9 @@ public class ManagerEncounters : MonoBehaviour {
     public void executeBribe()
     {
         print("executeBribe");
+        // A hostile ship takes one bribe offer: updateCommunications drops the button after it.
         if (enemyHostile){
-            EnemyShip.GetComponent<Structures>().structure[0].bribeFail1 = true;
+            EnemyShip.GetComponent<Structures>().structure[0].bribeFail2 = true;
         }
         playerLevel = returnShipDangerValue(TileMap);
         enemyLevel = returnShipDangerValue(EnemyShip);

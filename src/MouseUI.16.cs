@@ -46,7 +46,8 @@ public partial class MouseUI : MonoBehaviour, IPointerDownHandler, IPointerUpHan
                     Manager.GetComponent<ManagerEncounters>().executeThreaten();
                 }
 
-                if (this.gameObject.name == "BribeButton")
+                // else: a threat rebuilds the panel, and the pool may hand this very button back as the new BribeButton
+                else if (this.gameObject.name == "BribeButton")
                 {
 
                     Manager.GetComponent<ManagerEncounters>().executeBribe();

@@ -299,7 +299,7 @@ public class Projectile : MonoBehaviour {
 				} else if(gameObject.name == "SChaingun") {
 					impactSize = 0.75f;
 					lifetime = 0.7f;
-				} else if(gameObject.name == "SRail") {
+				} else if(gameObject.name == "SRailgun") {
 					impactSize = 2.0f;
 					lifetime = 1.75f;
 					impactVolume = 1.3f;

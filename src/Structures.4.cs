@@ -161,11 +161,11 @@ public partial class Structures : MonoBehaviour {
             ) {//update heat vent amount
             updateHeatMaxHP();
             updateHeatVentAmount("power change");
-        } else if(type == "ShieldBooster"
+        } else if(type == "SShieldBoost"
             || type == "ShieldAmplifier"
             ) {//update shield boost UI
             updateShieldBoostText("power change");
-        } else if(type == "ArmorRepairer"
+        } else if(type == "SArmorRepairer"
             || type == "ArmorAmplifier"
             ) {//update armor boost UI
             updateArmorBoostText("power change");

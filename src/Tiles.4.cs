@@ -275,6 +275,8 @@ public partial class Tiles : MonoBehaviour
         // start again from the same tile, not from the main part.
         int oX = x;
         int oY = y;
+        // Set once a hit on a full tile has taken its HP down below, so it is not taken twice.
+        bool hpChanged = false;
 
         // Empty cells, with neither a tile nor a structure, are ignored.
         if(tiles[x,y].tileType==null && tiles[x, y].structureType==null)
@@ -300,6 +302,7 @@ public partial class Tiles : MonoBehaviour
                 if (checkToBecomeIsNull(x, y) ||tiles[x, y].toBecome == "Remove")
                 {
                     tiles[x, y].tileHP = tiles[x, y].tileHP + amount;
+                    hpChanged = true;
                     // The tile was at full HP, so its HP now drops below max and the job is
                     // queued.
                     Manager.GetComponent<ManagerJobs>().addJob(x, y, gameObject); //add job to specific Queue 
@@ -357,10 +360,8 @@ public partial class Tiles : MonoBehaviour
         }
 
         //subtract or add amount from tile structure HP
-        if (checkToBecomeIsNull(x, y) ||tiles[x, y].toBecome == "Remove")
+        if ((checkToBecomeIsNull(x, y) ||tiles[x, y].toBecome == "Remove") && !hpChanged)
         {
-            // This is the same guard as before. When the branch above already changed HP, this
-            // applies amount a second time in the same call.
             tiles[x, y].tileHP = tiles[x, y].tileHP + amount;
         }
 

@@ -88,8 +88,7 @@ public class MenuTests
 		Game.Find("TileMap").GetComponent<Structures>().selfDestruct(true, "no crew", false);
 		Game.Run("wait 3");
 		Assert.True(Options.GameOver);
-		if (!ManagerMenu.mainMenuActive) Game.Run("key Escape", "wait 1");
-		Game.Run("click mainMenuSave", "wait 1");
+		Game.Run("key Escape", "wait 1", "click mainMenuSave", "wait 1");
 		Assert.NotEqual("Save", ManagerMenu.mainMenuMode);
 		Assert.Null(Game.Find("mainMenuSaveGameSlot1"));
 		Assert.Equal(0, EngineLoop.exceptionCount);
@@ -99,7 +98,7 @@ public class MenuTests
 	public void LoadAndContinueBringBackTheSavedGame()
 	{
 		Game.NewGame("Alice");
-		Game.Run("wait 3", "key Escape", "wait 1", "click mainMenuSave", "wait 1", "click mainMenuSaveGameSlot2", "wait 1");
+		Game.Run("key Escape", "wait 1", "click mainMenuSave", "wait 1", "click mainMenuSaveGameSlot2", "wait 1");
 		CrewInfo[] saved = ES2.LoadArray<CrewInfo>(Slot(2, "playerCrew"));
 		TileInfo[,] savedTiles = ES2.Load2DArray<TileInfo>(Slot(2, "playerTiles"));
 
@@ -173,7 +172,7 @@ public class MenuTests
 		Drag("mainMenuToolTipDelay", 2.5f);
 		Drag("mainMenuPanelTransparency", 0.3f);
 		Game.Run("click mainMenuCrewPanelUIUp", "click mainMenuTaskPanelUIDown", "click mainMenuStructurePanelUIUp", "click mainMenuNotificationPanelUIDown",
-			"click mainMenuScaleUIUp");
+			"click mainMenuScaleUIUp", "click mainMenuScaleUIincrement", "click mainMenuScaleUIDown");
 		Press(Control("mainMenuColorAccentButton", m => m.menuAccentColorIndex == 3));
 		Press(Control("mainMenuNotificationColorButton", m => m.notificationColorIndex == 2));
 		Game.Run("click mainMenuSetLanguageButton", "click mainMenuOptionsGame", "wait 1");
@@ -181,7 +180,7 @@ public class MenuTests
 		MouseUI ui = Manager.GetComponent<MouseUI>();
 		Assert.Equal(2.5f, Game.Find("Detection panel").GetComponent<MouseUI>().toolTipDelay);
 		Assert.Equal(0.3f, Game.Find("Crew panel").GetComponent<Image>().color.a, 3);
-		Assert.Equal(1.1f, Game.Find("UI canvas screenspace").GetComponent<CanvasScaler>().scaleFactor, 4);
+		Assert.Equal(1.09f, Game.Find("UI canvas screenspace").GetComponent<CanvasScaler>().scaleFactor, 4);
 		Assert.Equal(Menu.menuAccentColors[3], Menu.accentColor);
 		Assert.Equal(new[] { 21, 19, 21, 3 }, new[] { ui.crewPanelMaxCount, ui.taskPanelMaxCount, ui.structurePanelMaxCount, ui.notificationPanelMaxCount });
 
@@ -192,7 +191,7 @@ public class MenuTests
 		Assert.Equal(2.5f, Options.tooltipDelay);
 		Assert.Equal(0.3f, Options.panelTransparency, 3);
 		Assert.Equal(new[] { 21, 19, 21, 3 }, new[] { ui.crewPanelMaxCount, ui.taskPanelMaxCount, ui.structurePanelMaxCount, ui.notificationPanelMaxCount });
-		Assert.Equal(1.1f, Game.Find("UI canvas screenspace").GetComponent<CanvasScaler>().scaleFactor, 4);
+		Assert.Equal(1.09f, Game.Find("UI canvas screenspace").GetComponent<CanvasScaler>().scaleFactor, 4);
 		Assert.Equal(3, Menu.menuAccentColorIndex);
 		Assert.Equal(2, Menu.notificationColorIndex);
 		Assert.Equal("Chinese Simp", ManagerOptions.Language);
@@ -324,7 +323,7 @@ public class MenuTests
 		try
 		{
 			Game.Run("click mainMenuOptionsVideo", "wait 1");
-			Press(Object.FindObjectsOfTypeAll().First(go => go.name == "mainMenuVideoSetResolution" && go.activeInHierarchy && Host.Show(go.name) != "" && go.GetComponentInChildren<Text>().text.Contains("1280 x 720")));
+			Press(Object.FindObjectsOfTypeAll().First(go => go.name == "mainMenuVideoSetResolution" && go.activeInHierarchy && go.GetComponentInChildren<Text>().text.Contains("1280 x 720")));
 			Game.Run("wait 1", "click mainMenuVideoWindowedToggle", "wait 1", "click mainMenuVSYNCToggle", "wait 1");
 			Assert.Equal(1280, Screen.width);
 			Assert.False(Screen.fullScreen);

@@ -64,6 +64,9 @@ namespace UnityEngine
 			fixedUpdates.Clear(); deferredAwake.Clear(); destroys.Clear();
 			pendingScene = null; quitRequested = false; exceptionCount = 0;
 			Time.Reset(); Input.Reset();
+			Screen.SetResolution(1920, 1080, true); QualitySettings.vSyncCount = 1; Application.targetFrameRate = -1;
+			AudioListener.volume = 1f; AudioListener.pause = false;
+			Random.InitState(0); UnityEngine.EventSystems.EventSystem.pointerOver = null;
 		}
 
 		public static void Run(float seconds)

@@ -1,5 +1,6 @@
 // Stand-in for Unity's physics (UnityEngine): colliders are their world-space bounding boxes; Raycast, Linecast and
-// CheckSphere test those boxes; each fixed step, a script with OnCollisionEnter is told of boxes it starts to touch.
+// CheckSphere test those boxes; each fixed step, a script with OnCollisionEnter is told of boxes it starts to touch
+// (unless the layer collision matrix keeps their layers apart).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -106,7 +107,8 @@ namespace UnityEngine
 			foreach (Collider c in EngineLoop.colliders.ToArray())
 			{
 				RaycastHit h;
-				if (InMask(c, layerMask) && c.Raycast(ray, out h, maxDistance) && (!found || h.distance < hit.distance)) { hit = h; found = true; }
+				// As in Unity, a ray that starts inside a collider does not hit it.
+				if (InMask(c, layerMask) && c.Live && !c.bounds.Contains(ray.origin) && c.Raycast(ray, out h, maxDistance) && (!found || h.distance < hit.distance)) { hit = h; found = true; }
 			}
 			return found;
 		}
@@ -125,6 +127,15 @@ namespace UnityEngine
 		}
 		public static bool CheckSphere(Vector3 p, float radius) { return CheckSphere(p, radius, -1); }
 
+		// The project's layer collision matrix: pairs of layers whose colliders never collide.
+		static readonly HashSet<int> ignoredLayerPairs = new HashSet<int>();
+		static int LayerPair(int a, int b) { return a < b ? a * 32 + b : b * 32 + a; }
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			if (ignore) ignoredLayerPairs.Add(LayerPair(layer1, layer2)); else ignoredLayerPairs.Remove(LayerPair(layer1, layer2));
+		}
+		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignoredLayerPairs.Contains(LayerPair(layer1, layer2)); }
+
 		// A script that has OnCollisionEnter hears of each collider its own colliders begin to overlap.
 		internal static void Step()
 		{
@@ -139,7 +150,7 @@ namespace UnityEngine
 				Bounds ab = a.bounds;
 				foreach (Collider b in all)
 				{
-					if (b == a || !b.Live || b.isTrigger || b.gameObject == a.gameObject || !ab.Intersects(b.bounds)) continue;
+					if (b == a || !b.Live || b.isTrigger || b.gameObject == a.gameObject || GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer) || !ab.Intersects(b.bounds)) continue;
 					long key = ((long)a.GetInstanceID() << 32) | (uint)b.GetInstanceID();
 					now.Add(key);
 					if (touching.Contains(key)) continue;

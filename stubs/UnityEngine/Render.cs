@@ -235,7 +235,9 @@ namespace UnityEngine
 		bool playingField;
 		float startedAt;
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f, panStereo, spatialBlend, dopplerLevel = 1f, minDistance = 1f, maxDistance = 500f, spread, time;
+		float volumeField = 1f;
+		public float volume { get { return volumeField; } set { volumeField = Mathf.Clamp01(value); } }
+		public float pitch = 1f, panStereo, spatialBlend, dopplerLevel = 1f, minDistance = 1f, maxDistance = 500f, spread, time;
 		public bool loop, mute, playOnAwake = true, ignoreListenerPause;
 		public int priority = 128;
 		public AudioRolloffMode rolloffMode;

@@ -94,6 +94,7 @@ public class EncounterTests
 		Info.seedTradeOfferChance[stage] = "99999999";           // every offer
 		Game.Run("wait 280");
 		Assert.False(Encounters.enemyShipActive || Encounters.enemyShipWarping);
+		Assert.Contains("Ship detected", Shown("Notification panel"));   // 45 s ahead
 		Game.Run("wait 25");
 		Assert.True(Encounters.enemyShipActive);
 		Assert.Equal(Info.shipMass, EnemyInfo.shipMass);
@@ -245,7 +246,10 @@ public class EncounterTests
 			}
 			Assert.InRange(shots[1] - shots[0], ship.getWeaponRepeatTime(weapons[i]) - 0.04f, ship.getWeaponRepeatTime(weapons[i]) + 0.04f);
 			if (weapons[i] == "SRailgun")   // a rail strike ripples the shield for 1.75 s, longer than other shots
-				Assert.True(Game.Run("wait 1.5") == "" && Game.Find("EnemyShipShield").GetComponent<Renderer>().material.GetFloat("_HitIntensity0") > 0);
+			{
+				Game.Run("wait 1.5");
+				Assert.True(Game.Find("EnemyShipShield").GetComponent<Renderer>().material.GetFloat("_HitIntensity0") > 0);
+			}
 			Game.Run("key X");   // the close key stops the selected weapon
 			Assert.False(weapon.isShooting);
 			while (Object.FindObjectsOfTypeAll().Any(p => p.activeInHierarchy && p.GetComponent<Projectile>() != null && p.GetComponent<Projectile>().shipSource == Ship))
@@ -353,8 +357,17 @@ public class EncounterTests
 	public void PlanetsStarsAndNebulaeAreMadeDriftAndClear()
 	{
 		Game.NewGame();
-		// nebula colours come from the seeds
-		Assert.Equal(Info.seedNebulaColor1.Count, Info.seedNebulaColor2.Count);
+		// the three nebula layers take their colours from the seeds of the nebula stage, and change with it (within 80 s)
+		System.Func<Color[]> nebulae = () => Game.Find("GameBackground").GetComponentsInChildren<ParticleSystem>()
+			.Where(n => n.name.StartsWith("BackgroundNebula ")).Select(n => n.startColor).ToArray();
+		int stage = Info.seedNebulaStage;
+		Assert.Equal(new[] { Info.seedNebulaColor1[stage], Info.seedNebulaColor2[stage], Info.seedNebulaColor3[stage] }.OrderBy(c => c.ToString()), nebulae().OrderBy(c => c.ToString()));
+		Info.timeUntilNextNebula = Time.timeSinceLevelLoad;
+		Game.Run("wait 85");
+		Assert.Equal(stage + 1, Info.seedNebulaStage);
+		Assert.Equal(new[] { Info.seedNebulaColor1[stage + 1], Info.seedNebulaColor2[stage + 1], Info.seedNebulaColor3[stage + 1] }.OrderBy(c => c.ToString()), nebulae().OrderBy(c => c.ToString()));
+
+		// a planet, its surface drawn from a seeded Perlin table, and a star come when their time is up
 		Info.timeUntilNextPlanet = Info.timeUntilNextStar = Time.timeSinceLevelLoad;
 		Game.Run("wait 5");
 		PlanetParent planet = Game.Find("PlanetParticles").GetComponentInChildren<PlanetParent>();

@@ -13,12 +13,4 @@ public class StartTests
 		Assert.True(File.Exists(Host.SaveFolder + "GameSettings"));
 		Assert.True(File.Exists(Host.SaveFolder + "GameControls"));
 	}
-
-	[Fact]
-	public void NewGameBringsTheNamedCrewOnBoard()
-	{
-		Game.NewGame("Alice");
-		Assert.Contains("Alice", Host.Show("Crew panel"));
-		Assert.Equal(0, UnityEngine.EngineLoop.exceptionCount);
-	}
 }

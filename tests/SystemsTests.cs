@@ -65,6 +65,18 @@ public class SystemsTests
 		Assert.True(T.tiles[60, 65].isPowered);
 		Assert.Equal("29 / 180", Shown("Text power"));
 		Assert.Equal(29f / 180f, Game.Find("Power bar").GetComponent<Image>().fillAmount, 3);
+
+		// the power toggle on a structure's row of the structures panel
+		PanelInfo row = Game.Find("StructurePowerOnBG").transform.parent.GetComponent<PanelInfo>();
+		TileInfo rowStructure = T.tiles[row.getX(), row.getY()];
+		Assert.True(rowStructure.isPowered);
+		Game.Run("click StructurePowerOnBG", "wait 1");
+		Assert.False(rowStructure.isPowered);
+		Assert.True(Info.powerPoints < 29);
+		Assert.Equal((int)Info.powerPoints + " / 180", Shown("Text power"));
+		Game.Run("click StructurePowerOnBG", "wait 1");
+		Assert.True(rowStructure.isPowered);
+		Assert.Equal((int)Info.powerPoints + " / 180", Shown("Text power"));
 		Assert.Equal(0, UnityEngine.EngineLoop.exceptionCount);
 	}
 
@@ -122,8 +134,8 @@ public class SystemsTests
 	{
 		Game.NewGame();
 		Dictionary<AI, int> health = CrewAI.ToDictionary(ai => ai, ai => ai.aiHealth);
-		Select(58, 70); // the airlock
-		Game.Run("key V", "wait 1");
+		// the airlock's context menu (a right click on it): open
+		Game.Run("mouse 58 70", "down right", "up right", "click AirlockButtonOpen", "wait 1");
 		Assert.Equal(3, T.tiles[58, 70].structureMode);
 		Assert.Contains(new Vector2(58, 69), Info.leaks);
 
@@ -133,8 +145,7 @@ public class SystemsTests
 		Assert.True(T.tiles[53, 66].leakValue + T.tiles[59, 67].leakValue > 0);
 		Assert.All(CrewAI, ai => Assert.True(ai.aiHealth < health[ai], "crew health " + ai.aiHealth));
 
-		Select(58, 70);
-		Game.Run("key C", "wait 1");
+		Game.Run("mouse 58 70", "down right", "up right", "click AirlockButtonClose", "wait 1");
 		Assert.Equal(1, T.tiles[58, 70].structureMode);
 		Assert.Empty(Info.leaks);
 		Game.Run("wait 60");
@@ -143,10 +154,25 @@ public class SystemsTests
 	}
 
 	[Fact]
+	public void AHullTileBrokenByDamageBreachesTheHull()
+	{
+		Game.NewGame();
+		ManagerJobs.buildSelection = "Damage"; // the debug damage tool: 2 a click
+		Game.Run("mouse 61 66");
+		for (int i = 0; i < 10; i++) Game.Run("down", "up");
+		Game.Run("key Mouse1");
+		Assert.Null(T.tiles[61, 66].tileType);
+		Assert.Contains(new Vector2(60, 66), Info.leaks);
+		Game.Run("wait 6");
+		Assert.True(T.tiles[60, 66].leakValue > 0);
+		Assert.Equal(0, UnityEngine.EngineLoop.exceptionCount);
+	}
+
+	[Fact]
 	public void AClosedDoorHoldsTheLeakAndOnlyPoweredPumpsLowerIt()
 	{
 		Game.NewGame();
-		Select(56, 66); // the door between the rooms, closed
+		Select(56, 66); // the door between the rooms, locked by its key
 		Game.Run("key L", "wait 1");
 		Assert.Equal(2, T.tiles[56, 66].structureMode);
 		Select(60, 65); // life support off

@@ -158,7 +158,7 @@ public static class Prefabs
 			GameObject stats = Child(go, "CrewStats", typeof(Image));
 			Child(stats, "Name");
 			// the bars in the order createSelectedMenu fills them; the AI's need updates find them by name
-			foreach (string bar in new[] { "Health", "Moral", "Energy", "Food", "Water", "Exp", "Oxygen" }) Child(stats, "Menu" + bar + "Bar", typeof(MouseUI));
+			foreach (string bar in new[] { "Health", "Moral", "Energy", "Food", "Water", "Exp", "Oxygen" }) Child(stats, "Menu" + bar + "Bar", typeof(MouseUI)).GetComponent<MouseUI>().isButton = true;
 			GameObject skills = Child(stats, "Skills");
 			foreach (string skill in new[] { "Agility", "Engineering", "Endurance", "Intelligence", "Combat" }) Child(skills, "StatIcon" + skill);
 			foreach (string skill in new[] { "Agility", "Engineering", "Endurance", "Intelligence", "Combat" }) Pips(Child(skills, "StatSlider" + skill));

@@ -656,6 +656,7 @@ public partial class ManagerOptions : MonoBehaviour
 			videoMaxFPS = 60;
 
 	        ES2.Save<string>("English", path + "GameSettings?tag=language");
+			Language = "English";
 		}
 	}
 

@@ -173,6 +173,7 @@ public class Projectile : MonoBehaviour {
 						hitObject(target, true);
 					} else {
 						printMiss();
+						timer = Time.fixedTime + 2.0f;
 					}
 				} else if (hitTileOrStructure() == true) {
 
@@ -182,6 +183,7 @@ public class Projectile : MonoBehaviour {
 						damageDirectNeighbours((int)target.x, (int)target.z, shipSource);
 					} else {
 						printMiss();
+						timer = Time.fixedTime + 2.0f;
 					}
 				} else {
 					// A miss on empty space arms the cleanup timer below instead of destroying the

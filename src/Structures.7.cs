@@ -348,7 +348,7 @@ public partial class Structures : MonoBehaviour
                 //at this point the tile is empty, we repeat this process for each job until the queue is empty
                 structure[0].jobList.RemoveAt(i);
                 yield return new WaitForSeconds(0.001f);
-                i--;
+                i = Mathf.Min(i - 1, structure[0].jobList.Count - 1);
             }
         }
         //we then destroy the reserveJobs queue
@@ -372,7 +372,7 @@ public partial class Structures : MonoBehaviour
                 //at this point the tile is empty, we repeat this process for each job until the queue is empty
                 structure[0].jobListReserve.RemoveAt(i);
                 yield return new WaitForSeconds(0.001f);
-                i--;
+                i = Mathf.Min(i - 1, structure[0].jobListReserve.Count - 1);
             }
         }
         trashList.Clear();

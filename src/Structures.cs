@@ -519,8 +519,11 @@ public partial class Structures : MonoBehaviour
     }
 
 	//Heat cool down
+	private IEnumerator heatCoolDown;
 	public void startHeatCoolDown() {
-		StartCoroutine(updateHeatCoolDown(0.1f, heatRepeat));
+		if (heatCoolDown != null) StopCoroutine(heatCoolDown);
+		heatCoolDown = updateHeatCoolDown(0.1f, heatRepeat);
+		StartCoroutine(heatCoolDown);
 	}
 	/// <summary>
 	/// Each tick (heatRepeat seconds) powered vents emit a trail while heat remains. Heat above the

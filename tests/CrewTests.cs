@@ -283,8 +283,11 @@ public class CrewTests
 		Transform stats = Game.Find("CrewStats").transform.GetChild(0);
 		Assert.Equal(alice.aiName, stats.GetChild(0).GetComponentInChildren<Text>().text);
 		Assert.Equal((float)alice.aiWater / alice.aiWaterMax, stats.GetChild(5).GetChild(1).GetComponent<Image>().fillAmount, 3);
-		alice.updateWater(-10);   // the open stats follow the crew member
+		Game.Run("click MenuWaterBar", "wait 1");   // its tooltip, and the open stats, follow the crew member
+		alice.updateWater(-10);
 		Assert.Equal((float)alice.aiWater / alice.aiWaterMax, Game.Find("MenuWaterBar").transform.GetChild(1).GetComponent<Image>().fillAmount, 3);
+		Assert.Contains("Water", Host.Show("Tooltip"));
+		Assert.Contains(alice.aiWater + " / " + alice.aiWaterMax, Host.Show("Tooltip"));
 
 		Press("SetCrewManual");
 		Assert.True(alice.isManual);

@@ -202,8 +202,10 @@ public class EncounterTests
 		Assert.True(chaingun.isAutoTarget && chaingun.isShooting);
 		Assert.InRange(chaingun.shootTarget.x - Enemy.transform.position.x, EnemyInfo.maxLeft, EnemyInfo.maxRight + 1);
 
-		// the enemy, out of structure points, blows up and leaves ore behind
+		// the enemy, out of structure points, blows up and leaves ore behind; its repair jobs are cleared, one ending meanwhile
+		for (int x = 51; x <= 56; x++) Enemy.GetComponent<Tiles>().updateTileHP(x, 66, -5, true, true);
 		Enemy.GetComponent<Structures>().updateStructureHP(-EnemyInfo.structureHP);
+		Enemy.GetComponent<Tiles>().updateTileHP(56, 66, 5, true, true);
 		Asteroid[] ore = Game.Find("AsteroidParticles").GetComponentsInChildren<Asteroid>();
 		Assert.Contains(ore, a => a.isMetal);
 		Assert.Contains(ore, a => a.isSilicon);
@@ -312,6 +314,11 @@ public class EncounterTests
 		while (laser.nextShotDueAt == due) Game.Run("wait 0.01");
 		Game.Run("wait 2.5");   // one shot has landed, the next is not yet fired
 		Assert.Equal(hp - Ship.GetComponent<Structures>().getWeaponDamage("SLaser", "Hull", 53, 70), enemyTiles.tiles[51, 66].tileHP);
+
+		// shots that miss by the roll fly on and go back to the pool
+		EnemyInfo.shipEvade = 100;
+		Game.Run("wait 12", "key X", "wait 16");
+		Assert.DoesNotContain(Object.FindObjectsOfTypeAll(), p => p.activeInHierarchy && p.GetComponent<Projectile>() != null && p.GetComponent<Projectile>().shipSource == Ship);
 		Assert.Equal(0, EngineLoop.exceptionCount);
 	}
 

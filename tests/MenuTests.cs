@@ -198,6 +198,7 @@ public class MenuTests
 
 		Game.Run("click mainMenuOptionsGame", "wait 1", "click mainMenuResetSettings");
 		Assert.True(Options.tooltipEnable);
+		Assert.Equal("English", ManagerOptions.Language);
 		Assert.Equal(20, Manager.GetComponent<MouseUI>().crewPanelMaxCount);
 		Assert.Equal(0, ES2.Load<int>(Setting("accentColorIndex")));
 		Assert.Equal(Menu.menuAccentColors[0], Menu.accentColor);

@@ -278,6 +278,7 @@ public class SystemsTests
 		}
 		Assert.True(T.tiles[61, 64].isShooting);
 		Assert.Equal(2f, heat.Max()); // 2 a shot, vented before the next
+		Assert.Contains(1f, heat); // one cooling loop: 1 a second
 		Assert.Contains("2 / 5", shown);
 		Assert.Contains("0 / 5", shown.Skip(shown.IndexOf("2 / 5")));
 		Assert.True(heat.Count(h => h == 0f) > 10);

@@ -49,7 +49,8 @@ public static class Host
 	{
 		List<string> a = Split(line);
 		if (a.Count == 0) return "";
-		bool right = a.Count > 1 && a[a.Count - 1] == "right";
+		// the mouse button: 0 left, 1 right, 2 middle (Unity's numbers, for Input and PointerEventData alike)
+		int button = a.Count < 2 ? 0 : a[a.Count - 1] == "right" ? 1 : a[a.Count - 1] == "middle" ? 2 : 0;
 		switch (a[0])
 		{
 			case "wait": EngineLoop.Run(float.Parse(a[1], System.Globalization.CultureInfo.InvariantCulture)); break;
@@ -58,11 +59,12 @@ public static class Host
 				Input.SetKey(k, true); EngineLoop.Frame(); Input.SetKey(k, false); EngineLoop.Frame(); break;
 			case "hold": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true), true); EngineLoop.Frame(); break;
 			case "release": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true), false); EngineLoop.Frame(); break;
-			case "click": Click(a[1], right); break;
+			case "click": Click(a[1], a.Count > 2 && int.TryParse(a[2], out int n) ? n : 1, button); break;
 			case "mouse": Mouse(int.Parse(a[1]), int.Parse(a[2])); break;
 			case "scroll": Input.SetAxis("Mouse ScrollWheel", float.Parse(a[1], System.Globalization.CultureInfo.InvariantCulture)); EngineLoop.Frame(); break;
-			case "down": Button(true, right); break;
-			case "up": Button(false, right); break;
+			case "down": Button(true, button); break;
+			case "up": Button(false, button); break;
+			case "slide": Slide(a[1], float.Parse(a[2], System.Globalization.CultureInfo.InvariantCulture)); break;
 			case "type": Type(a[1], a.Count > 2 ? a[2] : ""); break;
 			case "show": return Show(a[1]);
 			case "quit": EngineLoop.quitRequested = true; break;
@@ -85,32 +87,33 @@ public static class Host
 		return r;
 	}
 
-	/// <summary>The active object of that name (the scene's own lookup would make a blank one).</summary>
-	public static GameObject Find(string name)
+	/// <summary>The nth active object of that name (the scene's own lookup would make a blank one), counting in
+	/// hierarchy order (depth first, siblings in order: a page's rows top to bottom).</summary>
+	public static GameObject Find(string name, int n = 1)
 	{
 		foreach (GameObject go in UnityEngine.Object.FindObjectsOfTypeAll())
-			if (go.name == name && go.activeInHierarchy) return go;
+			if (go.name == name && go.activeInHierarchy && --n == 0) return go;
 		return null;
 	}
 
-	static PointerEventData Pointer(bool right)
+	static PointerEventData Pointer(int button)
 	{
-		return new PointerEventData(EventSystem.current) { button = right ? PointerEventData.InputButton.Right : PointerEventData.InputButton.Left, position = Input.mousePosition };
+		return new PointerEventData(EventSystem.current) { button = (PointerEventData.InputButton)button, position = Input.mousePosition };
 	}
 
 	// A UI button: the pointer goes down and up on it, as the event system sends it to the first handler from it up.
-	static void Click(string name, bool right)
+	static void Click(string name, int n, int button)
 	{
-		GameObject go = Find(name);
-		if (go == null) throw new ArgumentException("no active object named " + name);
+		GameObject go = Find(name, n);
+		if (go == null) throw new ArgumentException("no active object named " + name + (n > 1 ? " number " + n : ""));
 		go = Hit(go) ?? go;
-		PointerEventData e = Pointer(right);
+		PointerEventData e = Pointer(button);
 		Enter(go, e);
 		e.pointerPress = go;
-		Input.SetMouseButton(right ? 1 : 0, true);
+		Input.SetMouseButton(button, true);
 		ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerDownHandler);
 		EngineLoop.Frame();
-		Input.SetMouseButton(right ? 1 : 0, false);
+		Input.SetMouseButton(button, false);
 		ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerUpHandler);
 		ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerClickHandler);
 		EngineLoop.Frame();
@@ -151,23 +154,32 @@ public static class Host
 		Vector3 world = new Vector3(x + 0.5f + ship.position.x, 0f, y + 0.5f + ship.position.z - 1f);
 		Vector3 before = Input.mousePosition, screen = Camera.main.WorldToScreenPoint(world);
 		Input.mousePosition = new Vector3(screen.x, screen.y, 0f);
-		Enter(Find("Detection panel"), Pointer(false));
+		Enter(Find("Detection panel"), Pointer(0));
 		Input.SetAxis("Mouse X", (screen.x - before.x) / 20f);
 		Input.SetAxis("Mouse Y", (screen.y - before.y) / 20f);
 		EngineLoop.Frame();
 	}
 
 	// A map click: the button state for Input, and the pointer event for the Detection panel that covers the map.
-	static void Button(bool down, bool right)
+	static void Button(bool down, int button)
 	{
-		Input.SetMouseButton(right ? 1 : 0, down);
+		Input.SetMouseButton(button, down);
 		GameObject panel = Find("Detection panel");
 		if (panel != null)
 		{
-			PointerEventData e = Pointer(right);
+			PointerEventData e = Pointer(button);
 			if (down) ExecuteEvents.ExecuteHierarchy(panel, e, ExecuteEvents.pointerDownHandler);
 			else ExecuteEvents.ExecuteHierarchy(panel, e, ExecuteEvents.pointerUpHandler);
 		}
+		EngineLoop.Frame();
+	}
+
+	// A slider dragged to the value: the slider under the object takes it and its onValueChanged listeners run.
+	static void Slide(string name, float value)
+	{
+		GameObject go = Find(name);
+		if (go == null) throw new ArgumentException("no active object named " + name);
+		go.GetComponentInChildren<Slider>().value = value;
 		EngineLoop.Frame();
 	}
 

@@ -109,6 +109,18 @@ public class CrewTests
 	}
 
 	[Fact]
+	public void AMiddleClickOnACrewRowCentresTheCameraOnThatCrewMember()
+	{
+		Game.NewGame("Alice");
+		PauseApart();
+		AI carl = Crew()[1];
+		Game.Run("click mcp_" + carl.aiName + " middle");
+		Vector3 cameras = Game.Find("Ship cameras").transform.position;
+		Assert.Equal(carl.transform.position.x, cameras.x, 3);
+		Assert.Equal(carl.transform.position.z, cameras.z, 3);
+	}
+
+	[Fact]
 	public void HungryThirstyTiredAndHurtCrewAreRestoredChargingFoodAndWater()
 	{
 		Game.NewGame("Alice");

@@ -39,13 +39,6 @@ public class MenuTests
 		EngineLoop.Frame();
 	}
 
-	// A slider dragged by the player: its value changes and its onValueChanged listeners run.
-	static void Drag(string row, float value)
-	{
-		Game.Find(row).transform.GetChild(1).GetComponent<Slider>().value = value;
-		EngineLoop.Frame();
-	}
-
 	[Fact]
 	public void NewGameStartsTheDefaultShipWithTheNamedCrew()
 	{
@@ -168,9 +161,8 @@ public class MenuTests
 	public void GameOptionsChangeTheRunningGameAndAreThereOnTheNextStart()
 	{
 		Game.NewGame("Alice");
-		Game.Run("key Escape", "wait 1", "click mainMenuOptionsGame", "wait 1", "click mainMenuEnableToolTipToggle");
-		Drag("mainMenuToolTipDelay", 2.5f);
-		Drag("mainMenuPanelTransparency", 0.3f);
+		Game.Run("key Escape", "wait 1", "click mainMenuOptionsGame", "wait 1", "click mainMenuEnableToolTipToggle",
+			"slide mainMenuToolTipDelay 2.5", "slide mainMenuPanelTransparency 0.3");
 		Game.Run("click mainMenuCrewPanelUIUp", "click mainMenuTaskPanelUIDown", "click mainMenuStructurePanelUIUp", "click mainMenuNotificationPanelUIDown",
 			"click mainMenuScaleUIUp", "click mainMenuScaleUIincrement", "click mainMenuScaleUIDown");
 		Press(Control("mainMenuColorAccentButton", m => m.menuAccentColorIndex == 3));
@@ -224,10 +216,8 @@ public class MenuTests
 	public void ControlOptionsAreUsedByTheCameraAndTheHotkeysAndSaved()
 	{
 		Game.NewGame("Alice");
-		Game.Run("key Escape", "wait 1", "click mainMenuOptionsControls", "wait 1");
-		Drag("mainMenuDragSensitivity", 2f);
-		Drag("mainMenuZoomSensitivity", 0.5f);
-		Drag("mainMenuDoubleTapTimer", 0.45f);
+		Game.Run("key Escape", "wait 1", "click mainMenuOptionsControls", "wait 1",
+			"slide mainMenuDragSensitivity 2", "slide mainMenuZoomSensitivity 0.5", "slide mainMenuDoubleTapTimer 0.45");
 		Game.Run("click mainMenuZoomCursorToggle", "click mainMenuZoomInvertToggle");
 		int heldK = Options.keyBinds.IndexOf(KeyCode.K);
 		Press(Control("keyRebindRightButton", m => m.keyBindIndex == 25));   // pause / play
@@ -281,15 +271,9 @@ public class MenuTests
 		Game.Fresh();
 		ManagerAudio audio = Manager.GetComponent<ManagerAudio>();
 		Game.Run("click mainMenuOptionsAudio", "wait 1");
-		Drag("mainMenuVolumeMaster", 30);
-		Drag("mainMenuVolumeMenu", 40);
-		Drag("mainMenuVolumeEffects", 70);
-		Drag("mainMenuVolumeMusic", 20);
-		Drag("mainMenuVolumePitch", 60);
-		Drag("mainMenuVolumeStereo", -0.5f);
-		Drag("mainMenuVolumeSpatial", 0.25f);
-		Drag("mainMenuVolumeDoppler", 2f);
-		Drag("mainMenuVolumeMaxDistance", 150);
+		Game.Run("slide mainMenuVolumeMaster 30", "slide mainMenuVolumeMenu 40", "slide mainMenuVolumeEffects 70", "slide mainMenuVolumeMusic 20",
+			"slide mainMenuVolumePitch 60", "slide mainMenuVolumeStereo -0.5", "slide mainMenuVolumeSpatial 0.25", "slide mainMenuVolumeDoppler 2",
+			"slide mainMenuVolumeMaxDistance 150");
 		Assert.Equal(0.3f, AudioListener.volume, 4);
 		Press(Control("mainMenuVolumeMenuAudioSelectClick", m => m.menuAccentColorIndex == 2));
 		Press(Control("mainMenuVolumeMenuAudioSelectError", m => m.menuAccentColorIndex == 5));

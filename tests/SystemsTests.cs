@@ -434,6 +434,17 @@ public class SystemsTests
 	}
 
 	[Fact]
+	public void TheSecondResearchLockOfTheListUnlocksItsOwnItem()
+	{
+		Game.NewGame();
+		Game.Run("key B", "click \"Build utility text\"");   // locks: the medium plant box (1 point), the large (3) ...
+		Info.researchUtilityPoints = 3;   // as the science crew earn them (above)
+		Game.Run("click UnlockResearchImage 2");
+		Assert.Equal(new[] { "LPlant" }, Info.unlockedResearch);
+		Assert.Equal(0, Info.researchUtilityPoints);
+	}
+
+	[Fact]
 	public void AlertsSetTheShipsStateTheCrewFollowAndTheAlarmSounds()
 	{
 		Game.NewGame();

@@ -190,7 +190,7 @@ public class BuildTests
 		Game.Run("mouse " + Mathf.FloorToInt(at.x) + " " + Mathf.FloorToInt(at.z), "down", "up", "key T");
 		Assert.True(walker.isManual);
 		for (int i = 0; i < 30 && Ship.dirtList.Count == 0; i++)
-			Game.Run("mouse 58 65", "down right", "up right", "wait 1.5", "mouse 57 65", "down right", "up right", "wait 1.5");
+			Game.Run("mouse 58 64", "down right", "up right", "wait 1.5", "mouse 57 64", "down right", "up right", "wait 1.5");
 		Assert.NotEmpty(Ship.dirtList);
 		Vector2 dirty = Ship.dirtList[0];
 		Assert.True(Tile((int)dirty.x, (int)dirty.y).dirtValue > 10);

@@ -82,7 +82,7 @@ public class CrewTests
 		// everyone walks; the wall between the rooms is crossed at the door only
 		Dictionary<AI, Vector3> start = crew.ToDictionary(a => a, a => a.transform.position);
 		HashSet<AI> moved = new HashSet<AI>(), crossed = new HashSet<AI>();
-		for (int i = 0; i < 150; i++)
+		for (int i = 0; i < 200; i++)
 		{
 			Game.Run("wait 0.2");
 			foreach (AI ai in crew)

@@ -26,13 +26,14 @@ public class EncounterTests
 		Manager.GetComponent<ManagerJobs>().completeJob(x, y, Ship, false, false);
 	}
 
-	// A new game whose first encounter rolls these seeds (relationship digits: -, aggression, bravery, strategy, threaten,
-	// bribe; offer chance; buy (0-4) or sell (5-9) per crew, metal, silicon, gold, water, food; 3 units each at base price),
-	// and the course set for the ship (as the navigation console's course does), played until the enemy has flown in.
+	// A new game whose first encounter, set at stage 11 (where the band of the player's mass brings the armed band-3
+	// template), rolls these seeds (relationship digits: -, aggression, bravery, strategy, threaten, bribe; offer chance;
+	// buy (0-4) or sell (5-9) per crew, metal, silicon, gold, water, food; 3 units each at base price), and the course
+	// set for the ship (as the navigation console's course does), played until the enemy has flown in.
 	static void Encounter(string relationship, string offers = "00000000", string buySell = "000000")
 	{
 		Game.NewGame();
-		int stage = Info.seedStage;
+		int stage = Info.seedStage = 11;
 		Info.seedEnemyRelationshipVariables[stage] = relationship;
 		Info.seedTradeOfferChance[stage] = offers;
 		Info.seedTradeBuySell[stage] = buySell;
@@ -68,20 +69,19 @@ public class EncounterTests
 		options.savePlayerIntoEnemySlot();
 		Assert.True(ES2.Exists(Host.SaveFolder + "ShipData?tag=enemyTiles1"));
 
-		// debug F10 loads the next slot for editing (the save left the ship at slot 0, so 1 comes next, then back to 0);
-		// previous from slot 0 goes round to the last slot
+		// debug F10 loads the next slot for editing (the save left the ship at slot 0, so 1 comes next, then 2, then back
+		// to 0); previous from slot 0 goes round to the last slot
 		options.enableDebug = true;
 		Game.Run("key F10", "wait 3");
 		Assert.Equal(1, Ship.GetComponent<Structures>().returnEnemyShipSaveDataMasterIndex());
 		Assert.Equal("SRocket", Ship.GetComponent<Tiles>().tiles[56, 70].structureType);
-		Manager.GetComponent<ManagerOptions>().enableDebug = true;
-		Game.Run("key F10", "wait 3");
+		for (int i = 0; i < 2; i++) { Manager.GetComponent<ManagerOptions>().enableDebug = true; Game.Run("key F10", "wait 3"); }
 		Assert.Equal(0, Ship.GetComponent<Structures>().returnEnemyShipSaveDataMasterIndex());
 		Assert.Equal("SLaser", Ship.GetComponent<Tiles>().tiles[53, 70].structureType);
 		Assert.Null(Ship.GetComponent<Tiles>().tiles[56, 70].structureType);
 		Manager.GetComponent<ManagerOptions>().loadPreviousEnemySlotForEditing();
 		Game.Run("wait 3");
-		Assert.Equal(1, Ship.GetComponent<Structures>().returnEnemyShipSaveDataMasterIndex());
+		Assert.Equal(2, Ship.GetComponent<Structures>().returnEnemyShipSaveDataMasterIndex());
 		Assert.Equal(0, EngineLoop.exceptionCount);
 	}
 
@@ -97,12 +97,9 @@ public class EncounterTests
 		Assert.Contains("Ship detected", Shown("Notification panel"));   // 45 s ahead
 		Game.Run("wait 25");
 		Assert.True(Encounters.enemyShipActive);
-		Assert.Equal(Info.shipMass, EnemyInfo.shipMass);
 		Assert.Equal(10, Enemy.GetComponent<Crew>().crewList.Count);   // one group of nine for its floor, and an engineer
 		Assert.Contains("Neutral", Shown("Target relationship text"));
-		string offers = Shown("Target Interactions");
-		Assert.Contains("Threaten", offers);
-		Assert.Contains("Bribe", offers);
+		Assert.Null(Game.Find("ThreatenButton"));   // the unarmed opening ship neither threatens nor takes bribes
 		Assert.Equal(6, Game.Find("Target Interactions").GetComponentsInChildren<TradeOffer>().Length);
 
 		// a neutral ship leaves after 16 to 22 of its 5 s turns, warps out and is cleared; the next encounter is timed
@@ -111,6 +108,36 @@ public class EncounterTests
 		Assert.Empty(EnemyInfo.allTilesList);
 		Assert.Equal(stage + 1, Info.seedStage);
 		Assert.True(Info.timeUntilNextEncounter > Time.timeSinceLevelLoad);
+		Assert.Equal(0, EngineLoop.exceptionCount);
+	}
+
+	// Stages 1 to 3 bring band-1 slot 0, the unarmed template, which stays neutral however aggressive; from stage 11 a ship
+	// of mass 13 or more (band 4, which has no template) falls back to it instead of ending the encounters.
+	[Fact]
+	public void TheOpeningShipIsTheUnarmedSmallTemplateAndHeavyShipsFallBackToIt()
+	{
+		Game.NewGame();
+		Assert.Equal(2, ManagerOptions.enemyShipsSize1.Count);
+		Info.seedEnemyRelationshipVariables[Info.seedStage] = "191111";   // aggression 9
+		Game.Run("wait 305");
+		Assert.True(Encounters.enemyShipActive);
+		Assert.InRange(EnemyInfo.shipMass, 1, 2);
+		Assert.Empty(EnemyInfo.allWeaponsList);
+		Assert.Contains("Neutral", Shown("Target relationship text"));
+		Assert.NotEmpty(Game.Find("Target Interactions").GetComponentsInChildren<TradeOffer>());
+
+		Game.NewGame();
+		for (int x = 51; x <= 61; x++) for (int y = 71; y <= 73; y++)
+		{
+			Ship.GetComponent<Tiles>().tiles[x, y].toBecome = "Hull";
+			Manager.GetComponent<ManagerJobs>().completeJob(x, y, Ship, false, false);
+		}
+		Assert.Equal(13, Info.shipMass);
+		Info.seedStage = 11;
+		Info.seedEnemyRandomSize[11] = 99;   // no roll for a smaller ship: its own band, 4
+		Info.timeUntilNextEncounter = Time.timeSinceLevelLoad;
+		Game.Run("wait 10");
+		Assert.True(Encounters.enemyShipActive);
 		Assert.Equal(0, EngineLoop.exceptionCount);
 	}
 

@@ -32,15 +32,6 @@ public class CrewTests
 		Game.Run("wait 0.1");
 	}
 
-	/// <summary>A structure as the crew leave it built: planned on its tiles as MouseTile places it, the job completed.</summary>
-	static void Build(string type, int x, int y, int rotation = 0)
-	{
-		List<Vector3> parts = new List<Vector3> { new Vector3(x, y, rotation) };
-		Tiles.tiles[x, y].structureParts = parts;
-		Tiles.tiles[x, y].toBecome = type;
-		Game.Find("Manager").GetComponent<ManagerJobs>().completeJob(x, y, Ship, false, false);
-	}
-
 	/// <summary>The pointer clicks the button of a selection menu entry (its child 0; "click" reaches the entry only).</summary>
 	static void Press(string entry)
 	{
@@ -124,7 +115,7 @@ public class CrewTests
 	public void HungryThirstyTiredAndHurtCrewAreRestoredChargingFoodAndWater()
 	{
 		Game.NewGame("Alice");
-		Build("HealthPad", 54, 64);
+		Game.Build("HealthPad", 54, 64);
 		List<AI> crew = Crew();
 		int food = Info.reservesFood, water = Info.reservesWater;
 		crew[0].aiFood = 5;
@@ -151,7 +142,7 @@ public class CrewTests
 	public void ScientistsGrowPlantsIntoFoodForWaterAndAShortageRaisesItsNotification()
 	{
 		Game.NewGame("Alice");
-		Build("SPlant", 53, 64);
+		Game.Build("SPlant", 53, 64);
 		AI alice = Crew()[0];
 		alice.changeType("Science");
 		WaitUntil(() => alice.aiTask == "WorkingVocation", 20);
@@ -177,10 +168,10 @@ public class CrewTests
 	public void CrewOfARoleManTheirStationsAndTheShipsStatsFollow()
 	{
 		Game.NewGame("Alice");
-		Build("TargetingConsole", 53, 65);
-		Build("NavigationConsole", 55, 65);
-		Build("ResearchConsole", 54, 67);
-		Build("CaptainsChair", 59, 69);
+		Game.Build("TargetingConsole", 53, 65);
+		Game.Build("NavigationConsole", 55, 65);
+		Game.Build("ResearchConsole", 54, 67);
+		Game.Build("CaptainsChair", 59, 69);
 		float evade = Info.shipEvade;
 		PauseApart();
 		List<AI> crew = Crew();
@@ -202,8 +193,8 @@ public class CrewTests
 	public void TheAssignKeysAndAClickGiveACrewMemberItsBedAndWorkstation()
 	{
 		Game.NewGame("Alice");
-		Build("ResearchConsole", 54, 67);
-		Build("ResearchConsole", 53, 65);
+		Game.Build("ResearchConsole", 54, 67);
+		Game.Build("ResearchConsole", 53, 65);
 		PauseApart();
 		AI alice = Crew()[0];
 		alice.changeType("Science");
@@ -392,8 +383,8 @@ public class CrewTests
 	public void RenamedCrewShipAndLetterShowAndAreSavedAndNotesFade()
 	{
 		Game.NewGame("Alice");
-		Build("FloorMarking", 53, 65);
-		Build("NavigationConsole", 55, 65);
+		Game.Build("FloorMarking", 53, 65);
+		Game.Build("NavigationConsole", 55, 65);
 		PauseApart();
 		AI alice = Named("Alice");
 		Menu(alice);
@@ -431,12 +422,12 @@ public class CrewTests
 	{
 		Game.NewGame("Alice");
 		foreach (string console in new[] { "Radar", "Navigation", "Shield", "Targeting" }) Assert.Empty(Tiles.GetComponent<Structures>().allStructuresOfType(console + "Console"));
-		Build("ShieldConsole", 55, 65);
-		Build("TargetingConsole", 53, 65);
-		Build("RadarConsole", 58, 65);
-		Build("NavigationConsole", 55, 67);
-		Build("ResearchConsole", 54, 67);
-		Build("SPlant", 59, 68);
+		Game.Build("ShieldConsole", 55, 65);
+		Game.Build("TargetingConsole", 53, 65);
+		Game.Build("RadarConsole", 58, 65);
+		Game.Build("NavigationConsole", 55, 67);
+		Game.Build("ResearchConsole", 54, 67);
+		Game.Build("SPlant", 59, 68);
 		List<AI> crew = Crew();
 		// a role's stations in its order, whatever was built first: targeting before shields, navigation before
 		// radar, plants before research
@@ -472,8 +463,8 @@ public class CrewTests
 	public void NeedsSendTheCrewOnlyOnceBelowTheirThresholds()
 	{
 		Game.NewGame("Alice");
-		Build("HealthPad", 54, 64);
-		Build("ResearchConsole", 58, 65);
+		Game.Build("HealthPad", 54, 64);
+		Game.Build("ResearchConsole", 58, 65);
 		List<AI> crew = Crew();
 		AI hungry = crew[0], thirsty = crew[1], hurt = crew[2], working = crew[3];
 		working.changeType("Science");
@@ -500,7 +491,7 @@ public class CrewTests
 	public void ExperienceRaisesTheRolesSkillUntilEverySkillIsAtItsTop()
 	{
 		Game.NewGame("Alice");
-		Build("TargetingConsole", 53, 65);
+		Game.Build("TargetingConsole", 53, 65);
 		AI alice = Crew()[0];
 		alice.changeType("Military");
 		WaitUntil(() => alice.aiTask == "WorkingVocation", 20);

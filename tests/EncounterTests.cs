@@ -17,15 +17,6 @@ public class EncounterTests
 	static ManagerEncounters Encounters { get { return Manager.GetComponent<ManagerEncounters>(); } }
 	static string Shown(string name) { return Host.Show(name); }
 
-	// A structure the Default ship lacks (1x1), planned and finished through ManagerJobs.completeJob, the step the engineers'
-	// building ends in, as Default builds the starting ship. The build jobs themselves are another issue's.
-	static void Build(string type, int x, int y)
-	{
-		Ship.GetComponent<Tiles>().tiles[x, y].structureParts = new List<Vector3> { new Vector3(x, y, 0) };
-		Ship.GetComponent<Tiles>().tiles[x, y].toBecome = type;
-		Manager.GetComponent<ManagerJobs>().completeJob(x, y, Ship, false, false);
-	}
-
 	// A new game whose first encounter, set at stage 11 (where the band of the player's mass brings the armed band-3
 	// template), rolls these seeds (relationship digits: -, aggression, bravery, strategy, threaten, bribe; offer chance;
 	// buy (0-4) or sell (5-9) per crew, metal, silicon, gold, water, food; 3 units each at base price), and the course
@@ -62,8 +53,8 @@ public class EncounterTests
 		Assert.InRange(Info.shipMass, 6, 12);   // the player's ship is of the same size band
 
 		// the editor: the player's ship, armed, saved into enemy slot 1
-		Build("SRocket", 56, 70);
-		Build("SHeatVent", 57, 70);
+		Game.Build("SRocket", 56, 70);
+		Game.Build("SHeatVent", 57, 70);
 		ManagerOptions options = Manager.GetComponent<ManagerOptions>();
 		options.enemyDataSlotNumber = 1;
 		options.savePlayerIntoEnemySlot();
@@ -127,11 +118,7 @@ public class EncounterTests
 		Assert.NotEmpty(Game.Find("Target Interactions").GetComponentsInChildren<TradeOffer>());
 
 		Game.NewGame();
-		for (int x = 51; x <= 61; x++) for (int y = 71; y <= 73; y++)
-		{
-			Ship.GetComponent<Tiles>().tiles[x, y].toBecome = "Hull";
-			Manager.GetComponent<ManagerJobs>().completeJob(x, y, Ship, false, false);
-		}
+		for (int x = 51; x <= 61; x++) for (int y = 71; y <= 73; y++) Game.Build("Hull", x, y);
 		Assert.Equal(13, Info.shipMass);
 		Info.seedStage = 11;
 		Info.seedEnemyRandomSize[11] = 99;   // no roll for a smaller ship: its own band, 4
@@ -192,7 +179,7 @@ public class EncounterTests
 
 		// a stronger ship's threat wins: four powered lasers (3 each) outweigh a threaten 1 enemy, which leaves and pays 25
 		Encounter("111111");
-		foreach (int x in new[] { 52, 53, 54, 55 }) Build("SLaser", x, 70);
+		foreach (int x in new[] { 52, 53, 54, 55 }) Game.Build("SLaser", x, 70);
 		int credits = Info.credits;
 		Game.Run("click ThreatenButton");
 		Assert.False(ManagerEncounters.enemyHostile);
@@ -206,9 +193,9 @@ public class EncounterTests
 	{
 		Encounter("111111");
 		Tiles tiles = Ship.GetComponent<Tiles>();
-		Build("SLaser", 53, 70);
-		foreach (int x in new[] { 54, 55, 56 }) Build("SHeatVent", x, 70);
-		Build("SChaingun", 57, 70);
+		Game.Build("SLaser", 53, 70);
+		foreach (int x in new[] { 54, 55, 56 }) Game.Build("SHeatVent", x, 70);
+		Game.Build("SChaingun", 57, 70);
 		Game.Run("mouse 53 70", "down", "up");   // the laser selected, then an enemy tile clicked
 		MouseOverEnemy(56, 66);
 		Game.Run("down", "up");
@@ -247,9 +234,9 @@ public class EncounterTests
 	{
 		Encounter("111111");
 		string[] weapons = { "SLaser", "STorpedo", "SRocket", "SChaingun", "SRailgun", "SPlasma", "SEMP" };
-		for (int i = 0; i < weapons.Length; i++) Build(weapons[i], 51, 63 + i);   // along the left hull
-		for (int x = 52; x <= 57; x++) Build("SHeatVent", x, 70);
-		for (int y = 63; y <= 69; y++) Build("SHeatVent", 61, y);                  // 13 vents: 65 heat, 13 vented a second
+		for (int i = 0; i < weapons.Length; i++) Game.Build(weapons[i], 51, 63 + i);   // along the left hull
+		for (int x = 52; x <= 57; x++) Game.Build("SHeatVent", x, 70);
+		for (int y = 63; y <= 69; y++) Game.Build("SHeatVent", 61, y);                  // 13 vents: 65 heat, 13 vented a second
 		Structures ship = Ship.GetComponent<Structures>();
 		StructureInfo info = Info;
 		for (int i = 0; i < weapons.Length; i++)
@@ -316,8 +303,8 @@ public class EncounterTests
 	{
 		Encounter("111111");
 		Tiles enemyTiles = Enemy.GetComponent<Tiles>();
-		Build("SLaser", 53, 70);
-		Build("SHeatVent", 54, 70);
+		Game.Build("SLaser", 53, 70);
+		Game.Build("SHeatVent", 54, 70);
 		Game.Run("mouse 53 70", "down", "up");
 		MouseOverEnemy(51, 66);   // the enemy's left hull
 		Game.Run("down", "up");
@@ -353,8 +340,8 @@ public class EncounterTests
 	public void AMiningLaserTurnsOreIntoReservesAndBreaksRockIntoFragments()
 	{
 		Game.NewGame();
-		Build("SMiningLaser", 53, 70);
-		foreach (int x in new[] { 54, 55 }) Build("SHeatVent", x, 70);
+		Game.Build("SMiningLaser", 53, 70);
+		foreach (int x in new[] { 54, 55 }) Game.Build("SHeatVent", x, 70);
 		// the first asteroid field comes 15 s into the game and drifts past
 		Game.Run("wait 12");
 		Transform field = Game.Find("AsteroidParticles").transform;

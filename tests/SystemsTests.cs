@@ -14,21 +14,6 @@ public class SystemsTests
 	static List<AI> CrewAI { get { return Ship.GetComponent<Crew>().crewList.Select(c => c.GetComponent<AI>()).ToList(); } }
 	static string Shown(string name) { return Host.Show(name).Trim(); }
 
-	// A tile or structure the Default ship lacks, planned as MouseTile.placeStructure plans it (each part holding the part list,
-	// the origin first) and finished at once through ManagerJobs.completeJob, the step the engineers' building ends in,
-	// as Default builds the starting ship. The build jobs themselves are another issue's.
-	static void Build(string type, int x, int y, params int[] partOffsets)
-	{
-		List<Vector3> parts = new List<Vector3> { new Vector3(x, y, 0) };
-		for (int i = 0; i < partOffsets.Length; i += 2) parts.Add(new Vector3(x + partOffsets[i], y + partOffsets[i + 1], 0));
-		foreach (Vector3 p in parts)
-		{
-			if (type != "Hull" && type != "Floor") T.tiles[(int)p.x, (int)p.y].structureParts = new List<Vector3>(parts);
-			T.tiles[(int)p.x, (int)p.y].toBecome = type;
-		}
-		Game.Find("Manager").GetComponent<ManagerJobs>().completeJob(x, y, Ship, false, false);
-	}
-
 	// A left click on tile x,y of the map, once no crew member stands on it (a click on crew selects them instead).
 	static void Select(int x, int y)
 	{
@@ -84,9 +69,9 @@ public class SystemsTests
 	public void PowerNeedsFreePowerCPUAndAPathToTheCoreAndOverloadIsShedFromTheLastPowered()
 	{
 		Game.NewGame();
-		Build("SReactor", 57, 64); // 40 more power
-		Build("SLaser", 61, 64);   // 8
-		Build("SShield", 58, 64);  // 12: the load is 49 of 220
+		Game.Build("SReactor", 57, 64); // 40 more power
+		Game.Build("SLaser", 61, 64);   // 8
+		Game.Build("SShield", 58, 64);  // 12: the load is 49 of 220
 		Assert.True(T.tiles[58, 64].isPowered);
 		Assert.Equal(49, Info.powerPoints);
 
@@ -119,8 +104,8 @@ public class SystemsTests
 		Assert.True(T.tiles[60, 65].isPowered);
 
 		// a laser on a hull tile off the ship (switched off once its tile is in the graphs) has no path to the core
-		Build("Hull", 45, 66);
-		Build("SLaser", 45, 66);
+		Game.Build("Hull", 45, 66);
+		Game.Build("SLaser", 45, 66);
 		Select(45, 66);
 		Game.Run("key O", "wait 1");
 		Select(45, 66);
@@ -261,8 +246,8 @@ public class SystemsTests
 	public void FiringAddsHeatAndTheVentCoolsItEachSecond()
 	{
 		Game.NewGame();
-		Build("SLaser", 61, 64);
-		Build("SHeatVent", 61, 63);
+		Game.Build("SLaser", 61, 64);
+		Game.Build("SHeatVent", 61, 63);
 		Assert.Equal("0 / 5", Shown("Text heat"));
 		Assert.Equal("1", Shown("Heat recharge number"));
 
@@ -289,7 +274,7 @@ public class SystemsTests
 	public void OverheatingDamagesTheWeaponAndStartsFires()
 	{
 		Game.NewGame();
-		Build("SLaser", 61, 64); // no vent: the ship holds no heat
+		Game.Build("SLaser", 61, 64); // no vent: the ship holds no heat
 		Select(61, 64);
 		Game.Run("mouse 70 64", "down", "up");
 		bool fire = false;
@@ -309,12 +294,12 @@ public class SystemsTests
 	public void ShieldCellsBoostersArmorPlatesAndRepairersHoldAndRestoreTheShip()
 	{
 		Game.NewGame();
-		Build("SShield", 57, 64);
-		Build("SShield", 58, 64);
-		Build("SShieldBoost", 57, 65);
-		Build("ShieldAmplifier", 58, 65); // beside the booster: 2 a charge
-		Build("SArmorPlate", 61, 68);
-		Build("SArmorRepairer", 57, 63);
+		Game.Build("SShield", 57, 64);
+		Game.Build("SShield", 58, 64);
+		Game.Build("SShieldBoost", 57, 65);
+		Game.Build("ShieldAmplifier", 58, 65); // beside the booster: 2 a charge
+		Game.Build("SArmorPlate", 61, 68);
+		Game.Build("SArmorRepairer", 57, 63);
 		Assert.Equal("0 / 200", Shown("Text shield"));
 		Assert.Equal("2", Shown("Shield recharge number"));
 		Assert.Equal("20 / 20", Shown("Text armor"));
@@ -345,7 +330,7 @@ public class SystemsTests
 	public void DamageTheArmorCannotHoldGoesToTheStructureAndAtZeroTheGameIsOver()
 	{
 		Game.NewGame();
-		Build("SArmorPlate", 61, 68);
+		Game.Build("SArmorPlate", 61, 68);
 		Structures structures = Ship.GetComponent<Structures>();
 		// hits as damaged tiles pass them on (Tiles.updateTileHP to updateArmorHP): the armor holds what it can
 		structures.updateArmorHP(-15);
@@ -372,7 +357,7 @@ public class SystemsTests
 	public void WearDamagesPoweredEnginesAndTheWarpBarFillsUntilAJump()
 	{
 		Game.NewGame();
-		Build("WarpDrive", 53, 66, 0, 1, 1, 1, 1, 0, 1, -1, 0, -1); // powered, the bar fills twice as fast
+		Game.Build("WarpDrive", 53, 66, 0, 1, 1, 1, 1, 0, 1, -1, 0, -1); // powered, the bar fills twice as fast
 		Assert.True(T.tiles[53, 66].isPowered);
 		Game.Run("wait 100");
 		float counter = Info.warpCounter;
@@ -406,7 +391,7 @@ public class SystemsTests
 		Game.NewGame();
 		Game.Run("key RightControl", "click \"Utility research button\""); // the research panel, utility picked
 		Assert.Equal("Utility", Info.researchType);
-		Build("ResearchConsole", 54, 65); // worked from the floor below it
+		Game.Build("ResearchConsole", 54, 65); // worked from the floor below it
 		Game.Run("click \"Science up\""); // the jobs panel trains one crew member for science
 		Assert.Single(CrewAI, ai => ai.aiType == "Science");
 

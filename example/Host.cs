@@ -96,6 +96,14 @@ public static class Host
 		return null;
 	}
 
+	// The object a command acts on: the nth active one of that name, else the command is refused.
+	static GameObject Needed(string name, int n = 1)
+	{
+		GameObject go = Find(name, n);
+		if (go == null) throw new ArgumentException("no active object named " + name + (n > 1 ? " number " + n : ""));
+		return go;
+	}
+
 	static PointerEventData Pointer(int button)
 	{
 		return new PointerEventData(EventSystem.current) { button = (PointerEventData.InputButton)button, position = Input.mousePosition };
@@ -104,8 +112,7 @@ public static class Host
 	// A UI button: the pointer goes down and up on it, as the event system sends it to the first handler from it up.
 	static void Click(string name, int n, int button)
 	{
-		GameObject go = Find(name, n);
-		if (go == null) throw new ArgumentException("no active object named " + name + (n > 1 ? " number " + n : ""));
+		GameObject go = Needed(name, n);
 		go = Hit(go) ?? go;
 		PointerEventData e = Pointer(button);
 		Enter(go, e);
@@ -177,17 +184,13 @@ public static class Host
 	// A slider dragged to the value: the slider under the object takes it and its onValueChanged listeners run.
 	static void Slide(string name, float value)
 	{
-		GameObject go = Find(name);
-		if (go == null) throw new ArgumentException("no active object named " + name);
-		go.GetComponentInChildren<Slider>().value = value;
+		Needed(name).GetComponentInChildren<Slider>().value = value;
 		EngineLoop.Frame();
 	}
 
 	static void Type(string name, string text)
 	{
-		GameObject go = Find(name);
-		if (go == null) throw new ArgumentException("no active object named " + name);
-		InputField f = go.GetComponentInChildren<InputField>();
+		InputField f = Needed(name).GetComponentInChildren<InputField>();
 		f.text = text;
 		f.onEndEdit.Invoke(text);
 		EngineLoop.Frame();

@@ -20,7 +20,7 @@ public partial class AI : MonoBehaviour
 				child.GetComponent<Transform>().gameObject.layer = 0;
 			}
         } 
-        else if (myShip.name == "TileMap")
+        if (myShip.name == "TileMap")
         {
             gameObject.layer = 11;
 			foreach (Transform child in  gameObject.GetComponentsInChildren<Transform>(true)){

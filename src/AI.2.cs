@@ -159,9 +159,8 @@ public partial class AI : MonoBehaviour
                             mood = -1;
                         }
 
-                        // This clears isChairTaken by indexing myCurrentTarget directly, not the
-                        // ship-relative tile.
-                        myShip.GetComponent<Tiles>().tiles[(int)myCurrentTarget.x, (int)myCurrentTarget.z].isChairTaken = false;
+                        // This clears isChairTaken on the ship-relative tile of myCurrentTarget.
+                        myShip.GetComponent<Tiles>().tiles[(int)(myCurrentTarget.x - myShip.transform.position.x), (int)(myCurrentTarget.z - (myShip.transform.position.z - 1))].isChairTaken = false;
 
                         resetToIdle("Eating done");
 

@@ -349,7 +349,7 @@ public partial class AI : MonoBehaviour
 														}
 													}
 												} 
-											} else {
+											} else if (inSpace == true) {
 												// A y of 5 is the space-walking height, the same
 												// value that marks space jobs elsewhere.
 												Vector3 target = new Vector3 (workX + 0.5f + myShip.transform.position.x, 5f, workY + 0.5f + (myShip.transform.position.z - 1));
@@ -559,7 +559,7 @@ public partial class AI : MonoBehaviour
 					&& myShip.GetComponent<Tiles> ().tiles [x, y].isChairTaken == false) {
 					// The chair position is stored in myUtilityReference so clearChair can free it
 					// when the job ends.
-					myUtilityReference = myCurrentTarget;
+					myUtilityReference = new Vector3 (x, myCurrentTarget.y, y);
 					myShip.GetComponent<Tiles> ().tiles [x, y].isChairTaken = true;
 					myShip.GetComponent<Tiles> ().tiles [x, y].myWorkUniqueCrewReference = this.uniqueID;
 				}

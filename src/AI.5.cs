@@ -126,7 +126,7 @@ public partial class AI : MonoBehaviour
 	public void takeAssignedWorkstation(int x, int y){
 		// Before taking the new station, the worker reference on the previous one is cleared.
 		if (haveAssignedWorkstation) {
-			 TileMap.GetComponent<Tiles> ().tiles [(int)myAssignedWorkstation.x, (int)myAssignedWorkstation.y].isAssignedToWorker = true;
+			 TileMap.GetComponent<Tiles> ().tiles [(int)myAssignedWorkstation.x, (int)myAssignedWorkstation.y].isAssignedToWorker = false;
 			 TileMap.GetComponent<Tiles> ().tiles [(int)myAssignedWorkstation.x, (int)myAssignedWorkstation.y].myAssignedWorkerReference = null;
 		}
 		myAssignedWorkstation = new Vector2 (x, y);
@@ -141,7 +141,7 @@ public partial class AI : MonoBehaviour
 	}
 	public void clearAssignedWorkstation(){
 		if (haveAssignedWorkstation) {
-			 TileMap.GetComponent<Tiles> ().tiles [(int)myAssignedWorkstation.x, (int)myAssignedWorkstation.y].isAssignedToWorker = true;
+			 TileMap.GetComponent<Tiles> ().tiles [(int)myAssignedWorkstation.x, (int)myAssignedWorkstation.y].isAssignedToWorker = false;
 			 TileMap.GetComponent<Tiles> ().tiles [(int)myAssignedWorkstation.x, (int)myAssignedWorkstation.y].myAssignedWorkerReference = null;
 		}
 		myAssignedWorkstation = myNullLocation;
@@ -165,8 +165,8 @@ public partial class AI : MonoBehaviour
 					foreach (Vector3 ZZ in findWalkableNeighbours(x, y)) {
 						if (isPathPossible (pickBestAirlockEntry ((int)V.x, (int)V.y, ZZ, false), ZZ, "test1")) {
 							Temp = true;
+                            break;
 						}
-                        break;
 					}
 				}
 			}
@@ -352,18 +352,21 @@ public partial class AI : MonoBehaviour
 		List<Vector3> FFF = new List<Vector3>();
 		if (spots.Count > 0) {
 			foreach (Vector3 ZZZ in spots) {
-				if (tableCheck ((int)ZZZ.x, (int)ZZZ.z)) {
+				if (tableCheck ((int)(ZZZ.x - myShip.transform.position.x), (int)(ZZZ.z - (myShip.transform.position.z - 1)))) {
 					FFF.Add (ZZZ);
 				}
 			}
 		}
 		if (FFF.Count > 0) {
-			myUtilityReference = pickBestTarget (transform.position, FFF);
+			Vector3 chairTarget = pickBestTarget (transform.position, FFF);
+			// The chair's tile is kept in myUtilityReference, as for a console chair, so that
+			// clearChair and tableCheck read it as tile indices.
+			myUtilityReference = new Vector3 ((int)(chairTarget.x - myShip.transform.position.x), chairTarget.y, (int)(chairTarget.z - (myShip.transform.position.z - 1)));
 			// The chosen chair is claimed immediately by marking it taken and storing this crew
 			// member's uniqueID, so others skip it.
 			myShip.GetComponent<Tiles> ().tiles [(int)myUtilityReference.x, (int)myUtilityReference.z].isChairTaken = true;
 			myShip.GetComponent<Tiles> ().tiles [(int)myUtilityReference.x, (int)myUtilityReference.z].myWorkUniqueCrewReference = uniqueID;
-			return myUtilityReference;
+			return chairTarget;
 		} else {
 			// With no usable chair the crew member wanders to a random spot within range 1000
 			// instead of eating seated.

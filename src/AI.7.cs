@@ -278,10 +278,9 @@ public partial class AI : MonoBehaviour
 
     bool possibleToLevel()
     {
-        // This covers Systems and Captain but not Science, while levelUp also grants Intelligence
-        // to Science. A Science crew member therefore only counts as able to level through
-        // Endurance or Agility.
-        if (aiType == "Systems" || aiType == "Captain")
+        // This covers Systems, Captain and Science, the same types that levelUp grants
+        // Intelligence to.
+        if (aiType == "Systems" || aiType == "Captain" || aiType == "Science")
         {
             if (getSkillLevelCountPosition("Intelligence") < 4)
             {

@@ -491,15 +491,15 @@ public partial class AI : MonoBehaviour {
 				// Each tick costs 4 morale per point of deadValue; for example, deadValue 2 costs
 				// 8. Fire drains health equal to fireValue, and leaks half of leakValue using
 				// integer division, so a leakValue of 1 does no damage.
-				if(!isDead && myShip.GetComponent<Tiles>().tiles[checkTileX, checkTileY].deadValue > 0 && !inSpace) {
+				if(!isDead && !inSpace && myShip.GetComponent<Tiles>().tiles[checkTileX, checkTileY].deadValue > 0) {
 					updateMoral(-4*myShip.GetComponent<Tiles>().tiles[checkTileX, checkTileY].deadValue);
 				}
 
-				if(!isDead && myShip.GetComponent<Tiles>().tiles[checkTileX, checkTileY].fireValue > 0 && !inSpace) {
+				if(!isDead && !inSpace && myShip.GetComponent<Tiles>().tiles[checkTileX, checkTileY].fireValue > 0) {
 					updateHealth(-myShip.GetComponent<Tiles>().tiles[checkTileX, checkTileY].fireValue, true, true);
 				}
 
-				if(!isDead && aiTask != "Healing" && myShip.GetComponent<Tiles>().tiles[checkTileX, checkTileY].leakValue > 0 && !inSpace) {
+				if(!isDead && aiTask != "Healing" && !inSpace && myShip.GetComponent<Tiles>().tiles[checkTileX, checkTileY].leakValue > 0) {
                     updateHealth(-(myShip.GetComponent<Tiles>().tiles[checkTileX, checkTileY].leakValue / 2), false, true);
 				}
 

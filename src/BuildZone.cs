@@ -117,8 +117,8 @@ public class BuildZone : MonoBehaviour
         mesh.triangles = newTriangles.ToArray();
         mesh.uv = newUV.ToArray();
 
-        // Optimize may reorder vertices, while updateTexture indexes the arrays by build order.
-        mesh.Optimize();
+        // Only the index buffer is optimized; vertex order stays as built, which updateTexture relies on.
+        mesh.OptimizeIndexBuffers();
         mesh.RecalculateNormals();
 
         // change all colors to clear for restart

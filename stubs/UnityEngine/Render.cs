@@ -125,6 +125,7 @@ namespace UnityEngine
 		public void RecalculateNormals() { normals = new Vector3[vertices.Length]; for (int i = 0; i < normals.Length; i++) normals[i] = Vector3.up; }
 		public void RecalculateBounds() { }
 		public void Optimize() { }
+		public void OptimizeIndexBuffers() { }
 		public void SetVertices(List<Vector3> v) { vertices = v.ToArray(); }
 		public void SetTriangles(List<int> t, int sub) { triangles = t.ToArray(); }
 		public void SetUVs(int ch, List<Vector2> u) { uv = u.ToArray(); }

@@ -623,7 +623,7 @@ public class ManagerEncounters : MonoBehaviour {
             if (TileMap.GetComponent<Structures>().structure[0].allPoweredStructuresList.Count > 0) {
 
                 // add one more entry at random
-                int r = UnityEngine.Random.Range(0, TileMap.GetComponent<Structures>().structure[0].allPoweredStructuresList.Count - 1);
+                int r = UnityEngine.Random.Range(0, TileMap.GetComponent<Structures>().structure[0].allPoweredStructuresList.Count);
                 int xx = (int)TileMap.GetComponent<Structures>().structure[0].allPoweredStructuresList[r].x;
                 int yy = (int)TileMap.GetComponent<Structures>().structure[0].allPoweredStructuresList[r].y;
 
@@ -632,11 +632,11 @@ public class ManagerEncounters : MonoBehaviour {
 
             if (possibleTargetTypes.Count > 0){
                 EnemyShip.GetComponent<Structures>().structure[0].enemyTargetStrategy = "Structure";
-                var pickitem = possibleTargetTypes[UnityEngine.Random.Range(0, possibleTargetTypes.Count - 1)];
+                var pickitem = possibleTargetTypes[UnityEngine.Random.Range(0, possibleTargetTypes.Count)];
                 EnemyShip.GetComponent<Structures>().structure[0].enemyCurrentTarget =
                     TileMap.GetComponent<Structures>().allStructuresOfType(pickitem)
                     [UnityEngine.Random.Range(0, 
-                        TileMap.GetComponent<Structures>().allStructuresOfType(pickitem).Count -1)];
+                        TileMap.GetComponent<Structures>().allStructuresOfType(pickitem).Count)];
                 print("Enemy targeting: " + pickitem);
                 return;
             }
@@ -666,7 +666,8 @@ public class ManagerEncounters : MonoBehaviour {
         while (true) {
             if (enemyShipActive && EnemyShip.GetComponent<Structures>().structure[0].convincedToLeave == false) {
                 // check doors
-                foreach (Vector2 door in EnemyShip.GetComponent<Structures>().structure[0].doorList) {
+                List<Vector2> doors = new List<Vector2>(EnemyShip.GetComponent<Structures>().structure[0].doorList);
+                foreach (Vector2 door in doors) {
                     doorCheckX = (int)door.x;
                     doorCheckY = (int)door.y;
 
@@ -708,7 +709,7 @@ public class ManagerEncounters : MonoBehaviour {
                         }
                         // Door checks are spread over about 3 s per pass. Example: 4 doors wait
                         // 0.75 s each. The wait happens only for mode 2 doors.
-                        yield return new WaitForSeconds(3f / EnemyShip.GetComponent<Structures>().structure[0].doorList.Count);
+                        yield return new WaitForSeconds(3f / doors.Count);
                     }
                 }
             }

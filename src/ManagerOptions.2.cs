@@ -515,8 +515,8 @@ public partial class ManagerOptions : MonoBehaviour
             EnemyShip.GetComponent<Structures>().structure[0].enemyTargetStrategy = string.Empty;
             TileMap.GetComponent<Structures>().structure[0].researchEngineeringPoints = 0;
         // The starter path already ran executeLoadGameDefaultSettings inside loadGameFromSlot, so
-        // it only runs here when the starter flag is off.
-        if (!loadStartership)
+        // it only runs here when the default ship was built instead.
+        if (!(loadStartership && ES2.Exists(path + "SaveData" + starterSlotNumber)))
         {
             executeLoadGameDefaultSettings();
         }

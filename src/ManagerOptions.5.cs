@@ -349,10 +349,10 @@ public partial class ManagerOptions : MonoBehaviour {
 				projectileToLoad.GetComponent<Projectile>().headingToTarget = projectileSaveData[i].headingToTarget;
 				projectileToLoad.GetComponent<Projectile>().headingToPreTarget = projectileSaveData[i].headingToPreTarget;
 				// Restores the fuse as a deadline on the current clock. Example: saved at
-				// saveFixedTime 100 with fuse 104, loaded at fixedTime 20, gives 20 + (100 - 104)
-				// = 16. The saved gap is added with its sign flipped, so a fuse saved ahead of the
-				// save time ends up behind the new clock.
-				projectileToLoad.GetComponent<Projectile>().fuseTime = (Time.fixedTime + (TileMap.GetComponent<Structures>().structure[0].saveFixedTime - projectileSaveData[i].fuseTime));
+				// saveFixedTime 100 with fuse 96, loaded at fixedTime 20, gives 20 + (96 - 100)
+				// = 16. The saved gap keeps its sign, so the 4 seconds already flown stay
+				// behind the new clock.
+				projectileToLoad.GetComponent<Projectile>().fuseTime = (Time.fixedTime + (projectileSaveData[i].fuseTime - TileMap.GetComponent<Structures>().structure[0].saveFixedTime));
 				projectileToLoad.GetComponent<Projectile>().timeToTarget = projectileSaveData[i].timeToTarget;
 				// The timer is not restored. Every loaded projectile gets a fresh 2 second window
 				// from the current time.

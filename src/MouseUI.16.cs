@@ -176,8 +176,10 @@ public partial class MouseUI : MonoBehaviour, IPointerDownHandler, IPointerUpHan
                             }
 
                             // If airlocks exist but none has a walkable, non-leaking neighbour,
-                            // possibleCrewSpawns is empty. Random.Range(0, 0) then returns 0 and
-                            // the indexer throws.
+                            // possibleCrewSpawns is empty and the crew goes to the fallback spawn.
+                            if (possibleCrewSpawns.Count == 0) {
+                                TileMap.GetComponent<Crew>().spawnAI(true, Vector2.zero, "Untrained"); // and get added to crewlist
+                            } else
                             TileMap.GetComponent<Crew>().spawnAI(false, possibleCrewSpawns[
                                 UnityEngine.Random.Range(0, possibleCrewSpawns.Count)],
                                 "Untrained"
@@ -733,7 +735,7 @@ public partial class MouseUI : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
                     // The world x and z become tile indices. Casting to int truncates toward zero,
                     // so positions left of or below the map give wrong indices; callers check
-                    // v3overTileMap before indexing, except in the weapon loop below.
+                    // v3overTileMap before indexing.
                     mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition); // structures and tiles under the mouse
 
 
@@ -751,7 +753,7 @@ public partial class MouseUI : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
                             // Clicking an empty tile retargets every selected weapon. Clicking
                             // anything else deselects each structure.
-                            if ((isWeapon((int)selectedStructures[i].x, (int)selectedStructures[i].y, TileMap, false) == true) &&
+                            if ((isWeapon((int)selectedStructures[i].x, (int)selectedStructures[i].y, TileMap, false) == true) && (v3overTileMap(mousePosition)) &&
                                 (TileMap.GetComponent<Tiles>().tiles[(int)mousePosition.x, (int)mousePosition.z].structureType == null)) {
 
                                 if (TileMap.GetComponent<Tiles>().tiles[(int)selectedStructures[i].x, (int)selectedStructures[i].y].isShooting == false) {

@@ -25,6 +25,7 @@ public partial class MouseUI : MonoBehaviour,IEventSystemHandler, IPointerDownHa
 		return false;
 	}
 	public void stopAssigningBedWork(){
+		bool wasSelecting = selectingBed || selectingWork;
 		if(selectingBed){
 			selectingBed = false;
 		}
@@ -39,7 +40,7 @@ public partial class MouseUI : MonoBehaviour,IEventSystemHandler, IPointerDownHa
 			crewSelectLineSpot.gameObject.DestroyAPS();
 			crewSelectLineSpot = null;
 		}
-		if(selectingBed || selectingWork){
+		if(wasSelecting){
 			clearStructures();
 		}
 	}

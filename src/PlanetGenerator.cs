@@ -687,6 +687,7 @@ public class PlanetGenerator : MonoBehaviour
         /// Each pixel (x, y) packs the four hashed values AA, BA, AB and BB.
         /// </summary>
         public Texture2D LoadPermTable2D() {
+            if (m_permTable2D != null) Object.Destroy(m_permTable2D);
             m_permTable2D = new Texture2D(SIZE, SIZE, TextureFormat.RGBA32, false, true);
             m_permTable2D.filterMode = FilterMode.Point;
             m_permTable2D.wrapMode = TextureWrapMode.Repeat;
@@ -716,6 +717,7 @@ public class PlanetGenerator : MonoBehaviour
         }
       
         public Texture2D LoadGradient3D() {
+            if (m_gradient3D != null) Object.Destroy(m_gradient3D);
             m_gradient3D = new Texture2D(SIZE, 1, TextureFormat.RGB24, false, true);
             m_gradient3D.filterMode = FilterMode.Point;
             m_gradient3D.wrapMode = TextureWrapMode.Repeat;

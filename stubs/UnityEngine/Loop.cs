@@ -200,7 +200,8 @@ namespace UnityEngine
 			GameObject go = o as GameObject;
 			if (go == null)
 			{
-				Component c = (Component)o;
+				Component c = o as Component;
+				if (c == null) { o.destroyed = true; return; }   // an asset: a texture, mesh or material
 				Behaviour b = c as Behaviour;
 				if (b != null && b.awoken && b.enabledField && c.gameObject.activeInHierarchy) Call(b, "OnDisable");
 				if (b != null && b.awoken) Call(b, "OnDestroy");

@@ -989,14 +989,14 @@ public class Projectile : MonoBehaviour {
 			y = (int)ship.GetComponent<Tiles>().tiles[x,y].structureParts[0].y;
 		}
 
-		if(ship.GetComponent<Tiles>().tiles[x,y].structureType != null || (ship.GetComponent<Tiles>().tiles[x,y].tileType != null && shipSource.GetComponent<Structures>().getWeaponDamage(this.gameObject.name, "Hull", x, y) > 0)) {
+		if(ship.GetComponent<Tiles>().tiles[x,y].structureType != null || (ship.GetComponent<Tiles>().tiles[x,y].tileType != null && shipSource.GetComponent<Structures>().getWeaponDamage(this.gameObject.name, "Hull", this.x, this.y) > 0)) {
 
 			// damage adjustment for neighbour
-			int damageAdjustment = shipSource.GetComponent<Structures>().getWeaponDamage(this.gameObject.name, "Hull", x, y);
+			int damageAdjustment = shipSource.GetComponent<Structures>().getWeaponDamage(this.gameObject.name, "Hull", this.x, this.y);
 			if(neighbour == true) {
 				// Splash damage is a quarter of hull damage rounded up, so any positive damage
 				// gives at least 1. Example: 5 becomes ceil(1.25) = 2.
-				damageAdjustment = Mathf.CeilToInt(shipSource.GetComponent<Structures>().getWeaponDamage(this.gameObject.name, "Hull", x, y) * 0.25f);
+				damageAdjustment = Mathf.CeilToInt(shipSource.GetComponent<Structures>().getWeaponDamage(this.gameObject.name, "Hull", this.x, this.y) * 0.25f);
 			}
 
 

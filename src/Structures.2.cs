@@ -244,6 +244,7 @@ public partial class Structures : MonoBehaviour
 						// The yield comes before the power check, so each unit's tile is read on a
 						// later frame than the loop's count.
 						yield return 0;
+						if (i >= structure[0].lifeSupportList.Count) continue;
 						 if (GetComponent<Tiles> ().tiles [(int)structure[0].lifeSupportList[i].x, (int)structure[0].lifeSupportList[i].y].isPowered) {
 							pumpOxygen ((int)structure[0].lifeSupportList[i].x ,(int)structure[0].lifeSupportList[i].y);
 						}

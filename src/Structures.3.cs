@@ -882,6 +882,7 @@ public partial class Structures : MonoBehaviour
 
         else if (type == "ShieldAmplifier") return structure[0].shieldAmplifierList;
         else if (type == "ArmorAmplifier") return structure[0].armorAmplifierList;
+        else if (type == "HullBrace") return structure[0].hullBraceList;
 
         else
         {

@@ -549,13 +549,13 @@ public partial class Structures : MonoBehaviour
     void resetPathfinding()
     {
         // Takes the larger half-extent on each axis. Bounds takes a full size, so the value is
-        // used as a size even though it is measured from the centre.
+        // doubled to cover both sides of the centre.
         float max = structure[0].maxUp - structure[0].shipCenter.z; float max2 = structure[0].shipCenter.z - structure[0].maxDown;
         if(max2 > max) { max = max2; }
         float max3 = structure[0].maxRight - structure[0].shipCenter.x; float max4 = structure[0].shipCenter.x - structure[0].maxLeft;
         if (max4 > max3) { max3 = max4; }
 
-        GraphUpdateObject block = new GraphUpdateObject(new Bounds(new Vector3(structure[0].shipCenter.x, 8, structure[0].shipCenter.z), new Vector3(max3, 20, max)));
+        GraphUpdateObject block = new GraphUpdateObject(new Bounds(new Vector3(structure[0].shipCenter.x, 8, structure[0].shipCenter.z), new Vector3(max3 * 2, 20, max * 2)));
         AstarPath.active.UpdateGraphs(block);
     }
 

@@ -366,8 +366,8 @@ public partial class Tiles : MonoBehaviour {
 
 	/// <summary>
 	/// Handles one queued row per frame, newest first, so that large job batches are spread across
-	/// frames. Entries added after the start index is read are left on the list until the next
-	/// call.
+	/// frames. Entries added after the start index is read are handled when processing starts
+	/// again.
 	/// </summary>
 	IEnumerator processTaskInfoPanelCreateListCR ()
 	{
@@ -391,6 +391,10 @@ public partial class Tiles : MonoBehaviour {
 		}
 
 		runThroughTaskInfoPanelsToCreate = false;
+
+		if(taskInfoPanelsToCreate.Count>0){
+			processTaskInfoPanelCreateList();
+		}
 		
 	}
 	

@@ -153,6 +153,16 @@ public class EncounterTests
 		Game.Run("wait 20");
 		Assert.False(Encounters.enemyShipActive);
 		Assert.Equal(0, EngineLoop.exceptionCount);
+
+		// a crew member bought while a water cooler stands on the airlock's only floor comes aboard on another floor
+		Encounter("111111", "90000000");
+		Game.Build("WaterCooler", 58, 69);
+		Info.credits = 3000;
+		crew = Ship.GetComponent<Crew>().crewList.Count;
+		Game.Run("click TradeButtonBuy", "wait 1");
+		Assert.Equal(2200, Info.credits);
+		Assert.Equal(crew + 1, Ship.GetComponent<Crew>().crewList.Count);
+		Assert.Equal(0, EngineLoop.exceptionCount);
 	}
 
 	[Fact]
@@ -215,6 +225,10 @@ public class EncounterTests
 		TileInfo chaingun = tiles.tiles[57, 70];
 		Assert.True(chaingun.isAutoTarget && chaingun.isShooting);
 		Assert.InRange(chaingun.shootTarget.x - Enemy.transform.position.x, EnemyInfo.maxLeft, EnemyInfo.maxRight + 1);
+
+		// a click off the map deselects the weapons
+		Game.Run("mouse 53 70", "down", "up", "mouse -3 70", "down", "up");
+		Assert.Null(tiles.tiles[53, 70].selectedIcon);
 
 		// the enemy, out of structure points, blows up and leaves ore behind; its repair jobs are cleared, one ending meanwhile
 		for (int x = 51; x <= 56; x++) Enemy.GetComponent<Tiles>().updateTileHP(x, 66, -5, true, true);
@@ -295,6 +309,15 @@ public class EncounterTests
 		Assert.Equal(enemyTiles.tiles[56, 66].tileHPMax - 5, enemyTiles.tiles[56, 66].tileHP);
 		Game.Run("wait 30");
 		Assert.Equal(enemyTiles.tiles[56, 66].tileHPMax, enemyTiles.tiles[56, 66].tileHP);
+
+		// its door check (a pass every 5 s, waiting 3 s on each closed door) goes on when a closed door is shot away
+		// during that wait
+		enemyTiles.tiles[56, 66].structureMode = 2;
+		while (Time.timeSinceLevelLoad % 5f < 2f || Time.timeSinceLevelLoad % 5f > 3f) Game.Run("wait 0.1");
+		Game.Run("wait 4");
+		enemyTiles.updateTileHP(56, 66, -enemyTiles.tiles[56, 66].tileHP, true, true);
+		Assert.Empty(EnemyInfo.doorList);
+		Game.Run("wait 5");
 		Assert.Equal(0, EngineLoop.exceptionCount);
 	}
 
@@ -305,6 +328,7 @@ public class EncounterTests
 		Tiles enemyTiles = Enemy.GetComponent<Tiles>();
 		Game.Build("SLaser", 53, 70);
 		Game.Build("SHeatVent", 54, 70);
+		Game.Build("EnergyPenetration", 52, 70);   // adds 1 to the laser's damage
 		Game.Run("mouse 53 70", "down", "up");
 		MouseOverEnemy(51, 66);   // the enemy's left hull
 		Game.Run("down", "up");

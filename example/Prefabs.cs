@@ -95,7 +95,7 @@ public static class Prefabs
 		Add(table, "SmallLaserBeam", () => Shot("SmallLaserBeam", 14f, 0, p => p.isBullet = true));
 		Add(table, "SmallChaingunBullet", () => Shot("SmallChaingunBullet", 14f, 0, p => p.isBullet = true));
 		Add(table, "SmallPlasma", () => Shot("SmallPlasma", 12f, 2, p => { p.isBullet = true; p.isPlasma = true; }));
-		// "SEMP" is the type an EMP shot saves under and is loaded back by (ManagerOptions.5:326/343)
+		// "SEMP" is the type an EMP shot saves under and is loaded back by (ManagerOptions.setupProjectileDataForSaving and executeProjectileCreationAfterLoadingData)
 		foreach (string emp in new[] { "SmallEMP", "SEMP" }) { string name = emp; Add(table, name, () => Shot(name, 10f, 3, p => { p.isBullet = true; p.isEMP = true; })); }
 		Add(table, "SmallTorpedo", () => Shot("SmallTorpedo", 6f, 2, p => p.isMissile = true));
 		Add(table, "SmallRocket", () => Shot("SmallRocket", 10f, 2, p => p.isRocket = true));
@@ -295,7 +295,7 @@ public static class Prefabs
 		return sprites;
 	}
 
-	// The layers the code puts the player's and the enemy's shields on (Structures.6), and those of asteroids and shots;
+	// The layers the code puts the player's and the enemy's shields on (Structures.updateShield), and those of asteroids and shots;
 	// the scene's layer collision matrix lets shots and asteroids meet only shields and each other.
 	public const int PlayerShieldLayer = 13, EnemyShieldLayer = 15, AsteroidLayer = 25, ProjectileLayer = 26;
 

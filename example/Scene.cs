@@ -329,7 +329,7 @@ public static class GameScene
 			m.toolTipDelay = 0.5f;
 			m.doubleTapTimeStep = 0.1f;
 			m.selectionBox = selectionBox.GetComponent<RectTransform>();
-			m.maskAI = (1 << 11) | (1 << 18) | (1 << 22);   // the crew layers AI.setupCharacter/AI.4 set: player, enemy, in space
+			m.maskAI = (1 << 11) | (1 << 18) | (1 << 22);   // the crew layers AI.setupCharacter and AI.exitAirlock set: player, enemy, in space
 		}
 		managerUI.isManager = true;
 		managerUI.selectionMenu = selectionMenu.GetComponent<RectTransform>();

@@ -8,19 +8,19 @@ using AStar = AstarPath;
 public partial class AI : MonoBehaviour
 {
 	bool goodStatus(int x, int y, bool checkFire){
-		bool Temp = true;
+		bool isGood = true;
 		if (myShip.GetComponent<Tiles> ().tiles [x, y].structureParts.Count > 0) {
 			foreach (Vector3 V in myShip.GetComponent<Tiles>().tiles[x,y].structureParts){
 				// If any part of a multi-part structure is dead, or burning when checkFire is set,
 				// the whole structure fails.
 				if(myShip.GetComponent<Tiles>().tiles[(int)V.x, (int)V.y].deadValue > 0 || (checkFire && myShip.GetComponent<Tiles>().tiles[(int)V.x, (int)V.y].fireValue > 0)){
-					Temp = false;
+					isGood = false;
 				}
 			}
 		} else if (myShip.GetComponent<Tiles> ().tiles [x, y].deadValue > 0 || (checkFire && myShip.GetComponent<Tiles> ().tiles [x, y].fireValue > 0)) {
-			Temp = false;
+			isGood = false;
 		}
-		return Temp;
+		return isGood;
 	}
 
 	bool anyPartOnFire(int x, int y){
@@ -47,26 +47,26 @@ public partial class AI : MonoBehaviour
 	}
 
 	bool leakValueOK(int x, int y){
-		bool Temp = true;
+		bool leakOk = true;
 		// Besides the station itself, the tile under the current move target must also have a leak
 		// value of 5 or less. -444 in x means there is no target, and that case skips this check.
 		// World to tile is x minus the ship's x and z minus (ship z - 1); for example, with the
 		// ship at (10, _, 4), world (12.5, _, 6.5) maps to tile (2, 3).
 		if (myCurrentTarget.x != -444 && myShip.GetComponent<Tiles> ().tiles [(int)(myCurrentTarget.x - myShip.transform.position.x), (int)(myCurrentTarget.z - (myShip.transform.position.z - 1))].leakValue > 5) {
-			Temp = false;
+			leakOk = false;
 		}
 		// For a multi-part structure, a leak above 5 on any part fails the whole structure. A
 		// single tile is judged on its own leak value.
 		if (myShip.GetComponent<Tiles> ().tiles [x, y].structureParts.Count > 0) {
 				foreach (Vector2 V in myShip.GetComponent<Tiles>().tiles[x,y].structureParts){
 					if(myShip.GetComponent<Tiles>().tiles[(int)V.x, (int)V.y].leakValue > 5){
-						Temp = false;
+						leakOk = false;
 					}
 				}
 			} else if (myShip.GetComponent<Tiles> ().tiles [x, y].leakValue > 5) {
-				Temp = false;
+				leakOk = false;
 			}
-			return Temp;
+			return leakOk;
 	}
 
 	bool isPoweredAndBuilt(int x, int y){
@@ -88,8 +88,8 @@ public partial class AI : MonoBehaviour
 				// structureParts[0].z holds the facing, 0 to 3. The front tile that must be
 				// walkable is, in order, y-1, x-1, y+1 and x+1. Every listed food tile needs at
 				// least one part, or this index throws.
-				Vector3 Temp = myShip.GetComponent<Tiles> ().tiles [X, Y].structureParts [0];
-				if (Temp.z == 0 && myShip.GetComponent<Tiles> ().tiles [X, Y - 1].isWalkable) {
+				Vector3 firstPart = myShip.GetComponent<Tiles> ().tiles [X, Y].structureParts [0];
+				if (firstPart.z == 0 && myShip.GetComponent<Tiles> ().tiles [X, Y - 1].isWalkable) {
 					return true;
 				} else if (myShip.GetComponent<Tiles> ().tiles [X, Y].structureParts [0].z == 1 && myShip.GetComponent<Tiles> ().tiles [X - 1, Y].isWalkable) {
 					return true;
@@ -113,14 +113,14 @@ public partial class AI : MonoBehaviour
 	}
 
 	bool atLeastOneValidHealthPad(){
-		bool Temp = false;
+		bool found = false;
 		foreach (Vector2 V in myShip.GetComponent<Structures>().structure[0].healthPadList) {
 			if (myShip.GetComponent<Tiles> ().tiles [(int)V.x, (int)V.y].isPowered && goodStatus((int)V.x, (int)V.y, true)) {
-				Temp = true;
+				found = true;
 				break;
 			}
 		}
-		return Temp;
+		return found;
 	}
 
 	public void takeAssignedWorkstation(int x, int y){
@@ -153,25 +153,25 @@ public partial class AI : MonoBehaviour
 	}
 
 	public bool canReachThisJobFromAnyValidAirlock(int x, int y){
-		bool Temp = false;
+		bool reachable = false;
 		foreach (Vector2 V in myShip.GetComponent<Structures>().structure[0].airlockList) {
 			// An airlock counts if a path exists from its best entry to the job tile centre.
 			// Failing that, the walkable neighbours of the job tile are tried.
 			if (isAirlockValid ((int)V.x, (int)V.y, false)) {
 				if (isPathPossible (pickBestAirlockEntry ((int)V.x, (int)V.y, new Vector3 (x + 0.5f + myShip.transform.position.x, pathfindingHeight, y + 0.5f + (myShip.transform.position.z - 1)), false), new Vector3 (x + 0.5f + myShip.transform.position.x, pathfindingHeight, y + 0.5f + (myShip.transform.position.z - 1)), "test")) {
-					Temp = true;
+					reachable = true;
 				}
-				if (!Temp) {
-					foreach (Vector3 ZZ in findWalkableNeighbours(x, y)) {
-						if (isPathPossible (pickBestAirlockEntry ((int)V.x, (int)V.y, ZZ, false), ZZ, "test1")) {
-							Temp = true;
+				if (!reachable) {
+					foreach (Vector3 neighbour in findWalkableNeighbours(x, y)) {
+						if (isPathPossible (pickBestAirlockEntry ((int)V.x, (int)V.y, neighbour, false), neighbour, "test1")) {
+							reachable = true;
                             break;
 						}
 					}
 				}
 			}
 		}
-		return Temp;
+		return reachable;
 	}
 
     public void moveToTarget()
@@ -273,7 +273,7 @@ public partial class AI : MonoBehaviour
 	}
 
 	List<Vector3> findWalkableNeighbours(int x, int y){
-		List<Vector3> Temp = new List<Vector3> ();
+		List<Vector3> neighbours = new List<Vector3> ();
 		if (myShip.GetComponent<Tiles> ().tiles [x, y].structureParts.Count > 0) {
 			foreach (Vector3 V in myShip.GetComponent<Tiles> ().tiles [x, y].structureParts) {
 				// The parameters are overwritten with each part's tile. Neighbours shared by two
@@ -281,54 +281,54 @@ public partial class AI : MonoBehaviour
 				x = (int)V.x;
 				y = (int)V.y;
 				if (myShip.GetComponent<Tiles> ().tiles [x - 1, y].isWalkable && checkToBecomeIsNull (x - 1, y)) {
-					Temp.Add (new Vector3 (x - 0.5f + myShip.transform.position.x, pathfindingHeight, y + 0.5f + myShip.transform.position.z-1));
+					neighbours.Add (new Vector3 (x - 0.5f + myShip.transform.position.x, pathfindingHeight, y + 0.5f + myShip.transform.position.z-1));
 				}
 				if (myShip.GetComponent<Tiles> ().tiles [x + 1, y].isWalkable && checkToBecomeIsNull (x + 1, y)) {
-					Temp.Add (new Vector3 (x + 1.5f + myShip.transform.position.x, pathfindingHeight, y + 0.5f + myShip.transform.position.z-1));
+					neighbours.Add (new Vector3 (x + 1.5f + myShip.transform.position.x, pathfindingHeight, y + 0.5f + myShip.transform.position.z-1));
 				}
 				if (myShip.GetComponent<Tiles> ().tiles [x, y - 1].isWalkable && checkToBecomeIsNull (x, y - 1)) {
-					Temp.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, pathfindingHeight, y - 0.5f + myShip.transform.position.z-1));
+					neighbours.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, pathfindingHeight, y - 0.5f + myShip.transform.position.z-1));
 				}
 				if (myShip.GetComponent<Tiles> ().tiles [x, y + 1].isWalkable && checkToBecomeIsNull (x, y + 1)) {
-					Temp.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, pathfindingHeight, y + 1.5f + myShip.transform.position.z-1));
+					neighbours.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, pathfindingHeight, y + 1.5f + myShip.transform.position.z-1));
 				}
 			}
 		} else {
 			if (myShip.GetComponent<Tiles> ().tiles [x - 1, y].isWalkable && checkToBecomeIsNull (x - 1, y)) {
-				Temp.Add (new Vector3 (x - 0.5f+ myShip.transform.position.x, pathfindingHeight, y + 0.5f + myShip.transform.position.z-1));
+				neighbours.Add (new Vector3 (x - 0.5f+ myShip.transform.position.x, pathfindingHeight, y + 0.5f + myShip.transform.position.z-1));
 			}
 			if (myShip.GetComponent<Tiles> ().tiles [x + 1, y].isWalkable && checkToBecomeIsNull (x + 1, y)) {
-				Temp.Add (new Vector3 (x + 1.5f+ myShip.transform.position.x, pathfindingHeight, y + 0.5f + myShip.transform.position.z-1));
+				neighbours.Add (new Vector3 (x + 1.5f+ myShip.transform.position.x, pathfindingHeight, y + 0.5f + myShip.transform.position.z-1));
 			}
 			if (myShip.GetComponent<Tiles> ().tiles [x, y - 1].isWalkable && checkToBecomeIsNull (x, y - 1)) {
-				Temp.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, pathfindingHeight, y - 0.5f + myShip.transform.position.z-1));
+				neighbours.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, pathfindingHeight, y - 0.5f + myShip.transform.position.z-1));
 			}
 			if (myShip.GetComponent<Tiles> ().tiles [x, y + 1].isWalkable && checkToBecomeIsNull (x, y + 1)) {
-				Temp.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, pathfindingHeight, y + 1.5f + myShip.transform.position.z-1));
+				neighbours.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, pathfindingHeight, y + 1.5f + myShip.transform.position.z-1));
 			}
 		}
-		return Temp;
+		return neighbours;
 	}
 	List<Vector3> findWalkableNeighboursSpace(int x, int y){
-		List<Vector3> Temp = new List<Vector3> ();
+		List<Vector3> neighbours = new List<Vector3> ();
 		if (myShip.GetComponent<Tiles> ().tiles [x, y].structureParts.Count > 0) {
 			foreach (Vector3 V in myShip.GetComponent<Tiles> ().tiles [x, y].structureParts) {
 				x = (int)V.x;
 				y = (int)V.y;
 				// Unlike findWalkableNeighbours, walkability is not checked and the height is
 				// fixed at 5. All four side centres of every part are returned.
-				Temp.Add (new Vector3 (x - 0.5f+ myShip.transform.position.x, 5, y + 0.5f + myShip.transform.position.z-1));
-				Temp.Add (new Vector3 (x + 1.5f+ myShip.transform.position.x, 5, y + 0.5f + myShip.transform.position.z-1));
-				Temp.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, 5, y - 0.5f + myShip.transform.position.z-1));
-				Temp.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, 5, y + 1.5f + myShip.transform.position.z-1));
+				neighbours.Add (new Vector3 (x - 0.5f+ myShip.transform.position.x, 5, y + 0.5f + myShip.transform.position.z-1));
+				neighbours.Add (new Vector3 (x + 1.5f+ myShip.transform.position.x, 5, y + 0.5f + myShip.transform.position.z-1));
+				neighbours.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, 5, y - 0.5f + myShip.transform.position.z-1));
+				neighbours.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, 5, y + 1.5f + myShip.transform.position.z-1));
 			}
 		} else {
-			Temp.Add (new Vector3 (x - 0.5f+ myShip.transform.position.x, 5, y + 0.5f + myShip.transform.position.z-1));
-			Temp.Add (new Vector3 (x + 1.5f+ myShip.transform.position.x, 5, y + 0.5f + myShip.transform.position.z-1));
-			Temp.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, 5, y - 0.5f + myShip.transform.position.z-1));
-			Temp.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, 5, y + 1.5f + myShip.transform.position.z-1));
+			neighbours.Add (new Vector3 (x - 0.5f+ myShip.transform.position.x, 5, y + 0.5f + myShip.transform.position.z-1));
+			neighbours.Add (new Vector3 (x + 1.5f+ myShip.transform.position.x, 5, y + 0.5f + myShip.transform.position.z-1));
+			neighbours.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, 5, y - 0.5f + myShip.transform.position.z-1));
+			neighbours.Add (new Vector3 (x + 0.5f+ myShip.transform.position.x, 5, y + 1.5f + myShip.transform.position.z-1));
 		}
-		return Temp;
+		return neighbours;
 	}
 
 	Vector3 pickBestLocationforEating(){
@@ -336,29 +336,29 @@ public partial class AI : MonoBehaviour
 		foreach (Vector2 V in myShip.GetComponent<Structures>().structure[0].chairList){
 			int A = (int)V.x;
 			int B = (int)V.y;
-			Vector3 AAA = new Vector3 (A + 0.5f + myShip.transform.position.x, pathfindingHeight, B + 0.5f + myShip.transform.position.z-1);
+			Vector3 chairPosition = new Vector3 (A + 0.5f + myShip.transform.position.x, pathfindingHeight, B + 0.5f + myShip.transform.position.z-1);
 			// A chair qualifies only if it is free, unclaimed, intact, not burning and reachable.
 			// After that, a real path is built so that chairs 15 or more units away can be
 			// dropped.
-			if (!myShip.GetComponent<Tiles> ().tiles [A, B].isChairTaken && myShip.GetComponent<Tiles> ().tiles [A, B].myWorkUniqueCrewReference == null && goodStatus(A, B, true) && isPathPossible (transform.position, AAA, "checking for chair")) {
-				ABPath path = ABPath.Construct (transform.position, AAA);
+			if (!myShip.GetComponent<Tiles> ().tiles [A, B].isChairTaken && myShip.GetComponent<Tiles> ().tiles [A, B].myWorkUniqueCrewReference == null && goodStatus(A, B, true) && isPathPossible (transform.position, chairPosition, "checking for chair")) {
+				ABPath path = ABPath.Construct (transform.position, chairPosition);
 				AstarPath.StartPath (path, true);
 				AstarPath.WaitForPath (path);
 				if (path.GetTotalLength () < 15) {
-					spots.Add (AAA);
+					spots.Add (chairPosition);
 				}
 			}
 		}
-		List<Vector3> FFF = new List<Vector3>();
+		List<Vector3> chairsWithTable = new List<Vector3>();
 		if (spots.Count > 0) {
-			foreach (Vector3 ZZZ in spots) {
-				if (tableCheck ((int)(ZZZ.x - myShip.transform.position.x), (int)(ZZZ.z - (myShip.transform.position.z - 1)))) {
-					FFF.Add (ZZZ);
+			foreach (Vector3 spot in spots) {
+				if (tableCheck ((int)(spot.x - myShip.transform.position.x), (int)(spot.z - (myShip.transform.position.z - 1)))) {
+					chairsWithTable.Add (spot);
 				}
 			}
 		}
-		if (FFF.Count > 0) {
-			Vector3 chairTarget = pickBestTarget (transform.position, FFF);
+		if (chairsWithTable.Count > 0) {
+			Vector3 chairTarget = pickBestTarget (transform.position, chairsWithTable);
 			// The chair's tile is kept in myUtilityReference, as for a console chair, so that
 			// clearChair and tableCheck read it as tile indices.
 			myUtilityReference = new Vector3 ((int)(chairTarget.x - myShip.transform.position.x), chairTarget.y, (int)(chairTarget.z - (myShip.transform.position.z - 1)));
@@ -401,25 +401,25 @@ public partial class AI : MonoBehaviour
 			}
 		}
 		if (spots.Count > 0) {
-			Vector3 ZZZZ = pickBestTarget (transform.position, spots);
+			Vector3 bestSpot = pickBestTarget (transform.position, spots);
 			// This converts the chosen world spot back to tile indices. The truncating cast gives
 			// the tile because every spot sits on a tile centre.
-			int X = (int)(ZZZZ.x - myShip.transform.position.x);
-			int Y = (int)(ZZZZ.z - (myShip.transform.position.z-1));
+			int X = (int)(bestSpot.x - myShip.transform.position.x);
+			int Y = (int)(bestSpot.z - (myShip.transform.position.z-1));
 			// This looks back from the standing tile to the food it faces. Each test pairs a
 			// direction with the opposite facing: the tile above must face 0, the tile below 2,
 			// the tile to the right 1 and the tile to the left 3. If none matches, myJobReference
 			// is left as it was.
 			if (myShip.GetComponent<Tiles> ().tiles [X, Y + 1].structureParts.Count > 0 && myShip.GetComponent<Tiles> ().tiles [X, Y + 1].structureParts [0].z == 0 && myShip.GetComponent<Tiles> ().tiles [X, Y + 1].isPowered && checkToBecomeIsNull(X, Y+1)) {
-				myJobReference = new Vector3 (ZZZZ.x, ZZZZ.y, ZZZZ.z + 1);
+				myJobReference = new Vector3 (bestSpot.x, bestSpot.y, bestSpot.z + 1);
 			} else if (myShip.GetComponent<Tiles> ().tiles [X, Y - 1].structureParts.Count > 0 && myShip.GetComponent<Tiles> ().tiles [X, Y - 1].structureParts [0].z == 2 && myShip.GetComponent<Tiles> ().tiles [X, Y - 1].isPowered && checkToBecomeIsNull(X, Y-1)) {
-				myJobReference = new Vector3 (ZZZZ.x, ZZZZ.y , ZZZZ.z - 1);
+				myJobReference = new Vector3 (bestSpot.x, bestSpot.y , bestSpot.z - 1);
 			} else if (myShip.GetComponent<Tiles> ().tiles [X + 1, Y].structureParts.Count > 0 && myShip.GetComponent<Tiles> ().tiles [X + 1, Y].structureParts [0].z == 1 && myShip.GetComponent<Tiles> ().tiles [X + 1, Y].isPowered && checkToBecomeIsNull(X+1, Y)) {
-				myJobReference = new Vector3 (ZZZZ.x + 1, ZZZZ.y, ZZZZ.z);
+				myJobReference = new Vector3 (bestSpot.x + 1, bestSpot.y, bestSpot.z);
 			} else if (myShip.GetComponent<Tiles> ().tiles [X - 1, Y].structureParts.Count > 0 && myShip.GetComponent<Tiles> ().tiles [X - 1, Y].structureParts [0].z == 3 && myShip.GetComponent<Tiles> ().tiles [X - 1, Y].isPowered && checkToBecomeIsNull(X-1, Y)) {
-				myJobReference = new Vector3 (ZZZZ.x - 1, ZZZZ.y, ZZZZ.z);
+				myJobReference = new Vector3 (bestSpot.x - 1, bestSpot.y, bestSpot.z);
 			}
-			return ZZZZ;
+			return bestSpot;
 		}
 
 		return myNullLocation;
@@ -431,8 +431,8 @@ public partial class AI : MonoBehaviour
 			int A = (int)V.x;
 			int B = (int)V.y;
 			if (myShip.GetComponent<Tiles> ().tiles [A, B].isPowered && goodStatus (A, B, true)) {
-				foreach(Vector3 VVV in findWalkableNeighbours (A, B)){
-					spots.Add (VVV);
+				foreach(Vector3 neighbour in findWalkableNeighbours (A, B)){
+					spots.Add (neighbour);
 				}
 			}
 		}
@@ -443,16 +443,16 @@ public partial class AI : MonoBehaviour
 			}
 		}
 		if (spots.Count > 0) {
-			Vector3 ZZZZ = pickBestTarget (transform.position, spots) ;
-			int X = (int)(ZZZZ.x - myShip.transform.position.x);
-			int Y = (int)(ZZZZ.z - (myShip.transform.position.z-1));
+			Vector3 bestSpot = pickBestTarget (transform.position, spots) ;
+			int X = (int)(bestSpot.x - myShip.transform.position.x);
+			int Y = (int)(bestSpot.z - (myShip.transform.position.z-1));
 			// The job reference is the adjacent cooler in tile space. On the enemy ship it is then
 			// shifted into world space by the ship offset.
 			myJobReference = findAdjacentType(X, Y,"WaterCooler");
             if (myShip.name == "EnemyShip") {
                 myJobReference = new Vector3(myJobReference.x + myShip.transform.position.x, myJobReference.y, myJobReference.z + (myShip.transform.position.z - 1));
             }
-			return ZZZZ;
+			return bestSpot;
 		}
 
 		return myNullLocation;

@@ -595,99 +595,99 @@ public partial class ManagerMenu : MonoBehaviour, IPointerDownHandler{
 		//This panel will stay constant in terms of items/buttons
 		//------------------------
 		if(aGameHasBeenLoaded == false){//new
-				GameObject newItemBtnObject = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
-					newItemBtnObject.transform.GetChild(0).name = "mainMenuContinue";
-					newItemBtnObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[805];
+				GameObject continueButton = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+					continueButton.transform.GetChild(0).name = "mainMenuContinue";
+					continueButton.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[805];
 				// Kept on the Manager so the Continue button can be reached later.
-				Manager.GetComponent<ManagerMenu>().cachedContinueButton = newItemBtnObject;
+				Manager.GetComponent<ManagerMenu>().cachedContinueButton = continueButton;
 				
 				//if last saved game exists and is not the current slot and the version is not out of date, make this available
 				if(GetComponent<ManagerOptions>().returnLastSavedGame() != 0 && Manager.GetComponent<ManagerOptions>().doesSaveSlotExist(GetComponent<ManagerOptions>().returnLastSavedGame()) == true && Manager.GetComponent<ManagerOptions>().isSaveSlotCorrectVersion(GetComponent<ManagerOptions>().returnLastSavedGame()) == true){						
-						newItemBtnObject.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
-						newItemBtnObject.GetComponent<Image>().color = accentColor;
-						newItemBtnObject.transform.GetChild(0).GetComponent<ManagerMenu>().isLeftMenuButton = true;
-						newItemBtnObject.transform.GetChild(0).GetComponent<ManagerMenu>().isMenuButton = true;
+						continueButton.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+						continueButton.GetComponent<Image>().color = accentColor;
+						continueButton.transform.GetChild(0).GetComponent<ManagerMenu>().isLeftMenuButton = true;
+						continueButton.transform.GetChild(0).GetComponent<ManagerMenu>().isMenuButton = true;
 				}else{
-						newItemBtnObject.transform.GetChild(0).GetComponent<Image>().color = disabledColor;
-						newItemBtnObject.GetComponent<Image>().color = disabledColor;
-						newItemBtnObject.transform.GetChild(0).GetComponent<ManagerMenu>().isLeftMenuButton = false;
-						newItemBtnObject.transform.GetChild(0).GetComponent<ManagerMenu>().isMenuButton = false;
+						continueButton.transform.GetChild(0).GetComponent<Image>().color = disabledColor;
+						continueButton.GetComponent<Image>().color = disabledColor;
+						continueButton.transform.GetChild(0).GetComponent<ManagerMenu>().isLeftMenuButton = false;
+						continueButton.transform.GetChild(0).GetComponent<ManagerMenu>().isMenuButton = false;
 				}
 				
 				
 				
 				}else if(aGameHasBeenLoaded == true &&this.gameObject.GetComponent<ManagerOptions>().GameOver == false){//Resume
-				GameObject newItemBtnObject = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
-					newItemBtnObject.transform.GetChild(0).name = "mainMenuResume";
-					newItemBtnObject.GetComponent<Image>().color = accentColor;
-					newItemBtnObject.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
-					newItemBtnObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[812];
+				GameObject resumeButton = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+					resumeButton.transform.GetChild(0).name = "mainMenuResume";
+					resumeButton.GetComponent<Image>().color = accentColor;
+					resumeButton.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+					resumeButton.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[812];
 			
 		}
 		
 		//next create for all
-		GameObject newItemBtnObject2 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
-			newItemBtnObject2.transform.GetChild(0).name = "mainMenuNew";
-			newItemBtnObject2.GetComponent<Image>().color = accentColor;
-			newItemBtnObject2.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
-			newItemBtnObject2.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[800];
+		GameObject newGameButton = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			newGameButton.transform.GetChild(0).name = "mainMenuNew";
+			newGameButton.GetComponent<Image>().color = accentColor;
+			newGameButton.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			newGameButton.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[800];
 		
 		//next create for all
-		GameObject newItemBtnObject3 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
-			newItemBtnObject3.transform.GetChild(0).name = "mainMenuLoad";
-			newItemBtnObject3.GetComponent<Image>().color = accentColor;
-			newItemBtnObject3.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
-			newItemBtnObject3.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[801];
+		GameObject loadButton = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			loadButton.transform.GetChild(0).name = "mainMenuLoad";
+			loadButton.GetComponent<Image>().color = accentColor;
+			loadButton.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			loadButton.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[801];
 			
 		// Save is offered only once a game is loaded, even after game over.
 		if(aGameHasBeenLoaded == true){//Save
-				GameObject newItemBtnObject = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
-						newItemBtnObject.transform.GetChild(0).name = "mainMenuSave";
-						newItemBtnObject.GetComponent<Image>().color = accentColor;
-						newItemBtnObject.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
-						newItemBtnObject.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[804];
+				GameObject saveButton = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+						saveButton.transform.GetChild(0).name = "mainMenuSave";
+						saveButton.GetComponent<Image>().color = accentColor;
+						saveButton.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+						saveButton.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[804];
 		}
 		
 		//next create for all
-		GameObject newItemBtnObject5 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
-			newItemBtnObject5.transform.GetChild(0).name = "mainMenuOptionsGame";
-			newItemBtnObject5.GetComponent<Image>().color = accentColor;
-			newItemBtnObject5.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
-			newItemBtnObject5.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[816];
+		GameObject gameOptionsButton = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			gameOptionsButton.transform.GetChild(0).name = "mainMenuOptionsGame";
+			gameOptionsButton.GetComponent<Image>().color = accentColor;
+			gameOptionsButton.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			gameOptionsButton.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[816];
 		
 		//next create for all
-		GameObject newItemBtnObject4 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
-			newItemBtnObject4.transform.GetChild(0).name = "mainMenuOptionsVideo";
-			newItemBtnObject4.GetComponent<Image>().color = accentColor;
-			newItemBtnObject4.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
-			newItemBtnObject4.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[813];
+		GameObject videoOptionsButton = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			videoOptionsButton.transform.GetChild(0).name = "mainMenuOptionsVideo";
+			videoOptionsButton.GetComponent<Image>().color = accentColor;
+			videoOptionsButton.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			videoOptionsButton.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[813];
 		
 		//next create for all
-		GameObject newItemBtnObject6 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
-			newItemBtnObject6.transform.GetChild(0).name = "mainMenuOptionsAudio";
-			newItemBtnObject6.GetComponent<Image>().color = accentColor;
-			newItemBtnObject6.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
-			newItemBtnObject6.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[814];
+		GameObject audioOptionsButton = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			audioOptionsButton.transform.GetChild(0).name = "mainMenuOptionsAudio";
+			audioOptionsButton.GetComponent<Image>().color = accentColor;
+			audioOptionsButton.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			audioOptionsButton.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[814];
 			
 				// The audio and controls buttons are stored on the Manager so resetAudioMenu and
 				// resetControlMenu can recolour them after a rebuild.
-				Manager.GetComponent<ManagerMenu>().buttonOptionsAudio = newItemBtnObject6;
+				Manager.GetComponent<ManagerMenu>().buttonOptionsAudio = audioOptionsButton;
 		
 		//next create for all
-		GameObject newItemBtnObject7 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
-			newItemBtnObject7.transform.GetChild(0).name = "mainMenuOptionsControls";
-			newItemBtnObject7.GetComponent<Image>().color = accentColor;
-			newItemBtnObject7.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
-			newItemBtnObject7.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[815];
+		GameObject controlOptionsButton = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			controlOptionsButton.transform.GetChild(0).name = "mainMenuOptionsControls";
+			controlOptionsButton.GetComponent<Image>().color = accentColor;
+			controlOptionsButton.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			controlOptionsButton.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[815];
 				
-				Manager.GetComponent<ManagerMenu>().buttonOptionsControl = newItemBtnObject7;
+				Manager.GetComponent<ManagerMenu>().buttonOptionsControl = controlOptionsButton;
 				
 		//next create for all
-		GameObject newItemBtnObject8 = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
-			newItemBtnObject8.transform.GetChild(0).name = "mainMenuQuit";
-			newItemBtnObject8.GetComponent<Image>().color = accentColor;
-			newItemBtnObject8.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
-			newItemBtnObject8.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[803];
+		GameObject quitButton = pScript.InstantiateAPS("MainMenuLeftButton", mainMenuLeft.transform.position, mainMenuLeft.transform.rotation, mainMenuLeft);
+			quitButton.transform.GetChild(0).name = "mainMenuQuit";
+			quitButton.GetComponent<Image>().color = accentColor;
+			quitButton.transform.GetChild(0).GetComponent<Image>().color = defaultColor;
+			quitButton.transform.GetChild(0).transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[803];
 		
 		createMenuPlanetBackground();
 	}

@@ -280,9 +280,9 @@ public partial class AI : MonoBehaviour
 	/// <summary>
 	/// Scales RGB by the factor and keeps alpha, so a factor above 1 can push a channel past 1.
 	/// </summary>
-	Color adjustColorBrightness(Color col, float trans)
+	Color adjustColorBrightness(Color col, float brightness)
 	{
-		return new Color (col.r * trans, col.g * trans, col.b * trans,col.a);
+		return new Color (col.r * brightness, col.g * brightness, col.b * brightness,col.a);
 	}
 
 	/// <summary>

@@ -255,10 +255,8 @@ public partial class MouseUI : MonoBehaviour, IPointerDownHandler, IPointerUpHan
     /// </summary>
     private void createColorButton(string type)
     {
-        // The local variable shares its name with the type, so from here on PoolingSystem means
-        // the instance.
-        PoolingSystem PoolingSystem = PoolingSystem.Instance;
-        GameObject newButton = PoolingSystem.InstantiateAPS("ColorSelectionButton", transform.position, transform.rotation, ColorSelectionButtonsParent);
+        PoolingSystem poolingSystem = PoolingSystem.Instance;
+        GameObject newButton = poolingSystem.InstantiateAPS("ColorSelectionButton", transform.position, transform.rotation, ColorSelectionButtonsParent);
         // The button's name is set to the type string, so later code can tell swatches apart by
         // name.
         newButton.name = type;

@@ -250,20 +250,20 @@ public partial class MouseUI : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 
                         //sell crew member here by destroying that crew or sending them to the airlock. removing them from the crewlist
 
-                        GameObject selectedCrew = TileMap.GetComponent<Crew>().returnCrewMemberByUniqueID(
+                        GameObject crewToSell = TileMap.GetComponent<Crew>().returnCrewMemberByUniqueID(
                             this.gameObject.GetComponent<TradeOffer>().returnSellCrewUID()
                         );
 
                         // The crew member chosen for the offer may have died or despawned since it
                         // was picked. In that case nobody is sold and a different crew member is
                         // picked for the offer.
-                        if ((selectedCrew != null) && (selectedCrew.GetComponent<AI>().isDead==false)) {
+                        if ((crewToSell != null) && (crewToSell.GetComponent<AI>().isDead==false)) {
                         
-                        selectedCrew.GetComponent<AI>().clearSelectedIcon();
+                        crewToSell.GetComponent<AI>().clearSelectedIcon();
                         // The crew member is removed through die(false) and then despawn(), so the
                         // sale follows the AI's normal removal path.
-                        selectedCrew.GetComponent<AI>().die(false);
-                        selectedCrew.GetComponent<AI>().despawn();
+                        crewToSell.GetComponent<AI>().die(false);
+                        crewToSell.GetComponent<AI>().despawn();
 
                         Manager.GetComponent<ManagerAudio>().playSoundMouseSuccessButton();
                         this.gameObject.GetComponent<MouseUI>().exitToolTip();

@@ -702,11 +702,11 @@ public partial class Structures : MonoBehaviour {
 	}
 	
 	private void addVentingOxygenNode(int x, int y){
-		NNInfo nodeMax = AstarPath.active.GetNearest (new Vector3(x + 0.5f + transform.position.x, 10, y + 0.5f + (transform.position.z - 1)), NNConstraint.Default);
-		if(nodeMax.node != null){
+		NNInfo nearestNode = AstarPath.active.GetNearest (new Vector3(x + 0.5f + transform.position.x, 10, y + 0.5f + (transform.position.z - 1)), NNConstraint.Default);
+		if(nearestNode.node != null){
 			// A tag mask of -1 has every bit set, so nodes of all tags reachable from the nearest
 			// node are collected.
-			var nodes = PathUtilities.GetReachableNodes(nodeMax.node, -1);
+			var nodes = PathUtilities.GetReachableNodes(nearestNode.node, -1);
 			foreach(GraphNode n in nodes){
 				// Nodes are appended, not deduplicated, so calling this for two leaks in one area
 				// adds the same positions twice and those tiles fill faster.

@@ -176,36 +176,36 @@ public partial class Structures : MonoBehaviour
     {
         // Random.Range(0, 2) returns 0 or 1, picking floor or hull with equal chance. If the
         // chosen list is empty, no fire starts; the other list is not tried.
-        int type = Random.Range(0, 2);
+        int roll = Random.Range(0, 2);
         int floorHullX = -1;
         int floorHullY = -1; 
-        if (type == 0)
+        if (roll == 0)
         {
             if (structure[0].floorList.Count > 0)
             {
-                // type is reused here as an index into the chosen list.
-                type = Random.Range(0, structure[0].floorList.Count);
-                floorHullX = (int)structure[0].floorList[type].x;
-                floorHullY = (int)structure[0].floorList[type].y;
+                // roll is reused here as an index into the chosen list.
+                roll = Random.Range(0, structure[0].floorList.Count);
+                floorHullX = (int)structure[0].floorList[roll].x;
+                floorHullY = (int)structure[0].floorList[roll].y;
             }
         }
-        else if (type == 1)
+        else if (roll == 1)
         {
             if (structure[0].hullList.Count > 0)
             {
-                type = Random.Range(0, structure[0].hullList.Count); 
-                floorHullX = (int)structure[0].hullList[type].x;
-                floorHullY = (int)structure[0].hullList[type].y; 
+                roll = Random.Range(0, structure[0].hullList.Count); 
+                floorHullX = (int)structure[0].hullList[roll].x;
+                floorHullY = (int)structure[0].hullList[roll].y; 
             }
         }
         // -1 marks that no tile was picked.
         if (floorHullX != -1 && floorHullY != -1)
         {
             // Returns 0, 1 or 2, giving Small, Medium or Large with equal odds.
-            type = Random.Range(0, 3);
+            roll = Random.Range(0, 3);
             string fireSize = "Small";
-            if (type == 1) { fireSize = "Medium"; }
-            else if (type == 2) { fireSize = "Large"; }
+            if (roll == 1) { fireSize = "Medium"; }
+            else if (roll == 2) { fireSize = "Large"; }
             GetComponent<Tiles>().startFire(floorHullX, floorHullY, fireSize);
         }
     }

@@ -724,32 +724,30 @@ public partial class Tiles : MonoBehaviour {
 
 		// if the fire is big enough, then it may spread to other nearby tiles
 		if(tiles[x,y].fireValue >= 4 && UnityEngine.Random.Range(0,101) > 60) {
-			// Despite its name, this list holds the neighbours that are still candidates after
-			// filtering.
-			List<Vector2> invalidTiles = new List<Vector2>();
+			List<Vector2> candidateTiles = new List<Vector2>();
 
 			// get the surrounding tiles
 			// if they are not valid, remove them from the list
-			invalidTiles.Add(new Vector2(x-1,y));
-			invalidTiles.Add(new Vector2(x+1,y));
-			invalidTiles.Add(new Vector2(x,y-1));
-			invalidTiles.Add(new Vector2(x,y+1));
-			invalidTiles.Add(new Vector2(x-1,y+1));
-			invalidTiles.Add(new Vector2(x+1,y+1));
-			invalidTiles.Add(new Vector2(x-1,y-1));
-			invalidTiles.Add(new Vector2(x+1,y-1));
+			candidateTiles.Add(new Vector2(x-1,y));
+			candidateTiles.Add(new Vector2(x+1,y));
+			candidateTiles.Add(new Vector2(x,y-1));
+			candidateTiles.Add(new Vector2(x,y+1));
+			candidateTiles.Add(new Vector2(x-1,y+1));
+			candidateTiles.Add(new Vector2(x+1,y+1));
+			candidateTiles.Add(new Vector2(x-1,y-1));
+			candidateTiles.Add(new Vector2(x+1,y-1));
 
 			// remove any neighbors with tile or structures that are not flammable from the list
-			for(int i = invalidTiles.Count - 1; i >= 0; i --) {
-				if(!checkNeighbourForFireSuitability((int)invalidTiles[i].x,(int)invalidTiles[i].y)) {
-					invalidTiles.RemoveAt(i);
+			for(int i = candidateTiles.Count - 1; i >= 0; i --) {
+				if(!checkNeighbourForFireSuitability((int)candidateTiles[i].x,(int)candidateTiles[i].y)) {
+					candidateTiles.RemoveAt(i);
 				}
 			}
 
 			// there is at least one neighbor available for fire to spread
-			if(invalidTiles.Count > 0) {
+			if(candidateTiles.Count > 0) {
 				// pick a random neighbour
-				Vector2 neighbour = invalidTiles[UnityEngine.Random.Range(0,invalidTiles.Count)];
+				Vector2 neighbour = candidateTiles[UnityEngine.Random.Range(0,candidateTiles.Count)];
 				// start a small fire in the neighbour
 				StartCoroutine(spreadFireCoroutine(UnityEngine.Random.Range(0.3f,1.3f),(int)neighbour.x,(int)neighbour.y));
 			}

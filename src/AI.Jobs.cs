@@ -714,7 +714,7 @@ public partial class AI : MonoBehaviour
 
 			// Only tiles strictly inside 0 < x < 117 and 0 < y < 140 are touched. The null job
 			// location falls outside that range, so an unset reference is skipped.
-			if (jobTileX != -444 && jobTileX > 0 && jobTileX < 117 && jobTileY > 0 && jobTileY < 140) {
+			if (jobTileX != myNullLocation.x && jobTileX > 0 && jobTileX < 117 && jobTileY > 0 && jobTileY < 140) {
 				myShip.GetComponent<Tiles> ().tiles [jobTileX, jobTileY].isBeingWorked = false;
 				myShip.GetComponent<Tiles> ().tiles [jobTileX, jobTileY].isCurrentlyStationed = false;
 				myShip.GetComponent<Tiles> ().tiles [jobTileX, jobTileY].isCurrentlyStationedSkill = 0;

@@ -79,7 +79,7 @@ public partial class AI : MonoBehaviour {
             Vector3 tempEntry = pickBestAirlockEntry((int)myUtilityReference.x, (int)myUtilityReference.z, new Vector3(transform.position.x, pathfindingHeight, transform.position.z), true);
             // An x of -444 marks that no usable entry tile was found. The crew member stays
             // outside at the exit and goes idle instead of landing on a bad tile.
-            if (tempEntry.x == -444) {
+            if (tempEntry.x == myNullLocation.x) {
                 inSpace = true;
                 transform.position = getAirlockExit((int)(myUtilityReference.x), (int)(myUtilityReference.z));
                 resetToIdle("safety exit");
@@ -266,9 +266,9 @@ public partial class AI : MonoBehaviour {
         // The tile's work claim is released before the job is cleared, so other crew can pick the
         // job up. It falls back to the manual target when there is no job tile.
         if (isWorking) {
-            if ((int)myJobReference.x != -444) {
+            if (myJobReference.x != myNullLocation.x) {
                 myShip.GetComponent<Tiles>().tiles[(int)myJobReference.x, (int)myJobReference.z].myWorkUniqueCrewReference = null;
-            } else if ((int)myManualTarget.x != -444) {
+            } else if (myManualTarget.x != myNullLocation.x) {
                 myShip.GetComponent<Tiles>().tiles[(int)myManualTarget.x, (int)myManualTarget.z].myWorkUniqueCrewReference = null;
             }
         }
@@ -449,7 +449,7 @@ public partial class AI : MonoBehaviour {
                 resetToIdle("stealing some job");
                 updateCharacterTexture();
                 myJobReference = new Vector3(x + myShip.transform.position.x, pathfindingHeight, y + (myShip.transform.position.z - 1.0f));
-                myManualTarget = new Vector3(((Vector3)myJobReference).x + 0.5f, pathfindingHeight, ((Vector3)myJobReference).y + 0.5f);
+                myManualTarget = new Vector3(myJobReference.x + 0.5f, pathfindingHeight, myJobReference.y + 0.5f);
                 isLeavingShipToReenterDifferentPlace = true;
                 isWorking = true;
                 myShip.GetComponent<Tiles>().tiles[x, y].isBeingWorked = true;

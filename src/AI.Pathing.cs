@@ -52,7 +52,7 @@ public partial class AI : MonoBehaviour
 		// value of 5 or less. -444 in x means there is no target, and that case skips this check.
 		// World to tile is x minus the ship's x and z minus (ship z - 1); for example, with the
 		// ship at (10, _, 4), world (12.5, _, 6.5) maps to tile (2, 3).
-		if (myCurrentTarget.x != -444 && myShip.GetComponent<Tiles> ().tiles [(int)(myCurrentTarget.x - myShip.transform.position.x), (int)(myCurrentTarget.z - (myShip.transform.position.z - 1))].leakValue > 5) {
+		if (myCurrentTarget.x != myNullLocation.x && myShip.GetComponent<Tiles> ().tiles [(int)(myCurrentTarget.x - myShip.transform.position.x), (int)(myCurrentTarget.z - (myShip.transform.position.z - 1))].leakValue > 5) {
 			leakOk = false;
 		}
 		// For a multi-part structure, a leak above 5 on any part fails the whole structure. A
@@ -71,7 +71,7 @@ public partial class AI : MonoBehaviour
 
 	bool isPoweredAndBuilt(int x, int y){
 		// -444 marks a missing location and must be caught before it is used as an array index.
-		if (x == -444) {
+		if (x == myNullLocation.x) {
 			return false;
 		}
 		if (myShip.GetComponent<Tiles> ().tiles [x, y].isPowered && checkToBecomeIsNull (x, y)) {

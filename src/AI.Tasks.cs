@@ -525,7 +525,7 @@ public partial class AI : MonoBehaviour
                 }
                 else if (((aiTask == "LeavingShip" && TileMap.GetComponent<Structures>().structure[0].greyAlert == false && (isLeavingShipToReenterDifferentPlace == true || isManual == true || myShip.GetComponent<Structures>().structure[0].blackAlert == true || (personalCheckForWork() == true && haveResources(x, y) == true && ((isJob(x, y) == true && battleStationCheck(x, y) == true) || anyPartOnFire(x, y) == true) && uniqueID == myShip.GetComponent<Tiles>().tiles[x, y].myWorkUniqueCrewReference))) || (aiTask == "ReturnToShip" && myShip.GetComponent<Structures>().structure[0].blackAlert == false))
                     && cordsWithinBounds((int)myUtilityReference.x, (int)myUtilityReference.z) && isAirlockValid((int)myUtilityReference.x, (int)myUtilityReference.z, false) && isPathPossible(transform.position, myCurrentTarget, "heading to target") == true
-                    && ((isWorking == true && x != -444 && myShip.GetComponent<Tiles>().tiles[x, y].myWorkUniqueCrewReference == uniqueID) || isWorking == false))
+                    && ((isWorking == true && x != myNullLocation.x && myShip.GetComponent<Tiles>().tiles[x, y].myWorkUniqueCrewReference == uniqueID) || isWorking == false))
                 {
                     if (Vector3.Distance(transform.position, myCurrentTarget) < 1)
                     {

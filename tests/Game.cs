@@ -30,7 +30,7 @@ public static class Game
 
 	/// <summary>A tile or structure the Default ship lacks, planned as MouseTile.placeStructure plans it (each part holding
 	/// the part list, the origin first) and finished at once through ManagerJobs.completeJob, the step the engineers'
-	/// building ends in, as Default builds the starting ship. The build jobs themselves are another issue's.</summary>
+	/// building ends in, as Default builds the starting ship.</summary>
 	public static void Build(string type, int x, int y, params int[] partOffsets)
 	{
 		GameObject ship = Find("TileMap");

@@ -187,8 +187,8 @@ public partial class ManagerMenu : MonoBehaviour, IPointerDownHandler {
 	/// read child 0.
 	/// </summary>
 	void createNameShipButton(){
-		PoolingSystem Instance = PoolingSystem.Instance;
-		GameObject newObject = Instance.InstantiateAPS("MainMenuRenameShip", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+		PoolingSystem pool = PoolingSystem.Instance;
+		GameObject newObject = pool.InstantiateAPS("MainMenuRenameShip", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
 		newObject.name = "ButtonRenameShip";
 		newObject.GetComponent<Image>().color = defaultColor;
 		// Only null falls back to the localized default (entry 807). A ship name the player set,

@@ -11,11 +11,11 @@ public partial class ManagerMenu : MonoBehaviour
     /// </summary>
     void createGameOptionButtons()
     {
-        PoolingSystem mly = PoolingSystem.Instance;
+        PoolingSystem pool = PoolingSystem.Instance;
 
         // Children and rows are renamed after they are taken from the pool. The names say which
         // setting a control belongs to, so the names must stay as written.
-        GameObject temp = mly.InstantiateAPS("MainMenuToggle", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        GameObject temp = pool.InstantiateAPS("MainMenuToggle", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.name = "mainMenuEnableToolTip"; temp.transform.GetChild(0).name = "mainMenuEnableToolTip"; temp.transform.GetChild(1).name = "mainMenuEnableToolTipToggle";
         // Labels come from fixed indices in languageList. Every language file must keep the same
         // entries at these positions.
@@ -25,7 +25,7 @@ public partial class ManagerMenu : MonoBehaviour
         if (Manager.GetComponent<ManagerOptions>().tooltipEnable) { temp.transform.GetChild(1).GetComponent<Image>().color = accentColor; temp.transform.GetChild(1).GetComponent<ManagerMenu>().toggleOn = true; }
         else { temp.transform.GetChild(1).GetComponent<Image>().color = disabledColor; temp.transform.GetChild(1).GetComponent<ManagerMenu>().toggleOn = false; }
 
-        temp = mly.InstantiateAPS("MainMenuSlider", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        temp = pool.InstantiateAPS("MainMenuSlider", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.name = "mainMenuToolTipDelay"; temp.transform.GetChild(0).name = "mainMenuToolTipDelay";
         temp.GetComponent<Image>().color = defaultColor; temp.transform.GetChild(1).transform.GetChild(0).GetComponent<Image>().color = accentColor;
         // setOtherVolumeSliderSettings is reused to set the slider range, here 0 to 5.
@@ -37,7 +37,7 @@ public partial class ManagerMenu : MonoBehaviour
         // The flag is raised only after the value and readout are filled in.
         temp.transform.GetChild(1).GetComponent<ManagerMenu>().sliderReadyForChange = true;
 
-        temp = mly.InstantiateAPS("MainMenuSlider", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        temp = pool.InstantiateAPS("MainMenuSlider", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.name = "mainMenuPanelTransparency"; temp.transform.GetChild(0).name = "mainMenuPanelTransparency";
         temp.GetComponent<Image>().color = defaultColor; temp.transform.GetChild(1).transform.GetChild(0).GetComponent<Image>().color = accentColor;
         // Transparency has a range of 0 to 1 and uses the same setup and ordering as the delay
@@ -50,7 +50,7 @@ public partial class ManagerMenu : MonoBehaviour
 
         // Each up/down row shows a MouseUI panel maximum in child 1/2, with down at 1/0 and up at
         // 1/1. The button names carry the panel they adjust.
-        temp = mly.InstantiateAPS("MainMenuUpDown", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        temp = pool.InstantiateAPS("MainMenuUpDown", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.name = "mainMenuCrewCount"; temp.GetComponent<Image>().color = defaultColor;
         temp.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[900]; temp.transform.GetChild(0).name = "mainMenuCrewCount";
         temp.transform.GetChild(1).transform.GetChild(2).GetComponent<Text>().text = Manager.GetComponent<MouseUI>().crewPanelMaxCount.ToString();
@@ -59,7 +59,7 @@ public partial class ManagerMenu : MonoBehaviour
         // Both arrow buttons start with toggleOn true and the accent colour.
         temp.transform.GetChild(1).transform.GetChild(0).GetComponent<ManagerMenu>().toggleOn = true; temp.transform.GetChild(1).transform.GetChild(1).GetComponent<ManagerMenu>().toggleOn = true;
 
-        temp = mly.InstantiateAPS("MainMenuUpDown", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        temp = pool.InstantiateAPS("MainMenuUpDown", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.name = "mainMenuTaskCount"; temp.GetComponent<Image>().color = defaultColor;
         temp.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[903]; temp.transform.GetChild(0).name = "mainMenuTaskCount";
         temp.transform.GetChild(1).transform.GetChild(2).GetComponent<Text>().text = Manager.GetComponent<MouseUI>().taskPanelMaxCount.ToString();
@@ -67,7 +67,7 @@ public partial class ManagerMenu : MonoBehaviour
         temp.transform.GetChild(1).transform.GetChild(0).GetComponent<Image>().color = accentColor; temp.transform.GetChild(1).transform.GetChild(1).GetComponent<Image>().color = accentColor;
         temp.transform.GetChild(1).transform.GetChild(0).GetComponent<ManagerMenu>().toggleOn = true; temp.transform.GetChild(1).transform.GetChild(1).GetComponent<ManagerMenu>().toggleOn = true;
 
-        temp = mly.InstantiateAPS("MainMenuUpDown", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        temp = pool.InstantiateAPS("MainMenuUpDown", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.name = "mainMenuStructureCount"; temp.GetComponent<Image>().color = defaultColor;
         temp.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[905]; temp.transform.GetChild(0).name = "mainMenuStructureCount";
         temp.transform.GetChild(1).transform.GetChild(2).GetComponent<Text>().text = Manager.GetComponent<MouseUI>().structurePanelMaxCount.ToString();
@@ -75,7 +75,7 @@ public partial class ManagerMenu : MonoBehaviour
         temp.transform.GetChild(1).transform.GetChild(0).GetComponent<Image>().color = accentColor; temp.transform.GetChild(1).transform.GetChild(1).GetComponent<Image>().color = accentColor;
         temp.transform.GetChild(1).transform.GetChild(0).GetComponent<ManagerMenu>().toggleOn = true; temp.transform.GetChild(1).transform.GetChild(1).GetComponent<ManagerMenu>().toggleOn = true;
 
-        temp = mly.InstantiateAPS("MainMenuUpDown", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        temp = pool.InstantiateAPS("MainMenuUpDown", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.name = "mainMenuNotificationCount"; temp.GetComponent<Image>().color = defaultColor;
         temp.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[911]; temp.transform.GetChild(0).name = "mainMenuNotificationCount";
         temp.transform.GetChild(1).transform.GetChild(2).GetComponent<Text>().text = Manager.GetComponent<MouseUI>().notificationPanelMaxCount.ToString();
@@ -85,7 +85,7 @@ public partial class ManagerMenu : MonoBehaviour
 
         // The scale row has an increment button at 1/0, down at 1/1, up at 1/2 and the value text
         // at 1/3.
-        temp = mly.InstantiateAPS("MainMenuDualToggle", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        temp = pool.InstantiateAPS("MainMenuDualToggle", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.name = "mainMenuScaleUI"; temp.GetComponent<Image>().color = defaultColor;
         temp.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[844]; temp.transform.GetChild(0).name = "mainMenuScaleUI";
         // The label shows the step, for example "+/- 0.05" when uiScaleIncrement is 0.05.
@@ -99,7 +99,7 @@ public partial class ManagerMenu : MonoBehaviour
         // The seven swatches at children 1 to 7 take palette entries 0 to 6. Both menuAccentColors
         // and notificationColors need at least seven entries. Every swatch shares one name, so the
         // stored index is what tells them apart.
-        temp = mly.InstantiateAPS("MainMenuMultiSelect", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        temp = pool.InstantiateAPS("MainMenuMultiSelect", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.name = "mainMenuColorAccent"; temp.transform.GetChild(0).name = "mainMenuColorAccent";
         temp.transform.GetChild(0).GetComponent<Text>().text = Manager.GetComponent<ManagerOptions>().languageList[857];
         temp.GetComponent<Image>().color = defaultColor;
@@ -126,7 +126,7 @@ public partial class ManagerMenu : MonoBehaviour
         checkForSelectedColor("accent", temp);
 
         // Same layout as the accent row, but it writes notificationColorIndex instead.
-        temp = mly.InstantiateAPS("MainMenuMultiSelect", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        temp = pool.InstantiateAPS("MainMenuMultiSelect", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.name = "mainMenuNotificationColorButton"; temp.transform.GetChild(0).name = "mainMenuNotificationColorButton";
         temp.transform.GetChild(0).GetComponent<Text>().text = Manager.GetComponent<ManagerOptions>().languageList[891];
         temp.GetComponent<Image>().color = defaultColor;
@@ -149,7 +149,7 @@ public partial class ManagerMenu : MonoBehaviour
 
         // This row shows the current ManagerOptions.Language string on its button, not a
         // languageList entry.
-        temp = mly.InstantiateAPS("MainMenuLanguageRebind", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        temp = pool.InstantiateAPS("MainMenuLanguageRebind", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.GetComponent<Image>().color = defaultColor;
         temp.transform.GetChild(0).name = "mainMenuSetLanguage"; temp.transform.GetChild(1).name = "mainMenuSetLanguageButton";
         temp.transform.GetChild(0).GetComponent<Text>().text = GetComponent<ManagerOptions>().languageList[876];
@@ -157,9 +157,9 @@ public partial class ManagerMenu : MonoBehaviour
         temp.transform.GetChild(1).transform.GetChild(0).GetComponent<Text>().text = ManagerOptions.Language;
 
         // The two reset buttons are identified only by the row name and carry no other state.
-        temp = mly.InstantiateAPS("MainMenuRightButtonWide", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        temp = pool.InstantiateAPS("MainMenuRightButtonWide", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.GetComponent<Image>().color = defaultColor; temp.name = "mainMenuResetSettings"; temp.transform.GetChild(0).GetComponent<Text>().text = Manager.GetComponent<ManagerOptions>().languageList[859];
-        temp = mly.InstantiateAPS("MainMenuRightButtonWide", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
+        temp = pool.InstantiateAPS("MainMenuRightButtonWide", mainMenuRight.transform.position, mainMenuRight.transform.rotation, mainMenuRight);
         temp.GetComponent<Image>().color = defaultColor; temp.name = "mainMenuResetControls"; temp.transform.GetChild(0).GetComponent<Text>().text = Manager.GetComponent<ManagerOptions>().languageList[907];
     }
 

@@ -404,10 +404,10 @@ public partial class Structures : MonoBehaviour
         {
             explosionCounter++; 
             // Tiles are picked at random so the ship breaks apart unevenly rather than row by row.
-            // r is removed only after the tile has been cleared.
-            r = Random.Range(0, structure[0].allTilesList.Count);
+            // tileToClear is removed only after the tile has been cleared.
+            tileToClear = Random.Range(0, structure[0].allTilesList.Count);
             if(explosionCounter < selfDestructClearTileVisualCutOff)
-                clearSpecificTile((int)structure[0].allTilesList[r].x, (int)structure[0].allTilesList[r].y, true, explode);
+                clearSpecificTile((int)structure[0].allTilesList[tileToClear].x, (int)structure[0].allTilesList[tileToClear].y, true, explode);
             else
             {
                 if (!explosionCheck)
@@ -415,9 +415,9 @@ public partial class Structures : MonoBehaviour
                     explosionCheck = true; 
                     toggleShipVisual(false);
                 }
-                clearSpecificTile((int)structure[0].allTilesList[r].x, (int)structure[0].allTilesList[r].y, true, false);
+                clearSpecificTile((int)structure[0].allTilesList[tileToClear].x, (int)structure[0].allTilesList[tileToClear].y, true, false);
             }
-            structure[0].allTilesList.RemoveAt(r);
+            structure[0].allTilesList.RemoveAt(tileToClear);
             yield return new WaitForSeconds(0.02f); 
         }
         // Pathfinding and ship data are reset only after every tile is gone.
@@ -440,8 +440,8 @@ public partial class Structures : MonoBehaviour
     {
         if (explode)
         {
-            t = UnityEngine.Random.Range(0, 2);
-            if (t == 0)
+            explosionRoll = UnityEngine.Random.Range(0, 2);
+            if (explosionRoll == 0)
             {
                 Manager.GetComponent<ManagerParticles>().startParticleRemotely("LargeExplosion", new Vector3(x + transform.position.x + 0.5f, 10f, y + 0.5f + (transform.position.z - 1f)), 0f, Color.clear, 2f, MiscParticles);
                 if (UnityEngine.Random.Range(0, 20) == 0)
@@ -450,7 +450,7 @@ public partial class Structures : MonoBehaviour
                     Manager.GetComponent<ManagerAudio>().playSoundLargeExplosion(new Vector3(x + transform.position.x + 0.5f, 10f, y + 0.5f + (transform.position.z - 1f)));
                 }
             }
-            else if (t == 1)
+            else if (explosionRoll == 1)
             {
                 Manager.GetComponent<ManagerParticles>().startParticleRemotely("MediumExplosion", new Vector3(x + transform.position.x + 0.5f, 10f, y + 0.5f + (transform.position.z - 1f)), 0f, Color.clear, 2f, MiscParticles);
                 if (UnityEngine.Random.Range(0, 20) == 0)

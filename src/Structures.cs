@@ -253,8 +253,8 @@ public partial class Structures : MonoBehaviour
 	string weaponDamagePenetrationCheck;
 	
 	//Misc counts
-    int r;
-    int t;
+    int tileToClear;
+    int explosionRoll;
 
 	//Explosions
 	float distanceTopLeft;

@@ -481,7 +481,8 @@ public partial class ManagerOptions : MonoBehaviour
         GetComponent<ManagerEncounters>().createSeeds();
         // The starter slot is used only when loadStartership is set and the slot file exists.
         // Otherwise the ship is built by the Default component.
-        if (loadStartership && ES2.Exists(path + "SaveData" + starterSlotNumber))
+        bool loadingStarterSlot = loadStartership && ES2.Exists(path + "SaveData" + starterSlotNumber);
+        if (loadingStarterSlot)
         {
             print("loading starter load");
             loadGameFromSlot(starterSlotNumber);
@@ -516,7 +517,7 @@ public partial class ManagerOptions : MonoBehaviour
             TileMap.GetComponent<Structures>().structure[0].researchEngineeringPoints = 0;
         // The starter path already ran executeLoadGameDefaultSettings inside loadGameFromSlot, so
         // it only runs here when the default ship was built instead.
-        if (!(loadStartership && ES2.Exists(path + "SaveData" + starterSlotNumber)))
+        if (!loadingStarterSlot)
         {
             executeLoadGameDefaultSettings();
         }

@@ -565,7 +565,7 @@ public partial class MouseUI : MonoBehaviour, IPointerDownHandler, IPointerUpHan
         {
             ship.GetComponent<Structures>().structure[0].structureHullBraceColor = newColor;
         }
-        else if (type == "SCrate")
+        else if (type == "SCrate" || type == "CargoRack")
         {
             ship.GetComponent<Structures>().structure[0].structureCrateColor = newColor;
         }
